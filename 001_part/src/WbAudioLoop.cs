@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Obdatec audio loop.
+/// </summary>
+public class WbAudioLoop : WbAudioClip
+{
+}

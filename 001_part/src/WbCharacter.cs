@@ -1,0 +1,10 @@
+using UnityEngine;
+using WorldOfBalance;
+
+/// <summary>
+/// This is the main class for executing character actions
+/// </summary>
+public class WbCharacter : WbRestorableObject
+{
+    
+}
