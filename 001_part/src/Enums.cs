@@ -391,6 +391,7 @@ public enum WbVehicleAudioSourceType
 {
     InputBased = 0,
     PressureBased = 1,
+    LOOP_CURVE = 2,
 }
 
 /// <summary>

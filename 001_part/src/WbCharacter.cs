@@ -1,5 +1,4 @@
 using UnityEngine;
-using WorldOfBalance;
 
 /// <summary>
 /// This is the main class for executing character actions

@@ -6,7 +6,6 @@ using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
 public enum FileDataSignature { Chunklist, XML, Protobuf, Mesh };
 [Flags]

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WorldOfBalance;
 
 /// <summary>
 /// Declaration of available events.

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using WbMath;
+using static WbMath;
 
 /// <summary>
 /// Runs in the editor too, so the aimed rotation can be previewed without entering play mode.

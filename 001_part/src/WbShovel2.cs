@@ -1,4 +1,3 @@
-using Syvanex.Constants;
 using UnityEngine;
 using System.Collections.Generic;
 

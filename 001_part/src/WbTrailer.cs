@@ -176,7 +176,7 @@ public class WbTrailer : WbRestorableObject {
 				}
 				// The towing vehicle only mirrors this trailer's fill when a display type is set;
 				// hasVehicle is kept in step by the ConnectedVehicle setter.
-				if(hasVehicle && fillStateDisplay != WbFillStateDisplayType.None) {
+				if(hasVehicle && fillStateDisplay != WbFillStateDisplayType.Off) {
 					ConnectedVehicle.FillState = fillState;
 				}
 			}

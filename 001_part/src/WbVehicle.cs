@@ -6,7 +6,7 @@ public class WbVehicle : WbRestorableObject {
 	/// <summary>
 	/// Function group a vehicle starts in and returns to.
 	/// </summary>
-	public const WbVehicleFunctionGroup DEFAULT_VEHICLE_MODE = WbVehicleFunctionGroup.Driving;
+	public const WbVehicleFunctionGroup DEFAULT_VEHICLE_MODE = WbVehicleFunctionGroup.Drive;
 	public const float VEHICLE_SWITCH_MIN_SPEED = 1.5f;
 	/// <summary>
 	/// Per vehicle threshold, unlike the constant above.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using WorldOfBalance;
 
 /// <summary>
 /// The VehicleManager holds all the data of the vehicles currently in a scene.

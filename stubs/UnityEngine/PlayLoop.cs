@@ -1,0 +1,27 @@
+// Stand-in for Unity's player loop, driven by the host: Start once, then FixedUpdate, Update,
+// coroutines and LateUpdate for every active behaviour each frame, with time advancing.
+using System;
+using System.Linq;
+
+namespace UnityEngine {
+	public static class PlayLoop {
+		public static void enter() { Application.isPlaying = true; }
+		public static void exit() { Application.isPlaying = false; }
+		static Behaviour[] active() { return Object.FindObjectsOfType<Behaviour>().Where(b => b.isActiveAndEnabled).ToArray(); }
+		public static void frame(Action fixedUpdate = null, Action update = null, Action lateUpdate = null) {
+			foreach (Behaviour b in active()) if (!b.started) { b.started = true; Behaviour.call(b, "Start"); }
+			foreach (Behaviour b in active()) Behaviour.call(b, "FixedUpdate");
+			if (fixedUpdate != null) fixedUpdate();
+			foreach (Behaviour b in active()) Behaviour.call(b, "Update");
+			if (update != null) update();
+			foreach (MonoBehaviour m in active().OfType<MonoBehaviour>()) {
+				foreach (Coroutine c in m.coroutines.ToArray()) c.step();
+				m.coroutines.RemoveAll(c => c.done);
+			}
+			foreach (Behaviour b in active()) Behaviour.call(b, "LateUpdate");
+			if (lateUpdate != null) lateUpdate();
+			Time.time += Time.deltaTime;
+			Time.frameCount++;
+		}
+	}
+}
