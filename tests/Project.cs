@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using UnityEditor;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -22,6 +23,8 @@ public abstract class ProjectTest : IDisposable {
 		Directory.CreateDirectory(Path.Combine(folder, "Assets"));
 		Directory.SetCurrentDirectory(folder);
 		foreach (GameObject go in GameObject.roots) Object.DestroyImmediate(go);
+		foreach (EditorWindow w in EditorWindow.openWindows.ToArray()) w.Close();
+		EditorUtility.answers.Clear();
 		Console.SetOut(log);
 		TextGUI.output = log;
 	}

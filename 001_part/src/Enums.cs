@@ -77,6 +77,7 @@ public enum WbAudioType
     SFX = 1,
     GUI = 2,
     Ambient = 3,
+    audioClip = 4,
 }
 
 /// <summary>
@@ -89,6 +90,7 @@ public enum WbAxis
     Y = 1,
     Z = 2,
     None = 3,
+    Neg_X_Axis = 4,
 }
 
 public enum WbAxisMapping
@@ -134,6 +136,7 @@ public enum WbCameraType
     /// The debug camera is set apart at 99, away from the regular cameras 0 to 5.
     /// </summary>
     DebugOrbitCamera = 99,
+    ThirdPerson = 100,
 }
 
 public enum WbCargoAreaType
@@ -271,6 +274,8 @@ public enum WbInputHelpIcon
     Reset = 82,
     SwitchFunctionGroup = 83,
     VehicleHorn = 84,
+    _invalid = 85,
+    action_executeAction = 86,
 }
 
 public enum WbInputType
@@ -288,6 +293,7 @@ public enum WbJointComponentType
 {
     Fixed = 0,
     Hinge = 1,
+    FreeMoving = 2,
 }
 
 public enum WbKeyType
@@ -319,6 +325,7 @@ public enum WbMovementType
     Rotation = 1,
     Toggle = 2,
     Digital = 3,
+    Text = 4,
 }
 
 /// <summary>
@@ -385,6 +392,7 @@ public enum WbTriggerType
     NPC_Dialogue = 3,
     ResetCargo = 4,
     CraneArea = 5,
+    WbTriggerDrive = 6,
 }
 
 public enum WbVehicleAudioSourceType
@@ -427,6 +435,11 @@ public enum WbVehicleFunctionCategory
     Roller = 7,
     Drilling = 8,
     Escort = 9,
+    Basic = 10,
+    ShovelLoader = 11,
+    DumpTruck = 12,
+    PlatformCrane = 13,
+    CargoLoader = 14,
 }
 
 public enum WbVehicleFunctionGroup
@@ -435,6 +448,9 @@ public enum WbVehicleFunctionGroup
     Drive = 1,
     Function = 2,
     Always = 3,
+    DriveAndSound = 4,
+    Sound = 5,
+    components = 6,
 }
 
 /// <summary>
@@ -455,6 +471,7 @@ public enum WbVehicleFunctionSubCategory
     Hook_Container = 13,
     Hook_Rank4 = 14,
     Any = 99,
+    None = 0,
 }
 
 public enum WbVehicleSpawnType
@@ -462,6 +479,9 @@ public enum WbVehicleSpawnType
     Normal = 0,
     Rental = 1,
     Mod = 2,
+    MASTER_ROOM = 3,
+    Item = 4,
+    UserMade = 5,
 }
 
 public enum WbVehicleType

@@ -46,7 +46,7 @@ public class WbBlendshapeComponent : MonoBehaviour
             {
                 // At the start the next toggle heads to the end. The parts flagged hidePos or
                 // hideNeg are hidden only here, and nothing in this class shows them again.
-                changeToStart = false;
+                changeToStart = true;
                 changeBlendshape = false;
                 if (hideNeg)
                 {
@@ -62,7 +62,7 @@ public class WbBlendshapeComponent : MonoBehaviour
             else if(currentAnimationStep == 1)
             {
                 // At the end the next toggle heads back to the start.
-                changeToStart = true;
+                changeToStart = false;
                 changeBlendshape = false;
 
             }

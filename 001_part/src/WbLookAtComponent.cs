@@ -30,8 +30,6 @@ public class WbLookAtComponent : WbVehicleComponent {
   }
 
 	public override void initComponent () {
-    // A float yielded from a coroutine is not a wait in seconds, so setRotation runs about one
-    // frame later, not after 10 seconds.
     StartCoroutine(initWait(10f));
   }
 
@@ -53,7 +51,7 @@ public class WbLookAtComponent : WbVehicleComponent {
   }
 
    private IEnumerator initWait(float time) {
-    yield return time;
+    yield return new WaitForSeconds(time);
      setRotation();
   }
 

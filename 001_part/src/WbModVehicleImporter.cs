@@ -397,9 +397,9 @@ public class WbModVehicleImporter : MonoBehaviour {
         }
       }
 
-      // Only the last dot-separated part of the type name is used, so types are looked up by short
-      // name.
-      Type type = Type.GetType(componentName);
+      // The project's own types are found by short name, engine types by their full name in the
+      // engine's assembly.
+      Type type = Type.GetType(componentName) ?? typeof(Component).Assembly.GetType(compDef.type);
       if (type == null) {
         Debug.Log("Type " + componentName + " does not exist and can't be added.");
         continue;

@@ -7,9 +7,7 @@ public static class WbQuaternionExtensions
 	/// </summary>
 	public static Quaternion getLocalRotation(this Quaternion quaterinion, Quaternion parentRotation)
 	{
-		// This gives parent * inverse(q), which is not the same as the usual local =
-		// inverse(parent) * world.
-		return parentRotation * Quaternion.Inverse(quaterinion);
+		return Quaternion.Inverse(parentRotation) * quaterinion;
 	}
 	
 	/// <summary>

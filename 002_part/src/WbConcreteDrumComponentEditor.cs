@@ -27,7 +27,7 @@ public class WbConcreteDrumComponentEditor : WbVehicleComponentBaseEditor
 
 	public override void OnInspectorGUI()
 	{
-		BaseEditorSettings(editorTarget, modified:false);
+		BaseEditorSettings(editorTarget, overrideTooltipDisplay:false);
 
 		using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
 		{

@@ -19,7 +19,7 @@ public class WbContainerLoadingComponentEditor : WbVehicleComponentBaseEditor
 			editorTarget = (WbContainerLoadingComponent)target;
 		}
 
-		BaseEditorSettings(editorTarget, modified:false);
+		BaseEditorSettings(editorTarget, overrideTooltipDisplay:false);
 
 		WbEditorGUI.BeginFrameBox("Container Loading");
 

@@ -30,7 +30,7 @@ public class WbHingeLockEditor : WbVehicleComponentBaseEditor
 
 		EditorGUILayout.Space();
 
-		BaseEditorSettings(editorTarget, modified:false);
+		BaseEditorSettings(editorTarget, overrideTooltipDisplay:false);
 
 		using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
 		{

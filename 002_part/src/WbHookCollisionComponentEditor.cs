@@ -18,7 +18,7 @@ public class WbHookCollisionComponentEditor : WbVehicleComponentBaseEditor
 			editorTarget = (WbHookCollisionComponent)target;
 		}
 
-		BaseEditorSettings(editorTarget, modified:false);
+		BaseEditorSettings(editorTarget, overrideTooltipDisplay:false);
 
 		WbEditorGUI.BeginFrameBox("Hook Collision");
 

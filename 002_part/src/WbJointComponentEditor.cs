@@ -148,13 +148,13 @@ public class WbJointComponentEditor : WbVehicleComponentBaseEditor
                 editorTarget.hingeAxis = (WbAxis) EditorGUILayout.EnumPopup("Hinge Axis", editorTarget.hingeAxis);
                 switch (editorTarget.hingeAxis)
                 {
-                    case WbAxis.X_Axis:
+                    case WbAxis.X:
                         editorTarget.connectingJoint.axis = new Vector3(1, 0, 0);
                         break;
-                    case WbAxis.Y_Axis:
+                    case WbAxis.Y:
                         editorTarget.connectingJoint.axis = new Vector3(0, 1, 0);
                         break;
-                    case WbAxis.Z_Axis:
+                    case WbAxis.Z:
                         editorTarget.connectingJoint.axis = new Vector3(0, 0, 1);
                         break;
 					// Neg_X_Axis gives the same axis vector as X_Axis. Other values leave the

@@ -77,7 +77,7 @@ public class WbModExporterEditor : Editor
             vehicleData.vehiclePreviewName = vehicle.VehicleID + ".png";
             vehicleData.vehiclePreviewThumbnailName = vehicle.VehicleID + "Thumb.png";
             vehicleData.vehicleFunctions = vehicle.vehicleFunctions;
-            vehicleData.isStatic = vehicle.vehicleType == WbVehicleType.STATIC;
+            vehicleData.isStatic = vehicle.vehicleType == WbVehicleType.Static;
             vehicleData.vehicleSpawnType = WbVehicleSpawnType.MASTER_ROOM;
 
             if (vehicle.vehicleData.previewImage != null)
@@ -185,7 +185,7 @@ public class WbModExporterEditor : Editor
             Debug.Log("Error while exporting: " + ex.Message + "\n" + ex.InnerException);
             return string.Empty;
         }
-        WbSerializeManager.Serialize(exportGameObjects, tempPath + Path.DirectorySeparatorChar + "data.wbb", false, WbSerializeMethod.BINARY);
+        WbSerializeManager.Serialize(exportGameObjects, tempPath + Path.DirectorySeparatorChar + "data.wbb", false, WbSerializeMethod.Binary);
 
         // Zip file data
         string folderName = tempPath;
@@ -296,7 +296,7 @@ public class WbModExporterEditor : Editor
                         rb.useGravity = true;
                         // Non-static vehicles are simulated with interpolation; static ones stay
                         // kinematic.
-                        if (vehicle.vehicleType != WbVehicleType.STATIC)
+                        if (vehicle.vehicleType != WbVehicleType.Static)
                         {
                             rb.isKinematic = false;
                             rb.interpolation = RigidbodyInterpolation.Interpolate;
@@ -312,7 +312,7 @@ public class WbModExporterEditor : Editor
                         {
                             AddError("Driving rigidbody: 'Use gravity' not enabled", rb.gameObject);
                         }
-                        if (vehicle.vehicleType != WbVehicleType.STATIC)
+                        if (vehicle.vehicleType != WbVehicleType.Static)
                         {
                             if (rb.isKinematic)
                             {
@@ -490,7 +490,7 @@ public class WbModExporterEditor : Editor
         WbVehicleComponent[] vehicleComponents = gameObject.GetComponentsInChildren<WbVehicleComponent>();
         for (int i = 0; i < vehicleComponents.Length;i++ )
         {
-            if (vehicleComponents[i].functionGroup == WbVehicleFunctionGroup.NONE)
+            if (vehicleComponents[i].functionGroup == WbVehicleFunctionGroup.Undefined)
             {
                 AddError(vehicleComponents[i].GetType() + ": No function group defined.", vehicleComponents[i].gameObject);
             }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEditor;
 using System.Collections.Generic;
 using WbZBrush;
-using WbMath;
+using static WbMath;
 using System;
 using Object = UnityEngine.Object;
 
@@ -44,7 +44,7 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
     /// </summary>
     private void getPriorities()
     {
-        vehicleComponents.Clear();
+        this.vehicleComponents.Clear();
 
         componentPrio = editorTarget.componentPriority;
         // The local array shadows the field, which is why the add below names

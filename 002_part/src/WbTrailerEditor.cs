@@ -101,7 +101,7 @@ public class WbTrailerEditor : Editor
                 data.vehicleFunctions = editorTarget.vehicleFunctions;
                 data.vehicleSpawnType = editorTarget.vehicleSpawnType;
                 editorTarget.vehicleData = data;
-                WbSerializeManager.Serialize(editorTarget.vehicleData, path + ".vmd");
+                WbSerializeManager.Serialize(editorTarget.vehicleData, path + ".vmd", useOnlyBinary: false);
             }
 
             EditorGUILayout.Space();

@@ -25,7 +25,7 @@ public class WbVehicleComponentBaseEditor : Editor
 
         // A component still in the none function group gets a red box and a red group popup to
         // flag it.
-        if (vehicleComponent.functionGroup == WbVehicleFunctionGroup.none)
+        if (vehicleComponent.functionGroup == WbVehicleFunctionGroup.Undefined)
         {
             GUI.color = Color.red;
         }
@@ -45,7 +45,7 @@ public class WbVehicleComponentBaseEditor : Editor
 
                 Color defaultColor = GUI.contentColor;
 
-                if (vehicleComponent.functionGroup == WbVehicleFunctionGroup.none)
+                if (vehicleComponent.functionGroup == WbVehicleFunctionGroup.Undefined)
                 {
                     GUI.contentColor = Color.red;
                 }

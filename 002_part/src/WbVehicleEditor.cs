@@ -511,7 +511,7 @@ public class WbVehicleEditor : Editor
 		WbHookComponent hook = goTarget.GetComponentInChildren<WbHookComponent>();
 		if (hook != null)
 		{
-			editorTarget.vehicleFunctions.Add(new WbVehicleFunction(WbVehicleFunctionCategory.Hooked, WbVehicleFunctionSubCategory.None, 0.0f));
+			editorTarget.vehicleFunctions.Add(new WbVehicleFunction(WbVehicleFunctionCategory.Hook, WbVehicleFunctionSubCategory.None, 0.0f));
 		}
 
 		WbShovel2 shovel = goTarget.GetComponentInChildren<WbShovel2>();

@@ -28,7 +28,7 @@ public class WbVehicleInputEditor : WbVehicleComponentBaseEditor
     if ((Object) this.goTarget == (Object) null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbComponentBase) this.editorTarget, false);
+    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
     // Each section sits in its own box; the using block closes the vertical group even on an early
     // return.
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))

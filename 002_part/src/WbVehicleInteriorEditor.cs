@@ -20,7 +20,7 @@ public class WbVehicleInteriorEditor : WbVehicleComponentBaseEditor
     if ((Object) this.goTarget == (Object) null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbComponentBase) this.editorTarget, false);
+    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
     {
       WbVehicleInteriorEditor.foldoutGeneral = WbEditorGUI.Foldout(WbVehicleInteriorEditor.foldoutGeneral, "General");

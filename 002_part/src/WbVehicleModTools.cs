@@ -69,7 +69,7 @@ public class WbVehicleModTools : MonoBehaviour {
         vehicleControl.offroadVehicle = false;
         vehicleControl.maxSpeedForward = 104.5f;
         vehicleControl.maxSpeedBackward = 15.5f;
-        vehicleControl.tractionMode = WbTractionMode.RWD;
+        vehicleControl.tractionMode = WbTractionMode.RearWheel;
         vehicleControl.tractionControl = true;
         vehicleControl.abs = true;
 
@@ -586,7 +586,7 @@ public class WbVehicleModTools : MonoBehaviour {
 
     [MenuItem ("VehicleEditor/Components List", priority = 58)]
     public static void componentsWindow () {
-        WbModVehiclesComponentWindow.open ();
+        WbVehicleComponentsEditor.openWindow ();
     }
 
     [MenuItem ("VehicleEditor/Show Documentation (English)", priority = 59)]

@@ -20,7 +20,7 @@ public class WbVehicleSkidmarksEditor : WbVehicleComponentBaseEditor
     if ((Object) this.goTarget == (Object) null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbComponentBase) this.editorTarget, false);
+    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
     {
       WbVehicleSkidmarksEditor.foldoutGeneral = WbEditorGUI.Foldout(WbVehicleSkidmarksEditor.foldoutGeneral, "General");

@@ -26,7 +26,7 @@ public class WbVehicleSoundEditor : WbVehicleComponentBaseEditor
     if ((Object) this.goTarget == (Object) null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbComponentBase) this.editorTarget, false);
+    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
     {
       WbVehicleSoundEditor.foldoutGeneral = WbEditorGUI.Foldout(WbVehicleSoundEditor.foldoutGeneral, "General");

@@ -34,7 +34,7 @@ namespace UnityEngine {
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
+		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { DrawLine(start, end, Color.white); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { Console.WriteLine("DrawLine " + start + " -> " + end + " " + color); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { DrawRay(start, dir, Color.white); }
@@ -50,6 +50,17 @@ namespace UnityEngine {
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static float GetAxis(string axisName) { return 0f; }
+		// No key is down; a name Unity doesn't know throws, as in Unity 4.
+		public static bool GetKey(string name) {
+			if (!System.Text.RegularExpressions.Regex.IsMatch(name ?? "", @"^([a-z0-9`\-=\[\];',./\\]|\[([0-9]|[+\-*/.]|equals|enter)\]|f([1-9]|1[0-5])|up|down|left|right|space|return|enter|escape|backspace|tab|delete|insert|home|end|page up|page down|(left|right) (shift|ctrl|alt|cmd)|mouse [0-6]|joystick( [1-8])? button ([0-9]|1[0-9]))$"))
+				throw new UnityException("Input Key named: " + name + " is unknown");
+			return false;
+		}
+	}
+
+	public class UnityException : Exception {
+		public UnityException() { }
+		public UnityException(string message) : base(message) { }
 	}
 
 	public enum KeyCode { None = 0, Space = 32, Alpha0 = 48, A = 97, LeftShift = 304, LeftControl = 306, LeftAlt = 308, Mouse0 = 323 }

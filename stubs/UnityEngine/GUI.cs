@@ -95,6 +95,7 @@ namespace UnityEngine {
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
+	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout, DragUpdated, DragPerform, Ignore = 11, Used = 12 }
 
 	public class RectOffset { public int left, right, top, bottom; public RectOffset() { } public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; } }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine {
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
@@ -45,9 +46,26 @@ namespace UnityEngine {
 					if (need != null && GetComponent(need) == null) AddComponent(need);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = this;
+			if (c is MonoBehaviour) fillSerialized(c, 0);
 			components.Add(c);
 			if (c is Behaviour) ((Behaviour)c).activeChanged();
 			return c;
+		}
+		// Unity's serializer never leaves a serialized field null: strings become "", arrays and lists
+		// empty, and [Serializable] classes new instances (nested up to its depth limit).
+		static void fillSerialized(object target, int depth) {
+			foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
+				if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.GetValue(target) != null) continue;
+				Type t = f.FieldType;
+				if (t == typeof(string)) f.SetValue(target, "");
+				else if (t.IsArray) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(t));
+				else if (depth < 7 && t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null) {
+					object value = Activator.CreateInstance(t);
+					fillSerialized(value, depth + 1);
+					f.SetValue(target, value);
+				}
+			}
 		}
 		public Component AddComponent(Type type) { return addComponent(type); }
 		public T AddComponent<T>() where T : Component { return (T)addComponent(typeof(T)); }

@@ -98,6 +98,7 @@ namespace UnityEngine {
 		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
+	[Serializable]
 	public sealed class AnimationCurve {
 		List<Keyframe> m_Keys = new List<Keyframe>();
 		public AnimationCurve() { }

@@ -87,7 +87,7 @@ namespace UnityEngine {
 			Matrix4x4 toLocal = transform.worldToLocalMatrix;
 			var local = new Ray(toLocal.MultiplyPoint3x4(ray.origin), toLocal.MultiplyVector(ray.direction));
 			float d;
-			if (!localBounds.IntersectRay(local, out d)) return -1f;
+			if (!localBounds.IntersectRay(local, out d) || d < 0f) return -1f;
 			return Vector3.Distance(ray.origin, transform.TransformPoint(local.GetPoint(d)));
 		}
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
@@ -114,7 +114,7 @@ namespace UnityEngine {
 			float b = Vector3.Dot(oc, ray.direction), disc = b * b - (oc.sqrMagnitude - r * r);
 			if (disc < 0f) return -1f;
 			float t = -b - Mathf.Sqrt(disc);
-			return t >= 0f ? t : (-b + Mathf.Sqrt(disc) >= 0f ? 0f : -1f);
+			return t >= 0f ? t : -1f;
 		}
 	}
 	public class CapsuleCollider : Collider {

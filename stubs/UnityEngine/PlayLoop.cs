@@ -14,7 +14,8 @@ namespace UnityEngine {
 			if (fixedUpdate != null) fixedUpdate();
 			foreach (Behaviour b in active()) Behaviour.call(b, "Update");
 			if (update != null) update();
-			foreach (MonoBehaviour m in active().OfType<MonoBehaviour>()) {
+			// Coroutines run on while their behaviour is disabled, not while its object is inactive.
+			foreach (MonoBehaviour m in Object.FindObjectsOfType<MonoBehaviour>()) {
 				foreach (Coroutine c in m.coroutines.ToArray()) c.step();
 				m.coroutines.RemoveAll(c => c.done);
 			}

@@ -166,6 +166,7 @@ namespace UnityEngine {
 		Color[] pixels;
 		byte[] raw;
 		public TextureFormat format { get; private set; }
+		public bool alphaIsTransparency { get; set; }
 		public int mipmapCount { get { return 1; } }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height, format, mipmap, false) { }

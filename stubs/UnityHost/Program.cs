@@ -24,7 +24,7 @@ public static partial class Host {
 				run(line);
 			} catch (Exception e) {
 				if (e is TargetInvocationException) e = e.InnerException;
-				Console.WriteLine("Error: " + e.GetType().Name + ": " + e.Message);
+				Console.WriteLine("Error: " + e.GetType().Name + ": " + e.Message); if (Environment.GetEnvironmentVariable("HOST_TRACE") != null) Console.WriteLine(e.StackTrace);
 			}
 		}
 		return 0;
@@ -104,7 +104,7 @@ public static partial class Host {
 		try {
 			for (int i = 0; i < frames; i++) {
 				WbVehicleComponent[] components = Object.FindObjectsOfType<WbVehicleComponent>().Where(c => c.enabled).OrderBy(c => c.componentPriority).ToArray();
-				foreach (WbVehicleComponent c in components) if (setUp.Add(c)) c.setupComponent();
+				each(components.Where(c => setUp.Add(c)).ToArray(), c => c.setupComponent());
 				PlayLoop.frame(() => each(components, c => c.fixedUpdateComponent()), () => each(components, c => c.updateComponent()), () => each(components, c => c.lateUpdateComponent()));
 			}
 			Console.WriteLine("played " + frames + " frames, time " + Time.time);
@@ -113,7 +113,10 @@ public static partial class Host {
 		}
 	}
 	static void each(WbVehicleComponent[] components, Action<WbVehicleComponent> hook) {
-		foreach (WbVehicleComponent c in components) if (c) hook(c);
+		// As in Unity, one component's exception is logged and the others go on.
+		foreach (WbVehicleComponent c in components) if (c) {
+			try { hook(c); } catch (Exception e) { Debug.LogException(e); }
+		}
 	}
 
 	static void mods() {
