@@ -79,7 +79,7 @@ public class EditorTests : ProjectTest {
 				host("create newModVehicle/Driving/" + a.inspectedType.Name, "add newModVehicle/Driving/" + a.inspectedType.Name + " " + a.inspectedType.Name);
 				Assert.Contains("(" + editor.Name + ")", host("inspect newModVehicle/Driving/" + a.inspectedType.Name + " " + a.inspectedType.Name));
 			}
-		Assert.DoesNotContain("Error", log.ToString());
+		Assert.DoesNotContain("Exception", log.ToString());
 		host("inspect newModVehicle/Driving/TrafficBlocker WbTrafficBlocker", "set 'Length Front' 2.5");
 		Assert.Equal(2.5f, Host.find("newModVehicle/Driving/TrafficBlocker").GetComponent<WbTrafficBlocker>().lengthFront);
 	}

@@ -25,6 +25,7 @@ public abstract class ProjectTest : IDisposable {
 		foreach (GameObject go in GameObject.roots) Object.DestroyImmediate(go);
 		foreach (EditorWindow w in EditorWindow.openWindows.ToArray()) w.Close();
 		EditorUtility.answers.Clear();
+		WbModVehicleImporter.modVehiclePath = Path.Combine(Application.streamingAssetsPath, "ModVehicles") + "/";
 		Console.SetOut(log);
 		TextGUI.output = log;
 	}

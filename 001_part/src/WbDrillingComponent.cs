@@ -165,23 +165,23 @@ public class WbDrillingComponent : WbVehicleComponent
     /// <summary>
     /// Needs initInputDefinitions to have run first. The id is matched against the current
     /// description IDs, and right wins if both are equal. Only right and left are written back, so
-    /// the pipe id or an unknown id changes nothing. The bound keys are stored as the new defaults
-    /// for the next initInputDefinitions.
+    /// the pipe id or an unknown id changes nothing. The definition's default keys are stored as the
+    /// new defaults for the next initInputDefinitions.
     /// </summary>
     public override void setInputDefinitions(string id, WbInputDefinition def)
     {
         if (inputDefinitions[0].descriptionID == id)
         {
             buttonRightName = def.descriptionID;
-            buttonRightDefaultKey = def.keyCodeP;
-            buttonRightDefaultAltKey = def.keyCodeS;
+            buttonRightDefaultKey = def.defaultKeyCodeP;
+            buttonRightDefaultAltKey = def.defaultKeyCodeS;
             inputIconRight = def.inputHelpIcon;
         }
         else if (inputDefinitions[1].descriptionID == id)
         {
             buttonLeftName = def.descriptionID;
-            buttonLeftDefaultKey = def.keyCodeP;
-            buttonLeftDefaultAltKey = def.keyCodeS;
+            buttonLeftDefaultKey = def.defaultKeyCodeP;
+            buttonLeftDefaultAltKey = def.defaultKeyCodeS;
             inputIconLeft = def.inputHelpIcon;
         }
     }

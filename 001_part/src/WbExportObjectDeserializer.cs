@@ -255,9 +255,9 @@ public class WbExportObjectDeserializer : MonoBehaviour
                     
                     if (mesh.meshData != null)
                     {
-                        // A prebuilt mesh replaces the one just created, so the name set above is
-                        // dropped and the prebuilt mesh keeps its own name.
+                        // A prebuilt mesh replaces the one just created and takes its name.
                         newMesh = mesh.meshData;
+                        newMesh.name = mesh.name;
                     }
                     else
                     {

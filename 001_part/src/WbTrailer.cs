@@ -195,10 +195,9 @@ public class WbTrailer : WbRestorableObject {
 			return fillAmount*fillState;
 		}
 		set  {
-			// Dividing by a zero fillAmount gives infinity or NaN; infinity clamps to 1, while NaN
-			// is not a value between 0 and 1. For example, 5 of 20 stores a fillState of 0.25, and
-			// 30 of 20 is clamped to 1.
-			FillState = value/fillAmount;
+			// For example, 5 of 20 stores a fillState of 0.25, and 30 of 20 is clamped to 1; with no
+			// fillAmount the state is 0.
+			FillState = fillAmount == 0f ? 0f : value/fillAmount;
 		}
 	}
 	

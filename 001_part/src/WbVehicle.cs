@@ -297,9 +297,9 @@ public class WbVehicle : WbRestorableObject {
 			return fillAmount*fillState;
 		}
 		set  {
-			// A fillAmount of zero gives infinity or NaN here. For example, setting 3 with a
-			// fillAmount of 12 stores 0.25.
-			FillState = value/fillAmount;
+			// For example, setting 3 with a fillAmount of 12 stores 0.25; with no fillAmount the
+			// state is 0.
+			FillState = fillAmount == 0f ? 0f : value/fillAmount;
 		}
 	}
 	

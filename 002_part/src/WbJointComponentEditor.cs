@@ -135,9 +135,9 @@ public class WbJointComponentEditor : WbVehicleComponentBaseEditor
             editorTarget.connectingJoint.breakForce = Mathf.Infinity;
             editorTarget.connectingJoint.breakTorque = Mathf.Infinity;
 			
-            // FreeMoving also locks X rotation, leaving the joint fully rigid; a joint that was a
+            // Fixed also locks X rotation, leaving the joint fully rigid; a joint that was a
             // hinge before gets locked again here.
-            if (editorTarget.jointType == WbJointComponentType.FreeMoving)
+            if (editorTarget.jointType == WbJointComponentType.Fixed)
             {
                 editorTarget.connectingJoint.angularXMotion = ConfigurableJointMotion.Locked;
             }
@@ -157,10 +157,10 @@ public class WbJointComponentEditor : WbVehicleComponentBaseEditor
                     case WbAxis.Z:
                         editorTarget.connectingJoint.axis = new Vector3(0, 0, 1);
                         break;
-					// Neg_X_Axis gives the same axis vector as X_Axis. Other values leave the
-					// previous axis unchanged.
+					// Neg_X_Axis gives the X axis reversed. Other values leave the previous axis
+					// unchanged.
 					case WbAxis.Neg_X_Axis:
-						editorTarget.connectingJoint.axis = new Vector3(1, 0, 0);
+						editorTarget.connectingJoint.axis = new Vector3(-1, 0, 0);
 						break;
 
                 }

@@ -244,8 +244,8 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
         {
             int nearest = editorTarget.insidePointsKd.findNearest(editorTarget.transform.InverseTransformPoint(tester.transform.position));
 
-            // Index 0 is treated as no result, so the first inside point is never highlighted.
-            if (nearest > 0)
+            // -1 is no result (an empty tree).
+            if (nearest >= 0)
             {
                 WbDebugDraw.Sphere(editorTarget.transform.TransformPoint(editorTarget.insidePoints[nearest]), 0.1f, Color.red);
             }

@@ -16,7 +16,7 @@ namespace UnityEditor {
 		// Prints the control; a typed value comes back parsed to the type, unless GUI.enabled is off.
 		internal static object field(string kind, string label, object value, Type type) {
 			bool before = TextGUI.changed;
-			string text = TextGUI.control(GUI.enabled ? kind : kind + "(disabled)", label, show(value));
+			string text = TextGUI.control(GUI.enabled ? kind : kind + "(disabled)", label, show(value), t => show(parse(t, type, value)));
 			if (!GUI.enabled) { TextGUI.changed = before; return value; }
 			return text == null ? value : parse(text, type, value);
 		}

@@ -26,8 +26,9 @@ namespace UnityEngine {
 		static string take(ICollection<string> keys, string key, Func<string, bool> remove) {
 			return keys.Contains(key) && remove(key) ? key : null;
 		}
-		// Prints the control; returns the text typed for it, or null.
-		public static string control(string kind, string label, object shown) {
+		// Prints the control, with the typed value read as parse reads it; returns the text typed
+		// for it, or null.
+		public static string control(string kind, string label, object shown, Func<string, object> parse = null) {
 			int n = ++counter;
 			label = (label ?? "").Trim();
 			string value = null;
@@ -35,7 +36,7 @@ namespace UnityEngine {
 				if (key.Length > 0 && typed.TryGetValue(key, out value)) { typed.Remove(key); break; }
 			}
 			if (value != null) changed = true;
-			output.WriteLine("#" + n + " " + kind + " " + (label.Length > 0 ? "'" + label + "' " : "") + "= " + (value ?? show(shown)));
+			output.WriteLine("#" + n + " " + kind + " " + (label.Length > 0 ? "'" + label + "' " : "") + "= " + (value == null ? show(shown) : parse == null ? value : show(parse(value))));
 			return value;
 		}
 		// Prints a button-like control; true once when the host clicked it.
@@ -48,7 +49,7 @@ namespace UnityEngine {
 			return hit;
 		}
 		public static T value<T>(string kind, string label, T current) {
-			string text = control(kind, label, current);
+			string text = control(kind, label, current, t => parse(t, typeof(T), current));
 			return text == null ? current : (T)parse(text, typeof(T), current);
 		}
 		public static string show(object v) {

@@ -140,6 +140,8 @@ namespace UnityEngine {
 	public struct JointDrive { public float positionSpring, positionDamper, maximumForce; public JointDriveMode mode; }
 	public enum JointDriveMode { None, Position, Velocity, PositionAndVelocity }
 
+	// As in Unity, a joint brings the Rigidbody it moves.
+	[RequireComponent(typeof(Rigidbody))]
 	public class Joint : Component {
 		public Rigidbody connectedBody { get; set; }
 		public Vector3 anchor { get; set; }

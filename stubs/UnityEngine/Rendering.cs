@@ -74,9 +74,13 @@ namespace UnityEngine {
 			RecalculateBounds();
 		}
 
-		// A unit cube, or a cylinder of 16 sides (height 2), or a one-quad plane, as Unity's primitives.
+		static readonly Dictionary<PrimitiveType, Mesh> primitives = new Dictionary<PrimitiveType, Mesh>();
+		// A unit cube, or a cylinder of 16 sides (height 2), or a one-quad plane: one built-in mesh
+		// each, shared as Unity's primitives are.
 		internal static Mesh primitive(PrimitiveType type) {
-			var m = new Mesh { name = type.ToString() };
+			Mesh m;
+			if (primitives.TryGetValue(type, out m) && m) return m;
+			primitives[type] = m = new Mesh { name = type.ToString() };
 			var v = new List<Vector3>(); var t = new List<int>();
 			if (type == PrimitiveType.Cylinder || type == PrimitiveType.Capsule) {
 				for (int i = 0; i < 16; i++) {
@@ -121,7 +125,9 @@ namespace UnityEngine {
 	}
 
 	public class Material : Object {
-		internal static Material defaultMaterial { get { return new Material(Shader.Find("Diffuse")) { name = "Default-Diffuse" }; } }
+		static Material shared;
+		// One built-in default material, shared by every primitive as in Unity.
+		internal static Material defaultMaterial { get { return shared ?? (shared = new Material(Shader.Find("Diffuse")) { name = "Default-Diffuse" }); } }
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; } = 2000;
@@ -253,11 +259,55 @@ namespace UnityEngine {
 			asset = null;
 			string ext = Path.GetExtension(file).ToLowerInvariant();
 			if (ext == ".png" || ext == ".jpg" || ext == ".jpeg" || ext == ".tga" || ext == ".bmp") asset = Texture2D.fromFile(file);
-			else if (ext == ".txt" || ext == ".xml" || ext == ".bytes" || ext == ".json") asset = new TextAsset { name = Path.GetFileNameWithoutExtension(file), text = File.ReadAllText(file), bytes = File.ReadAllBytes(file) };
+			else if (ext == ".txt" || ext == ".xml" || ext == ".bytes" || ext == ".json") asset = new TextAsset { text = File.ReadAllText(file), bytes = File.ReadAllBytes(file) };
+			else if (ext == ".mat") asset = material(File.ReadAllLines(file));
+			else if (ext == ".obj") asset = mesh(File.ReadAllLines(file));
+			else if (ext == ".wav") asset = wave(File.ReadAllBytes(file));
 			if (asset == null) return null;
+			asset.name = Path.GetFileNameWithoutExtension(file);
 			paths[asset] = assetPath;
 			loaded[assetPath] = asset;
 			return type == null || type.IsInstanceOfType(asset) ? asset : null;
+		}
+		static float[] numbers(string[] words, int from) { return words.Skip(from).Select(w => float.Parse(w.Split('/')[0], System.Globalization.CultureInfo.InvariantCulture)).ToArray(); }
+		// A material stands here as text lines: "shader NAME", then "PROPERTY VALUE" for each shader
+		// property set (a color or vector as numbers, a float, a texture as its Assets/... path).
+		static Material material(string[] lines) {
+			var mat = new Material((Shader)null);
+			foreach (string[] w in lines.Select(l => l.Trim().Split(new[] { ' ' }, 2)).Where(w => w.Length == 2)) {
+				if (w[0] == "shader") { mat.shader = Shader.Find(w[1]); continue; }
+				int i = mat.shader == null ? -1 : Array.IndexOf(mat.shader.propertyNames, w[0]);
+				if (i < 0) continue;
+				int kind = mat.shader.propertyTypes[i];
+				float[] f = kind == 4 ? null : numbers(w[1].Split(' '), 0);
+				if (kind == 4) mat.SetTexture(w[0], (Texture)load(w[1], typeof(Texture)));
+				else if (kind == 0) mat.SetColor(w[0], new Color(f[0], f[1], f[2], f.Length > 3 ? f[3] : 1f));
+				else if (kind == 1) mat.SetVector(w[0], new Vector4(f[0], f[1], f[2], f.Length > 3 ? f[3] : 0f));
+				else mat.SetFloat(w[0], f[0]);
+			}
+			return mat.shader == null ? null : mat;
+		}
+		// A Wavefront OBJ file: its vertices and faces (fanned into triangles).
+		static Mesh mesh(string[] lines) {
+			var v = new List<Vector3>(); var t = new List<int>();
+			foreach (string[] w in lines.Select(l => l.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 3)) {
+				if (w[0] == "v") { float[] f = numbers(w, 1); v.Add(new Vector3(f[0], f[1], f[2])); }
+				else if (w[0] == "f") for (int i = 3; i < w.Length; i++) t.AddRange(new[] { 1, i - 1, i }.Select(k => (int)numbers(w, k).First() - 1));
+			}
+			var m = new Mesh { vertices = v.ToArray(), triangles = t.ToArray() };
+			m.RecalculateNormals();
+			return m;
+		}
+		// A 16-bit PCM WAVE file.
+		static AudioClip wave(byte[] data) {
+			int channels = BitConverter.ToInt16(data, 22), frequency = BitConverter.ToInt32(data, 24), at = 12;
+			while (at + 8 <= data.Length && System.Text.Encoding.ASCII.GetString(data, at, 4) != "data") at += 8 + BitConverter.ToInt32(data, at + 4);
+			if (at + 8 > data.Length) return null;
+			var samples = new float[BitConverter.ToInt32(data, at + 4) / 2];
+			for (int i = 0; i < samples.Length; i++) samples[i] = BitConverter.ToInt16(data, at + 8 + 2 * i) / 32768f;
+			AudioClip clip = AudioClip.Create("", samples.Length / channels, channels, frequency, false);
+			clip.SetData(samples, 0);
+			return clip;
 		}
 	}
 

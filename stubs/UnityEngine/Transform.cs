@@ -7,10 +7,10 @@ namespace UnityEngine {
 	public class Transform : Component, IEnumerable {
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
-		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
-		public bool hasChanged;
+		public Vector3 localPosition { get; set; }
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		public Vector3 localScale { get; set; } = Vector3.one;
+		public bool hasChanged { get; set; }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 		public void SetParent(Transform p) { SetParent(p, true); }
