@@ -128,7 +128,7 @@ public class HelperLibraryTests : ProjectTest {
 		root.SetLayerRecursive("ShovelLayer");
 		Assert.Equal(shovel, child.layer);
 		MeshRenderer own = root.AddComponent<MeshRenderer>(), childs = child.AddComponent<MeshRenderer>();
-		Assert.Equal(new Renderer[] { own, childs }, root.GetRenderers().Distinct());
+		Assert.Equal(new Renderer[] { own, childs }, root.GetRenderers());
 		ParticleSystem p1 = child.AddComponent<ParticleSystem>(), p0 = root.AddComponent<ParticleSystem>();
 		Assert.Equal(new[] { p0, p1 }, root.GetParticleSystems());
 		Assert.True(root.HasComponentOfType<BoxCollider>());

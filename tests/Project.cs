@@ -22,6 +22,7 @@ public abstract class ProjectTest : IDisposable {
 		if (Directory.Exists(Path.Combine(root, "Assets"))) copy(Path.Combine(root, "Assets"), Path.Combine(folder, "Assets"));
 		Directory.CreateDirectory(Path.Combine(folder, "Assets"));
 		Directory.SetCurrentDirectory(folder);
+		PlayLoop.exit();
 		foreach (GameObject go in GameObject.roots) Object.DestroyImmediate(go);
 		foreach (EditorWindow w in EditorWindow.openWindows.ToArray()) w.Close();
 		EditorUtility.answers.Clear();

@@ -10,9 +10,7 @@ public static class GameObjectExtensions
     public static List<Renderer> GetRenderers(this GameObject target)
     {
         List<Renderer> renderer = new List<Renderer>();
-        var sRend = target.GetComponents<Renderer>();
-        if (sRend != null && sRend.Length > 0)
-            renderer.AddRange(sRend);
+        // The object's own renderers come first: GetComponentsInChildren includes them.
         var cRend = target.GetComponentsInChildren<Renderer>();
         if (cRend != null && cRend.Length > 0)
             renderer.AddRange(cRend);

@@ -83,14 +83,14 @@ namespace UnityEditor {
 		}
 
 		// The serialized members of a type: script fields Unity would serialize, base class first;
-		// for engine types their public settable properties.
+		// for engine types (components, the GameObject) their public settable properties.
 		internal static IEnumerable<MemberInfo> members(Type t) {
 			var chain = new List<Type>();
 			for (Type b = t; b != null && b != typeof(object) && b.Assembly != typeof(Object).Assembly; b = b.BaseType) chain.Insert(0, b);
 			foreach (Type b in chain)
 				foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && serializable(f.FieldType)) yield return f;
-			if (t.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(t))
+			if (t.Assembly == typeof(Object).Assembly && (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject)))
 				foreach (PropertyInfo p in t.GetProperties(BindingFlags.Instance | BindingFlags.Public))
 					if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && p.DeclaringType != typeof(Object) && p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(Behaviour) && serializable(p.PropertyType)) yield return p;
 		}

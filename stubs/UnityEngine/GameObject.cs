@@ -13,9 +13,9 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> allObjects = new List<GameObject>();
 		internal readonly List<Component> components = new List<Component>();
 		bool selfActive = true;
-		public int layer;
-		public string tag = "Untagged";
-		public bool isStatic;
+		public int layer { get; set; }
+		public string tag { get; set; } = "Untagged";
+		public bool isStatic { get; set; }
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) {

@@ -263,6 +263,7 @@ namespace UnityEngine {
 			else if (ext == ".mat") asset = material(File.ReadAllLines(file));
 			else if (ext == ".obj") asset = mesh(File.ReadAllLines(file));
 			else if (ext == ".wav") asset = wave(File.ReadAllBytes(file));
+			else if (ext == ".prefab") { var prefab = new GameObject(); GameObject.allObjects.Remove(prefab); asset = prefab; } // an asset, not in the scene
 			if (asset == null) return null;
 			asset.name = Path.GetFileNameWithoutExtension(file);
 			paths[asset] = assetPath;

@@ -14,6 +14,8 @@ public static partial class Host {
 	static readonly HashSet<WbVehicleComponent> setUp = new HashSet<WbVehicleComponent>();
 
 	public static int Main(string[] args) {
+		// Unity loads the project's editor scripts at start, so their inspectors are known.
+		typeof(WbVehicleModTools).Assembly.GetTypes();
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
 		string line;
 		while ((line = input.ReadLine()) != null) {
@@ -54,8 +56,9 @@ public static partial class Host {
 		if (t == null) throw new ArgumentException("no GameObject at " + path);
 		return t.gameObject;
 	}
-	public static Component component(string path, string type) {
-		Component c = find(path).GetComponent(type);
+	// A component by its type name, or the GameObject itself (its name, tag and layer).
+	public static Object component(string path, string type) {
+		Object c = type == "GameObject" ? (Object)find(path) : find(path).GetComponent(type);
 		if (c == null) throw new ArgumentException("no " + type + " on " + path);
 		return c;
 	}
@@ -99,18 +102,15 @@ public static partial class Host {
 
 	// Play mode: Unity's messages each frame, and the game's part for each WbVehicleComponent:
 	// setupComponent() once, then its fixed, frame and late hooks by componentPriority.
+	// Play mode then stays on, as in Unity until play is stopped: later commands see it.
 	static void play(int frames) {
 		PlayLoop.enter();
-		try {
-			for (int i = 0; i < frames; i++) {
-				WbVehicleComponent[] components = Object.FindObjectsOfType<WbVehicleComponent>().Where(c => c.enabled).OrderBy(c => c.componentPriority).ToArray();
-				each(components.Where(c => setUp.Add(c)).ToArray(), c => c.setupComponent());
-				PlayLoop.frame(() => each(components, c => c.fixedUpdateComponent()), () => each(components, c => c.updateComponent()), () => each(components, c => c.lateUpdateComponent()));
-			}
-			Console.WriteLine("played " + frames + " frames, time " + Time.time);
-		} finally {
-			PlayLoop.exit();
+		for (int i = 0; i < frames; i++) {
+			WbVehicleComponent[] components = Object.FindObjectsOfType<WbVehicleComponent>().Where(c => c.enabled).OrderBy(c => c.componentPriority).ToArray();
+			each(components.Where(c => setUp.Add(c)).ToArray(), c => c.setupComponent());
+			PlayLoop.frame(() => each(components, c => c.fixedUpdateComponent()), () => each(components, c => c.updateComponent()), () => each(components, c => c.lateUpdateComponent()));
 		}
+		Console.WriteLine("played " + frames + " frames, time " + Time.time);
 	}
 	static void each(WbVehicleComponent[] components, Action<WbVehicleComponent> hook) {
 		// As in Unity, one component's exception is logged and the others go on.
