@@ -10,15 +10,12 @@ using Object = UnityEngine.Object;
 namespace UnityEditor {
 	public static class AssetDatabase {
 		public static Object LoadAssetAtPath(string assetPath, Type type) { return AssetFiles.load(assetPath, type); }
-		public static T LoadAssetAtPath<T>(string assetPath) where T : Object { return (T)LoadAssetAtPath(assetPath, typeof(T)); }
 		public static string GetAssetPath(Object assetObject) { string path; return (object)assetObject != null && AssetFiles.paths.TryGetValue(assetObject, out path) ? path : ""; }
 		// Reads the file again into the loaded asset.
 		public static void ImportAsset(string path) {
 			var texture = AssetFiles.load(path, null) as Texture2D;
 			if (texture != null) texture.LoadImage(File.ReadAllBytes(AssetFiles.fullPath(path)));
 		}
-		// Files are read when they are loaded, so there is nothing to refresh.
-		public static void Refresh() { }
 	}
 
 	public enum TextureImporterFormat { AutomaticCompressed = -1, ARGB32 = 5 }

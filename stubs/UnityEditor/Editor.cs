@@ -12,7 +12,6 @@ namespace UnityEditor {
 		Object[] inspected = new Object[0];
 		SerializedObject serialized;
 		public Object target { get { return inspected.Length > 0 ? inspected[0] : null; } set { inspected = new[] { value }; serialized = null; } }
-		public Object[] targets { get { return inspected; } }
 		public SerializedObject serializedObject { get { return serialized ?? (serialized = new SerializedObject(target)); } }
 
 		public virtual void OnInspectorGUI() { DrawDefaultInspector(); }

@@ -10,7 +10,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 namespace UnityEditor {
-	public enum MessageType { None, Info, Warning, Error }
+	public enum MessageType { Info = 1, Warning, Error }
 
 	public static class EditorGUILayout {
 		// Prints the control; a typed value comes back parsed to the type, unless GUI.enabled is off.

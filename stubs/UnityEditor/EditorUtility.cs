@@ -70,7 +70,6 @@ namespace UnityEditor {
 	public static class EditorApplication {
 		public delegate void CallbackFunction();
 		public static CallbackFunction update;
-		public static bool isPlaying { get { return Application.isPlaying; } }
 		// The host's editor frame: runs the update callbacks once.
 		public static void tick() { if (update != null) update(); }
 	}
@@ -89,7 +88,6 @@ namespace UnityEditor {
 			set { objects = value ? new[] { value } : null; }
 		}
 		public static GameObject activeGameObject { get { return activeObject as GameObject; } set { activeObject = value; } }
-		public static Transform activeTransform { get { GameObject go = activeGameObject; return go == null ? null : go.transform; } set { activeObject = value; } }
 		public static GameObject[] gameObjects { get { return objects.OfType<GameObject>().ToArray(); } }
 		// The top-level selected transforms: none under another selected one.
 		public static Transform[] transforms {
@@ -105,7 +103,7 @@ namespace UnityEditor {
 		public static void RecordObject(Object objectToUndo, string name) { }
 	}
 
-	public enum PrefabType { None, Prefab, ModelPrefab, PrefabInstance, ModelPrefabInstance, MissingPrefabInstance, DisconnectedPrefabInstance, DisconnectedModelPrefabInstance }
+	public enum PrefabType { None, Prefab }
 
 	public static class PrefabUtility {
 		// Scene objects are no prefabs; an object loaded from a .prefab asset would be one.

@@ -11,12 +11,7 @@ namespace UnityEditor {
 		public static readonly List<EditorWindow> openWindows = new List<EditorWindow>();
 		GUIContent content = new GUIContent("");
 		public string title { get { return content.text; } set { content.text = value; } }
-		public GUIContent titleContent { get { return content; } set { content = value ?? new GUIContent(""); } }
-		public Rect position { get; set; } = new Rect(100f, 100f, 400f, 300f);
-		public Vector2 minSize { get; set; } = new Vector2(100f, 100f);
-		public Vector2 maxSize { get; set; } = new Vector2(4000f, 4000f);
 
-		public static T GetWindow<T>(bool utility = false, string title = null, bool focus = true) where T : EditorWindow { return (T)GetWindow(typeof(T), utility, title, focus); }
 		public static EditorWindow GetWindow(Type t, bool utility = false, string title = null, bool focus = true) {
 			EditorWindow window = openWindows.FirstOrDefault(w => w && w.GetType() == t);
 			if (window == null) {
@@ -29,8 +24,6 @@ namespace UnityEditor {
 		}
 		public void Show() { if (!openWindows.Contains(this)) openWindows.Add(this); }
 		public void Close() { openWindows.Remove(this); DestroyImmediate(this); }
-		// The host draws the open windows again after each command.
-		public void Repaint() { }
 		public void Focus() { Behaviour.call(this, "OnFocus"); }
 	}
 
@@ -40,6 +33,5 @@ namespace UnityEditor {
 		public static SceneView lastActiveSceneView { get { return last ?? (last = CreateInstance<SceneView>()); } }
 		// Set by the host while it draws the scene (OnSceneGUI), null otherwise, as in Unity.
 		public static SceneView currentDrawingSceneView { get; set; }
-		public static void RepaintAll() { }
 	}
 }

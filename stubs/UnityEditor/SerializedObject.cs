@@ -12,8 +12,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 
 namespace UnityEditor {
-	public enum SerializedPropertyType { Generic = -1, Integer, Boolean, Float, String, Color, ObjectReference, LayerMask, Enum, Vector2, Vector3, Rect, ArraySize, Character, AnimationCurve, Bounds, Gradient, Quaternion }
-
 	public class SerializedObject {
 		readonly Object target;
 		internal bool modified;
@@ -44,13 +42,7 @@ namespace UnityEditor {
 	}
 
 	public class SerializedProperty {
-		static readonly Dictionary<string, bool> expanded = new Dictionary<string, bool>();
 		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-		static readonly Dictionary<Type, SerializedPropertyType> engineTypes = new Dictionary<Type, SerializedPropertyType> {
-			{ typeof(Color), SerializedPropertyType.Color }, { typeof(LayerMask), SerializedPropertyType.LayerMask }, { typeof(Vector2), SerializedPropertyType.Vector2 },
-			{ typeof(Vector3), SerializedPropertyType.Vector3 }, { typeof(Rect), SerializedPropertyType.Rect }, { typeof(AnimationCurve), SerializedPropertyType.AnimationCurve },
-			{ typeof(Bounds), SerializedPropertyType.Bounds }, { typeof(Quaternion), SerializedPropertyType.Quaternion },
-		};
 		readonly SerializedObject owner;
 		readonly Func<object> read;
 		readonly Action<object> write;
@@ -59,7 +51,6 @@ namespace UnityEditor {
 		public string name { get; private set; }
 		public string displayName { get; private set; }
 		public string propertyPath { get; private set; }
-		public SerializedObject serializedObject { get { return owner; } }
 
 		SerializedProperty(SerializedObject owner, string name, string displayName, string path, Type type, Func<object> read, Action<object> write) {
 			this.owner = owner; this.name = name; this.displayName = displayName; propertyPath = path; this.type = type; this.read = read; this.write = write;
@@ -127,37 +118,8 @@ namespace UnityEditor {
 		internal Type elementType { get { return elementOf(type); } }
 		public bool isArray { get { return elementType != null; } }
 		public bool hasChildren { get { return isArray || composite(type); } }
-		public SerializedPropertyType propertyType {
-			get {
-				SerializedPropertyType known;
-				if (isArray) return SerializedPropertyType.Generic;
-				if (type == typeof(bool)) return SerializedPropertyType.Boolean;
-				if (type == typeof(char)) return SerializedPropertyType.Character;
-				if (type.IsEnum) return SerializedPropertyType.Enum;
-				if (type == typeof(float) || type == typeof(double)) return SerializedPropertyType.Float;
-				if (type.IsPrimitive) return SerializedPropertyType.Integer;
-				if (type == typeof(string)) return SerializedPropertyType.String;
-				if (typeof(Object).IsAssignableFrom(type)) return SerializedPropertyType.ObjectReference;
-				return engineTypes.TryGetValue(type, out known) ? known : SerializedPropertyType.Generic;
-			}
-		}
-		public bool isExpanded {
-			get { bool e; return expanded.TryGetValue(key, out e) && e; }
-			set { expanded[key] = value; }
-		}
-		string key { get { return owner.targetObject.GetInstanceID() + ":" + propertyPath; } }
 
 		public float floatValue { get { return Convert.ToSingle(value); } set { this.value = Convert.ChangeType(value, type); } }
-		public int intValue { get { return Convert.ToInt32(value); } set { this.value = type.IsEnum ? Enum.ToObject(type, value) : Convert.ChangeType(value, type); } }
-		public bool boolValue { get { return (bool)value; } set { this.value = value; } }
-		public string stringValue { get { return (string)value; } set { this.value = value; } }
-		public int enumValueIndex { get { return Array.IndexOf(Enum.GetValues(type), value); } set { this.value = Enum.GetValues(type).GetValue(value); } }
-		public Vector3 vector3Value { get { return (Vector3)value; } set { this.value = value; } }
-		public Color colorValue { get { return (Color)value; } set { this.value = value; } }
-		public Object objectReferenceValue {
-			get { return value as Object; }
-			set { if ((object)value == null || type.IsInstanceOfType(value)) this.value = value; }
-		}
 
 		public SerializedProperty FindPropertyRelative(string relativePropertyPath) {
 			SerializedProperty p = this;
@@ -179,8 +141,6 @@ namespace UnityEditor {
 			return new SerializedProperty(owner, "data", "Element " + index, propertyPath + ".Array.data[" + index + "]", elementType,
 				() => { IList l = (IList)value; return l != null && index < l.Count ? l[index] : null; }, v => { ((IList)value)[index] = v; });
 		}
-		// A copy of the element at the index goes in at that index, as in Unity.
-		public void InsertArrayElementAtIndex(int index) { edit(l => l.Insert(index, copy(index < l.Count ? l[index] : l.Count > 0 ? l[l.Count - 1] : null))); }
 		// As in Unity, a set object reference is first cleared; an empty element is removed.
 		public void DeleteArrayElementAtIndex(int index) {
 			edit(l => { if (l[index] is Object && (Object)l[index] != null) l[index] = null; else l.RemoveAt(index); });

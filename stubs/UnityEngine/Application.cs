@@ -5,24 +5,17 @@ using System;
 using System.IO;
 
 namespace UnityEngine {
-	public enum RuntimePlatform { WindowsEditor = 7, LinuxPlayer = 13, LinuxEditor = 16 }
-
 	public static class Application {
 		public static bool isPlaying { get; internal set; }
-		public static bool isEditor { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxEditor; } }
 		public static string dataPath { get { return Path.Combine(Directory.GetCurrentDirectory(), "Assets"); } }
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string persistentDataPath { get { return Path.Combine(Directory.GetCurrentDirectory(), "Library", "PersistentData"); } }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 	}
 
 	public static class Time {
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; } = 0.02f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; internal set; }
-		public static float timeScale { get; set; } = 1f;
 		static readonly DateTime start = DateTime.Now;
 		public static float realtimeSinceStartup { get { return (float)(DateTime.Now - start).TotalSeconds; } }
 	}
@@ -31,13 +24,10 @@ namespace UnityEngine {
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { DrawLine(start, end, Color.white); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { Console.WriteLine("DrawLine " + start + " -> " + end + " " + color); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { DrawRay(start, dir, Color.white); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true) { DrawLine(start, start + dir, color); }
 	}
 
@@ -47,8 +37,6 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
 		public static float GetAxis(string axisName) { return 0f; }
 		// No key is down; a name Unity doesn't know throws, as in Unity 4.
 		public static bool GetKey(string name) {
@@ -59,7 +47,6 @@ namespace UnityEngine {
 	}
 
 	public class UnityException : Exception {
-		public UnityException() { }
 		public UnityException(string message) : base(message) { }
 	}
 
@@ -73,7 +60,6 @@ namespace UnityEngine {
 	public static class Resources {
 		public static Object Load(string path) { return null; }
 		public static Object Load(string path, Type systemTypeInstance) { return null; }
-		public static T Load<T>(string path) where T : Object { return null; }
 		public static Object LoadAssetAtPath(string assetPath, Type type) { return AssetFiles.load(assetPath, type); }
 		public static void UnloadUnusedAssets() { }
 	}

@@ -10,8 +10,6 @@ namespace UnityEngine {
 		public int samples { get; private set; }
 		public int channels { get; private set; }
 		public int frequency { get; private set; }
-		public float length { get { return frequency == 0 ? 0f : (float)samples / frequency; } }
-		public bool isReadyToPlay { get { return true; } }
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) {
 			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };
 		}
@@ -41,10 +39,5 @@ namespace UnityEngine {
 		public AudioRolloffMode rolloffMode { get; set; }
 		public float time { get; set; }
 		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Play(ulong delay) { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 	}
 }

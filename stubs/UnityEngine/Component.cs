@@ -1,6 +1,6 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour: components reach their GameObject;
 // Unity's messages (Awake, OnEnable, Start, Update...) are called by name, and coroutines are
-// stepped by the play loop (EngineLoop).
+// stepped by the play loop (PlayLoop).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,31 +13,17 @@ namespace UnityEngine {
 		public Transform transform { get { return owner == null ? null : owner.transform; } }
 		public override string name { get { return owner == null ? base.name : owner.name; } set { if (owner != null) owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Collider collider { get { return owner.collider; } }
 		public Renderer renderer { get { return owner.renderer; } }
-		public Camera camera { get { return owner.camera; } }
-		public AudioSource audio { get { return owner.audio; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public void GetComponents<T>(List<T> results) { owner.GetComponents(results); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { owner.GetComponentsInChildren(includeInactive, results); }
-		public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInParent(Type type, bool includeInactive = false) { return owner.GetComponentsInParent(type, includeInactive); }
 		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return owner.GetComponentsInParent<T>(includeInactive); }
-		public Component GetComponentInParent(Type type) { return owner.GetComponentInParent(type); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, parameter, options); }
 
 		internal override void destroy() {
 			if (this is Behaviour && ((Behaviour)this).isActiveAndEnabled) Behaviour.call(this, "OnDisable");
@@ -87,21 +73,6 @@ namespace UnityEngine {
 			c.step();
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)call(this, methodName)); }
-		public void StopCoroutine(IEnumerator routine) { coroutines.RemoveAll(c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { coroutines.Remove(routine); }
-		public void StopAllCoroutines() { coroutines.Clear(); }
-		public void Invoke(string methodName, float time) { StartCoroutine(invokeLater(methodName, time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(invokeLater(methodName, time, repeatRate)); }
-		IEnumerator invokeLater(string methodName, float time, float repeatRate) {
-			yield return new WaitForSeconds(time);
-			do {
-				call(this, methodName);
-				if (repeatRate >= 0f) yield return new WaitForSeconds(repeatRate);
-			} while (repeatRate >= 0f);
-		}
-		public void CancelInvoke() { StopAllCoroutines(); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -109,8 +80,6 @@ namespace UnityEngine {
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction {
 		internal readonly IEnumerator routine;

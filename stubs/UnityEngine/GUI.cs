@@ -23,9 +23,6 @@ namespace UnityEngine {
 		public static void clear() { typed.Clear(); clicked.Clear(); }
 		public static void print(string text) { output.WriteLine(text); }
 
-		static string take(ICollection<string> keys, string key, Func<string, bool> remove) {
-			return keys.Contains(key) && remove(key) ? key : null;
-		}
 		// Prints the control, with the typed value read as parse reads it; returns the text typed
 		// for it, or null.
 		public static string control(string kind, string label, object shown, Func<string, object> parse = null) {
@@ -47,10 +44,6 @@ namespace UnityEngine {
 			if (hit) changed = true;
 			output.WriteLine("#" + n + " " + kind + " '" + label + "'" + (hit ? " (clicked)" : ""));
 			return hit;
-		}
-		public static T value<T>(string kind, string label, T current) {
-			string text = control(kind, label, current, t => parse(t, typeof(T), current));
-			return text == null ? current : (T)parse(text, typeof(T), current);
 		}
 		public static string show(object v) {
 			if (v is Object) return (Object)v == null ? "None" : ((Object)v).name + " (" + v.GetType().Name + ")";
@@ -93,11 +86,9 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ImagePosition { ImageLeft, ImageAbove, ImageOnly, TextOnly }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout, DragUpdated, DragPerform, Ignore = 11, Used = 12 }
+	public enum FontStyle { Normal, Bold }
+	public enum TextAnchor { UpperLeft }
+	public enum ScaleMode { StretchToFill, ScaleToFit = 2 }
 
 	public class RectOffset { public int left, right, top, bottom; public RectOffset() { } public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; } }
 	public class GUIStyleState { public Color textColor = Color.black; public Texture2D background; }
@@ -106,88 +97,49 @@ namespace UnityEngine {
 		public FontStyle fontStyle;
 		public int fontSize;
 		public TextAnchor alignment;
-		public bool wordWrap, richText, stretchWidth = true, stretchHeight;
-		public float fixedWidth, fixedHeight;
-		public RectOffset margin = new RectOffset(), padding = new RectOffset(), border = new RectOffset(), overflow = new RectOffset();
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState(), onNormal = new GUIStyleState();
+		public bool wordWrap, richText;
+		public RectOffset overflow = new RectOffset();
+		public GUIStyleState normal = new GUIStyleState();
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other) { name = other.name; fontStyle = other.fontStyle; fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap; richText = other.richText; normal = new GUIStyleState { textColor = other.normal.textColor, background = other.normal.background }; }
-		public static implicit operator GUIStyle(string name) { return new GUIStyle { name = name }; }
 		public static GUIStyle none { get { return new GUIStyle { name = "none" }; } }
-		public Vector2 CalcSize(GUIContent content) { return new Vector2((content.text ?? "").Length * 7f, 16f); }
 	}
 	public class GUISkin : Object {
-		public GUIStyle box = new GUIStyle { name = "box" }, label = new GUIStyle { name = "label" }, button = new GUIStyle { name = "button" }, textField = new GUIStyle { name = "textfield" }, toggle = new GUIStyle { name = "toggle" }, window = new GUIStyle { name = "window" };
+		public GUIStyle box = new GUIStyle { name = "box" }, label = new GUIStyle { name = "label" }, button = new GUIStyle { name = "button" };
 	}
 	public class GUIContent {
 		public string text, tooltip;
-		public Texture image;
-		public static GUIContent none { get { return new GUIContent(""); } }
-		public GUIContent() : this("") { }
 		public GUIContent(string text) { this.text = text; }
 		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
-		public GUIContent(string text, Texture image, string tooltip = null) { this.text = text; this.image = image; this.tooltip = tooltip; }
-		public GUIContent(Texture image) { this.image = image; }
 		public override string ToString() { return text; }
 	}
 	public sealed class GUILayoutOption { internal readonly string what; internal GUILayoutOption(string what) { this.what = what; } }
 
 	public class Event {
-		public EventType type = EventType.Repaint;
-		public Vector2 mousePosition;
-		public int button, clickCount;
-		public KeyCode keyCode;
-		public bool shift, control, alt;
 		public static Event current { get; set; } = new Event();
-		public void Use() { type = EventType.Used; }
 	}
 
 	public static class GUI {
 		public static GUISkin skin = new GUISkin();
-		public static Color color = Color.white, contentColor = Color.white, backgroundColor = Color.white;
-		public static bool enabled = true, changed;
-		public static string tooltip = "";
-		public static bool Button(Rect position, string text) { return TextGUI.button("Button", text); }
-		public static bool Button(Rect position, GUIContent content) { return TextGUI.button("Button", content.text); }
-		public static void Label(Rect position, string text) { TextGUI.control("Label", text, null); }
-		public static void Label(Rect position, GUIContent content) { TextGUI.control("Label", content.text, null); }
+		public static Color color = Color.white, contentColor = Color.white;
+		public static bool enabled = true;
 		public static void Box(Rect position, string text) { TextGUI.control("Box", text, null); }
-		public static void DrawTexture(Rect position, Texture image) { TextGUI.control("Texture", image == null ? "" : image.name, position); }
 	}
 
 	public static class GUILayout {
 		public static GUILayoutOption Width(float w) { return new GUILayoutOption("width " + w); }
 		public static GUILayoutOption Height(float h) { return new GUILayoutOption("height " + h); }
-		public static GUILayoutOption MinWidth(float w) { return new GUILayoutOption("minWidth " + w); }
 		public static GUILayoutOption MaxWidth(float w) { return new GUILayoutOption("maxWidth " + w); }
-		public static GUILayoutOption MinHeight(float h) { return new GUILayoutOption("minHeight " + h); }
-		public static GUILayoutOption MaxHeight(float h) { return new GUILayoutOption("maxHeight " + h); }
 		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("expandWidth " + expand); }
-		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption("expandHeight " + expand); }
 		public static bool Button(string text, params GUILayoutOption[] options) { return TextGUI.button("Button", text); }
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) { return TextGUI.button("Button", text); }
-		public static bool Button(GUIContent content, params GUILayoutOption[] options) { return TextGUI.button("Button", content.text); }
-		public static bool Button(GUIContent content, GUIStyle style, params GUILayoutOption[] options) { return TextGUI.button("Button", content.text); }
-		public static bool Button(Texture image, params GUILayoutOption[] options) { return TextGUI.button("Button", image == null ? "" : image.name); }
-		public static bool Button(Texture image, GUIStyle style, params GUILayoutOption[] options) { return TextGUI.button("Button", image == null ? "" : image.name); }
-		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return TextGUI.value("Toggle", text, value); }
-		public static void Label(string text, params GUILayoutOption[] options) { TextGUI.control("Label", text, null); }
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { TextGUI.control("Label", text, null); }
 		public static void Label(GUIContent content, params GUILayoutOption[] options) { TextGUI.control("Label", content.text, null); }
-		public static void Label(Texture image, params GUILayoutOption[] options) { TextGUI.control("Image", image == null ? "" : image.name, null); }
 		public static void Box(string text, params GUILayoutOption[] options) { TextGUI.control("Box", text, null); }
-		public static string TextField(string text, params GUILayoutOption[] options) { return TextGUI.value("TextField", "", text); }
-		public static string TextArea(string text, params GUILayoutOption[] options) { return TextGUI.value("TextArea", "", text); }
 		public static void Space(float pixels) { }
-		public static void FlexibleSpace() { }
-		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-		public static Vector2 BeginScrollView(Vector2 scrollPosition, GUIStyle style, params GUILayoutOption[] options) { return scrollPosition; }
-		public static void EndScrollView() { }
 	}
 }

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { RequireReceiver }
 
 	public sealed class GameObject : Object {
 		internal static readonly List<GameObject> allObjects = new List<GameObject>();
@@ -35,7 +35,6 @@ namespace UnityEngine {
 			selfActive = value;
 			foreach (Component c in GetComponentsInChildren<Component>(true)) if (c is Behaviour) ((Behaviour)c).activeChanged();
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static IEnumerable<GameObject> roots { get { return allObjects.Where(g => g.transform.parent == null).ToArray(); } }
 
@@ -82,7 +81,6 @@ namespace UnityEngine {
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
-		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) {
 			var found = new List<Component>();
 			collect(type, includeInactive, found);
@@ -94,8 +92,6 @@ namespace UnityEngine {
 			foreach (Transform child in transform.children) child.gameObject.collect(type, includeInactive, found);
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
 		public Component GetComponentInChildren(Type type, bool includeInactive) { return GetComponentsInChildren(type, includeInactive).FirstOrDefault(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
 		public Component[] GetComponentsInParent(Type type, bool includeInactive = false) {
@@ -118,10 +114,6 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			foreach (Component c in components.ToArray()) Behaviour.call(c, methodName, value);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			foreach (Component c in GetComponentsInChildren<Component>()) Behaviour.call(c, methodName, parameter);
-		}
 
 		public static GameObject Find(string name) {
 			if (name.Contains("/")) {
@@ -134,9 +126,6 @@ namespace UnityEngine {
 			}
 			return allObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return allObjects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		public static GameObject CreatePrimitive(PrimitiveType type) {
 			var go = new GameObject(type.ToString());

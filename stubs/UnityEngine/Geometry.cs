@@ -1,11 +1,9 @@
-// Stand-in for Unity's UnityEngine math types: Bounds, Rect, Ray, Plane, Keyframe, AnimationCurve (Hermite between keys, clamped outside) and Space.
+// Stand-in for Unity's UnityEngine math types: Bounds, Rect, Ray, Keyframe and AnimationCurve (Hermite between keys, clamped outside).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum Space { World = 0, Self = 1 }
-
 	[Serializable]
 	public struct Bounds {
 		public Vector3 center, extents;
@@ -15,14 +13,8 @@ namespace UnityEngine {
 		public Vector3 max { get => center + extents; set => SetMinMax(min, value); }
 		public void SetMinMax(Vector3 min, Vector3 max) { extents = (max - min) * 0.5f; center = min + extents; }
 		public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
-		public void Encapsulate(Bounds bounds) { Encapsulate(bounds.min); Encapsulate(bounds.max); }
-		public void Expand(float amount) => extents += new Vector3(amount, amount, amount) * 0.5f;
-		public void Expand(Vector3 amount) => extents += amount * 0.5f;
-		public bool Contains(Vector3 point) => ClosestPoint(point).Equals(point);
-		public bool Intersects(Bounds bounds) => min.x <= bounds.max.x && max.x >= bounds.min.x && min.y <= bounds.max.y && max.y >= bounds.min.y && min.z <= bounds.max.z && max.z >= bounds.min.z;
 		public Vector3 ClosestPoint(Vector3 point) => Vector3.Min(Vector3.Max(point, min), max);
 		public float SqrDistance(Vector3 point) => (ClosestPoint(point) - point).sqrMagnitude;
-		public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
 		public bool IntersectRay(Ray ray, out float distance) {
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			Vector3 lo = min, hi = max;
@@ -47,7 +39,6 @@ namespace UnityEngine {
 	public struct Rect {
 		public float x, y, width, height;
 		public Rect(float left, float top, float width, float height) { x = left; y = top; this.width = width; this.height = height; }
-		public static Rect MinMaxRect(float left, float top, float right, float bottom) => new Rect(left, top, right - left, bottom - top);
 		public float xMin { get => x; set { float right = xMax; x = value; width = right - x; } }
 		public float yMin { get => y; set { float bottom = yMax; y = value; height = bottom - y; } }
 		public float xMax { get => x + width; set => width = value - x; }
@@ -55,9 +46,6 @@ namespace UnityEngine {
 		public Vector2 position { get => new Vector2(x, y); set { x = value.x; y = value.y; } }
 		public Vector2 size { get => new Vector2(width, height); set { width = value.x; height = value.y; } }
 		public Vector2 center { get => new Vector2(x + width / 2f, y + height / 2f); set { x = value.x - width / 2f; y = value.y - height / 2f; } }
-		public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		public bool Contains(Vector3 point) => Contains((Vector2)point);
-		public bool Overlaps(Rect other) => other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
 		public static bool operator ==(Rect lhs, Rect rhs) => lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
 		public static bool operator !=(Rect lhs, Rect rhs) => !(lhs == rhs);
 		public override bool Equals(object other) => other is Rect r && r == this;
@@ -76,22 +64,6 @@ namespace UnityEngine {
 	}
 
 	[Serializable]
-	public struct Plane {
-		public Vector3 normal;
-		public float distance;
-		public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
-		public Plane(Vector3 inNormal, float d) { normal = inNormal.normalized; distance = d; }
-		public Plane(Vector3 a, Vector3 b, Vector3 c) : this(Vector3.Cross(b - a, c - a), a) { }
-		public float GetDistanceToPoint(Vector3 inPt) => Vector3.Dot(normal, inPt) + distance;
-		public bool GetSide(Vector3 inPt) => GetDistanceToPoint(inPt) > 0f;
-		public bool Raycast(Ray ray, out float enter) {
-			float a = Vector3.Dot(ray.direction, normal);
-			enter = Mathf.Approximately(a, 0f) ? 0f : -GetDistanceToPoint(ray.origin) / a;
-			return enter > 0f;
-		}
-	}
-
-	[Serializable]
 	public struct Keyframe {
 		public float time, value, inTangent, outTangent;
 		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
@@ -104,8 +76,6 @@ namespace UnityEngine {
 		public AnimationCurve() { }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 		public Keyframe[] keys { get => m_Keys.ToArray(); set => m_Keys = value.OrderBy(k => k.time).ToList(); }
-		public int length => m_Keys.Count;
-		public Keyframe this[int index] => m_Keys[index];
 		public int AddKey(Keyframe key) {
 			if (m_Keys.Any(k => k.time == key.time)) return -1;
 			int i = m_Keys.FindIndex(k => k.time > key.time);
@@ -121,13 +91,6 @@ namespace UnityEngine {
 			m_Keys[i] = new Keyframe(time, value, slope, slope);
 			return i;
 		}
-		public int MoveKey(int index, Keyframe key) {
-			Keyframe old = m_Keys[index];
-			m_Keys.RemoveAt(index);
-			if (m_Keys.Any(k => k.time == key.time)) key.time = old.time;
-			return AddKey(key);
-		}
-		public void RemoveKey(int index) => m_Keys.RemoveAt(index);
 		public float Evaluate(float time) {
 			if (m_Keys.Count == 0) return 0f;
 			if (time <= m_Keys[0].time) return m_Keys[0].value;
@@ -143,6 +106,5 @@ namespace UnityEngine {
 			float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
 		}
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) => new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 	}
 }

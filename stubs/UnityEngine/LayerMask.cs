@@ -28,10 +28,5 @@ namespace UnityEngine {
 		}
 		public static string LayerToName(int layer) { return layer < 0 || layer > 31 ? "" : layers[layer] ?? ""; }
 		public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(layers, layerName); }
-		public static int GetMask(params string[] layerNames) {
-			int mask = 0;
-			foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
-			return mask;
-		}
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine {
 		}
 		public static Matrix4x4 zero => new Matrix4x4();
 		public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
-		public bool isIdentity => this == identity;
 		public Vector4 GetColumn(int i) => new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
 		public Vector4 GetRow(int i) => new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
 		public void SetColumn(int i, Vector4 v) { this[0, i] = v.x; this[1, i] = v.y; this[2, i] = v.z; this[3, i] = v.w; }
@@ -27,10 +26,8 @@ namespace UnityEngine {
 		public static Vector4 operator *(Matrix4x4 lhs, Vector4 v) => new Vector4(Vector4.Dot(lhs.GetRow(0), v), Vector4.Dot(lhs.GetRow(1), v), Vector4.Dot(lhs.GetRow(2), v), Vector4.Dot(lhs.GetRow(3), v));
 		public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs) => lhs.GetColumn(0) == rhs.GetColumn(0) && lhs.GetColumn(1) == rhs.GetColumn(1) && lhs.GetColumn(2) == rhs.GetColumn(2) && lhs.GetColumn(3) == rhs.GetColumn(3);
 		public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) => !(lhs == rhs);
-		public Vector3 MultiplyPoint(Vector3 v) { Vector4 p = this * new Vector4(v.x, v.y, v.z, 1f); return (Vector3)p / p.w; }
 		public Vector3 MultiplyPoint3x4(Vector3 v) => this * new Vector4(v.x, v.y, v.z, 1f);
 		public Vector3 MultiplyVector(Vector3 v) => this * (Vector4)v;
-		public Matrix4x4 transpose { get { Matrix4x4 m = zero; for (int i = 0; i < 4; i++) m.SetRow(i, GetColumn(i)); return m; } }
 		public Matrix4x4 inverse {
 			get {
 				Matrix4x4 a = this, r = identity;
@@ -57,8 +54,6 @@ namespace UnityEngine {
 			m.SetColumn(3, new Vector4(pos.x, pos.y, pos.z, 1f));
 			return m;
 		}
-		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) => this = TRS(pos, q, s);
-		public static Matrix4x4 Scale(Vector3 v) => new Matrix4x4 { m00 = v.x, m11 = v.y, m22 = v.z, m33 = 1f };
 		public override bool Equals(object other) => other is Matrix4x4 m && GetColumn(0).Equals(m.GetColumn(0)) && GetColumn(1).Equals(m.GetColumn(1)) && GetColumn(2).Equals(m.GetColumn(2)) && GetColumn(3).Equals(m.GetColumn(3));
 		public override int GetHashCode() => GetColumn(0).GetHashCode() ^ GetColumn(1).GetHashCode() << 2 ^ GetColumn(2).GetHashCode() >> 2 ^ GetColumn(3).GetHashCode() >> 1;
 		public override string ToString() => ToString("F5");

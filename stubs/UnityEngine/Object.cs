@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2 }
 
 	public class Object {
 		static int nextId;
@@ -15,7 +15,6 @@ namespace UnityEngine {
 		public HideFlags hideFlags;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return instanceId; }
 		public override int GetHashCode() { return instanceId; }
 		public override bool Equals(object other) { return other == null ? destroyed : ReferenceEquals(this, other); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -26,10 +25,7 @@ namespace UnityEngine {
 
 		internal virtual void destroy() { destroyed = true; }
 		public static void Destroy(Object obj) { if (alive(obj)) obj.destroy(); }
-		public static void Destroy(Object obj, float t) { Destroy(obj); }
 		public static void DestroyImmediate(Object obj) { Destroy(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Destroy(obj); }
-		public static void DontDestroyOnLoad(Object target) { }
 
 		public static Object Instantiate(Object original) {
 			if (!alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");

@@ -39,21 +39,8 @@ namespace UnityEngine {
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		bool sleeping;
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
-		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
-		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) { }
-		public Vector3 GetPointVelocity(Vector3 worldPoint) { return velocity + Vector3.Cross(angularVelocity, worldPoint - worldCenterOfMass); }
-		public Vector3 GetRelativePointVelocity(Vector3 relativePoint) { return GetPointVelocity(transform.TransformPoint(relativePoint)); }
-		public void MovePosition(Vector3 p) { position = p; }
-		public void MoveRotation(Quaternion r) { rotation = r; }
-		public void Sleep() { sleeping = true; }
 		public void WakeUp() { sleeping = false; }
 		public bool IsSleeping() { return sleeping; }
-		public void ResetCenterOfMass() { centerOfMass = Vector3.zero; }
-		public void ResetInertiaTensor() { inertiaTensor = Vector3.one; }
-		public void SetDensity(float density) { }
 	}
 
 	public class PhysicMaterial : Object {
@@ -81,7 +68,6 @@ namespace UnityEngine {
 				return b;
 			}
 		}
-		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 		// Distance along the ray to the collider's shape, or -1.
 		internal virtual float hitDistance(Ray ray) {
 			Matrix4x4 toLocal = transform.worldToLocalMatrix;
@@ -215,32 +201,20 @@ namespace UnityEngine {
 		public float steerAngle { get; set; }
 		public bool isGrounded { get { return false; } }
 		public float rpm { get { return 0f; } }
-		public bool GetGroundHit(out WheelHit hit) { hit = new WheelHit(); return false; }
 		internal override Bounds localBounds { get { return new Bounds(center, new Vector3(0f, radius * 2f, radius * 2f)); } }
 	}
 
-	public struct ContactPoint { public Vector3 point, normal; public Collider thisCollider, otherCollider; }
-	public class Collision {
-		public Collider collider;
-		public ContactPoint[] contacts = new ContactPoint[0];
-		public Vector3 relativeVelocity;
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-	}
+	public class Collision { }
 
 	public struct RaycastHit {
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public static class Physics {
 		public const int DefaultRaycastLayers = -5;
 		public const int AllLayers = -1;
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		static IEnumerable<Collider> colliders(int layerMask) {
 			return Object.FindObjectsOfType<Collider>().Where(c => c.enabled && ((1 << c.gameObject.layer) & layerMask) != 0);
 		}
@@ -254,15 +228,10 @@ namespace UnityEngine {
 			hitInfo = hits.FirstOrDefault();
 			return hits.Length > 0;
 		}
-		public static bool Raycast(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(ray, out h, distance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return RaycastAll(new Ray(origin, direction), distance, layerMask); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers) {
 			return colliders(layerMask).Where(c => c.bounds.SqrDistance(position) <= radius * radius).ToArray();
 		}
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers) { return OverlapSphere(position, radius, layerMask).Length > 0; }
-		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
 	}
 }

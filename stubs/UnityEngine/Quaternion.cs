@@ -7,11 +7,6 @@ namespace UnityEngine {
 		public const float kEpsilon = 1E-06f;
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public float this[int index] {
-			get => index == 0 ? x : index == 1 ? y : index == 2 ? z : index == 3 ? w : throw new IndexOutOfRangeException("Invalid Quaternion index!");
-			set { if (index == 0) x = value; else if (index == 1) y = value; else if (index == 2) z = value; else if (index == 3) w = value; else throw new IndexOutOfRangeException("Invalid Quaternion index!"); }
-		}
-		public void Set(float new_x, float new_y, float new_z, float new_w) { x = new_x; y = new_y; z = new_z; w = new_w; }
 		public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 		public static Quaternion operator *(Quaternion lhs, Quaternion rhs) => new Quaternion(
 			lhs.w * rhs.x + lhs.x * rhs.w + lhs.y * rhs.z - lhs.z * rhs.y, lhs.w * rhs.y + lhs.y * rhs.w + lhs.z * rhs.x - lhs.x * rhs.z,
@@ -23,19 +18,12 @@ namespace UnityEngine {
 		public static bool operator ==(Quaternion lhs, Quaternion rhs) => Dot(lhs, rhs) > 0.999999f;
 		public static bool operator !=(Quaternion lhs, Quaternion rhs) => !(lhs == rhs);
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		public static float Angle(Quaternion a, Quaternion b) { float d = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f); return d > 1f - kEpsilon ? 0f : Mathf.Acos(d) * 2f * Mathf.Rad2Deg; }
 		public static Quaternion Inverse(Quaternion rotation) => new Quaternion(-rotation.x, -rotation.y, -rotation.z, rotation.w);
 		public static Quaternion AngleAxis(float angle, Vector3 axis) {
 			float m = axis.magnitude;
 			if (m < kEpsilon) return identity;
 			float half = angle * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(half) / m;
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, Mathf.Cos(half));
-		}
-		public void ToAngleAxis(out float angle, out Vector3 axis) {
-			Quaternion q = Mathf.Abs(w) > 1f ? Normalize(this) : this;
-			angle = 2f * Mathf.Acos(q.w) * Mathf.Rad2Deg;
-			float den = Mathf.Sqrt(1f - q.w * q.w);
-			axis = den > 0.0001f ? new Vector3(q.x / den, q.y / den, q.z / den) : Vector3.right;
 		}
 		public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
@@ -60,8 +48,6 @@ namespace UnityEngine {
 			Vector3 u = Vector3.Cross(f, r);
 			return FromMatrix(r.x, u.x, f.x, r.y, u.y, f.y, r.z, u.z, f.z);
 		}
-		public void SetLookRotation(Vector3 view) => this = LookRotation(view);
-		public void SetLookRotation(Vector3 view, Vector3 up) => this = LookRotation(view, up);
 		static Quaternion FromMatrix(float m00, float m01, float m02, float m10, float m11, float m12, float m20, float m21, float m22) {
 			float trace = m00 + m11 + m22, s;
 			if (trace > 0f) { s = Mathf.Sqrt(trace + 1f) * 2f; return Normalize(new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s)); }
@@ -81,27 +67,9 @@ namespace UnityEngine {
 			Vector3 c = Vector3.Cross(a, b);
 			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
 		}
-		public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) => this = FromToRotation(fromDirection, toDirection);
 		static Quaternion Normalize(Quaternion q) {
 			float m = Mathf.Sqrt(Dot(q, q));
 			return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
-		}
-		public static Quaternion Lerp(Quaternion from, Quaternion to, float t) {
-			t = Mathf.Clamp01(t);
-			float s = Dot(from, to) < 0f ? -t : t;
-			return Normalize(new Quaternion(from.x * (1f - t) + to.x * s, from.y * (1f - t) + to.y * s, from.z * (1f - t) + to.z * s, from.w * (1f - t) + to.w * s));
-		}
-		public static Quaternion Slerp(Quaternion from, Quaternion to, float t) {
-			t = Mathf.Clamp01(t);
-			float d = Dot(from, to);
-			if (d < 0f) { d = -d; to = new Quaternion(-to.x, -to.y, -to.z, -to.w); }
-			if (d > 0.9995f) return Lerp(from, to, t);
-			float angle = Mathf.Acos(d), sin = Mathf.Sin(angle), a = Mathf.Sin((1f - t) * angle) / sin, b = Mathf.Sin(t * angle) / sin;
-			return new Quaternion(from.x * a + to.x * b, from.y * a + to.y * b, from.z * a + to.z * b, from.w * a + to.w * b);
-		}
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta) {
-			float angle = Angle(from, to);
-			return angle == 0f ? to : Slerp(from, to, Mathf.Min(1f, maxDegreesDelta / angle));
 		}
 		public override bool Equals(object other) => other is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
 		public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2 ^ w.GetHashCode() >> 1;

@@ -13,7 +13,6 @@ namespace UnityEngine {
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, DXT1 = 10, DXT5 = 12 }
 	public enum FilterMode { Point, Bilinear, Trilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
-	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
 
 	public struct CombineInstance { public Mesh mesh; public int subMeshIndex; public Matrix4x4 transform; }
 	public struct BoneWeight { public float weight0, weight1, weight2, weight3; public int boneIndex0, boneIndex1, boneIndex2, boneIndex3; }
@@ -37,10 +36,6 @@ namespace UnityEngine {
 		public int subMeshCount { get { return subMeshes.Length; } set { Array.Resize(ref subMeshes, value); for (int i = 0; i < value; i++) if (subMeshes[i] == null) subMeshes[i] = new int[0]; } }
 		public int blendShapeCount { get { return blendShapes.Count; } }
 		internal readonly List<string> blendShapes = new List<string>();
-		public string GetBlendShapeName(int index) { return blendShapes[index]; }
-		public int[] GetTriangles(int submesh) { return (int[])subMeshes[submesh].Clone(); }
-		public int[] GetIndices(int submesh) { return GetTriangles(submesh); }
-		public void SetTriangles(int[] tris, int submesh) { subMeshes[submesh] = (int[])tris.Clone(); }
 		public void Clear() { meshVertices = new Vector3[0]; subMeshes = new[] { new int[0] }; normals = new Vector3[0]; tangents = new Vector4[0]; uv = uv2 = new Vector2[0]; colors = new Color[0]; bounds = new Bounds(); }
 		public void RecalculateBounds() {
 			if (meshVertices.Length == 0) { bounds = new Bounds(); return; }
@@ -58,21 +53,6 @@ namespace UnityEngine {
 			normals = n.Select(v => v.normalized).ToArray();
 		}
 		public void Optimize() { }
-		public void MarkDynamic() { }
-		public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true) {
-			var verts = new List<Vector3>(); var tris = new List<int[]>(); var uvs = new List<Vector2>(); var norms = new List<Vector3>();
-			foreach (CombineInstance ci in combine) {
-				if (ci.mesh == null) continue;
-				int offset = verts.Count;
-				verts.AddRange(ci.mesh.meshVertices.Select(v => useMatrices ? ci.transform.MultiplyPoint3x4(v) : v));
-				norms.AddRange(ci.mesh.normals.Select(v => useMatrices ? ci.transform.MultiplyVector(v).normalized : v));
-				uvs.AddRange(ci.mesh.uv);
-				tris.Add(ci.mesh.GetTriangles(ci.subMeshIndex).Select(i => i + offset).ToArray());
-			}
-			meshVertices = verts.ToArray(); normals = norms.ToArray(); uv = uvs.ToArray();
-			subMeshes = mergeSubMeshes ? new[] { tris.SelectMany(t => t).ToArray() } : tris.ToArray();
-			RecalculateBounds();
-		}
 
 		static readonly Dictionary<PrimitiveType, Mesh> primitives = new Dictionary<PrimitiveType, Mesh>();
 		// A unit cube, or a cylinder of 16 sides (height 2), or a one-quad plane: one built-in mesh
@@ -116,7 +96,6 @@ namespace UnityEngine {
 		};
 		internal string[] propertyNames;
 		internal int[] propertyTypes;
-		public int renderQueue { get { return 2000; } }
 		public static Shader Find(string name) {
 			string[] props;
 			if (name == null || !table.TryGetValue(name, out props)) return null;
@@ -134,7 +113,6 @@ namespace UnityEngine {
 		public int passCount { get { return 1; } }
 		public string[] shaderKeywords { get; set; } = new string[0];
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; name = source.name; foreach (var kv in source.values) values[kv.Key] = kv.Value; }
 		T get<T>(string name, T fallback) { object v; return values.TryGetValue(name, out v) && v is T ? (T)v : fallback; }
 		public bool HasProperty(string name) { return values.ContainsKey(name) || (shader != null && shader.propertyNames.Contains(name)); }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
@@ -147,16 +125,12 @@ namespace UnityEngine {
 		public void SetVector(string name, Vector4 value) { values[name] = value; }
 		public float GetFloat(string name) { return get(name, 0f); }
 		public void SetFloat(string name, float value) { values[name] = value; }
-		public int GetInt(string name) { return (int)GetFloat(name); }
-		public void SetInt(string name, int value) { SetFloat(name, value); }
 		public Texture GetTexture(string name) { return get<Texture>(name, null); }
 		public void SetTexture(string name, Texture value) { values[name] = value; }
 		public Vector2 GetTextureOffset(string name) { return get(name + "_ST_offset", Vector2.zero); }
 		public void SetTextureOffset(string name, Vector2 value) { values[name + "_ST_offset"] = value; }
 		public Vector2 GetTextureScale(string name) { return get(name + "_ST_scale", Vector2.one); }
 		public void SetTextureScale(string name, Vector2 value) { values[name + "_ST_scale"] = value; }
-		public void EnableKeyword(string keyword) { shaderKeywords = shaderKeywords.Union(new[] { keyword }).ToArray(); }
-		public void DisableKeyword(string keyword) { shaderKeywords = shaderKeywords.Where(k => k != keyword).ToArray(); }
 	}
 
 	public class Texture : Object {
@@ -182,25 +156,12 @@ namespace UnityEngine {
 		}
 		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = color; }
-		public Color GetPixelBilinear(float u, float v) { return GetPixel(Mathf.FloorToInt(u * width), Mathf.FloorToInt(v * height)); }
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) {
-			var block = new Color[blockWidth * blockHeight];
-			for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) block[j * blockWidth + i] = GetPixel(x + i, y + j);
-			return block;
-		}
 		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
-		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors) {
-			for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-		}
 		public Color32[] GetPixels32() { return pixels.Select(c => (Color32)c).ToArray(); }
 		public void SetPixels32(Color32[] colors) { pixels = colors.Select(c => (Color)c).ToArray(); }
 		public void Apply() { }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { }
-		public bool Resize(int w, int h) { base.width = w; base.height = h; pixels = new Color[w * h]; return true; }
 		public void LoadRawTextureData(byte[] data) { raw = (byte[])data.Clone(); }
 		public byte[] GetRawTextureData() { return raw != null ? (byte[])raw.Clone() : rgba(); }
-		public void Compress(bool highQuality) { format = TextureFormat.DXT5; }
 		// Rows go bottom-up in Unity and top-down in PNG.
 		byte[] rgba() {
 			var bytes = new byte[width * height * 4];
@@ -214,12 +175,6 @@ namespace UnityEngine {
 		public byte[] EncodeToPNG() {
 			using (var stream = new MemoryStream()) {
 				new StbImageWriteSharp.ImageWriter().WritePng(rgba(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, stream);
-				return stream.ToArray();
-			}
-		}
-		public byte[] EncodeToJPG(int quality = 75) {
-			using (var stream = new MemoryStream()) {
-				new StbImageWriteSharp.ImageWriter().WriteJpg(rgba(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, stream, quality);
 				return stream.ToArray();
 			}
 		}
@@ -354,7 +309,6 @@ namespace UnityEngine {
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { }
 		internal float startWidth = 1f, endWidth = 1f;
 	}
 	public class TextMesh : Component {
@@ -376,8 +330,6 @@ namespace UnityEngine {
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Color backgroundColor { get; set; }
 		public RenderTexture targetTexture { get; set; }
-		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); } }
-		public static Camera current { get { return main; } }
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
 		// Perspective projection of a world point to pixels, z the distance along the view.
@@ -387,7 +339,6 @@ namespace UnityEngine {
 			if (orthographic) return new Vector3((p.x / (orthographicSize * aspect) + 1f) * 0.5f * pixelWidth, (p.y / orthographicSize + 1f) * 0.5f * pixelHeight, p.z);
 			return new Vector3((p.x * f / aspect / p.z + 1f) * 0.5f * pixelWidth, (p.y * f / p.z + 1f) * 0.5f * pixelHeight, p.z);
 		}
-		public void Render() { }
 	}
 
 	public class ParticleSystem : Component {
@@ -406,12 +357,5 @@ namespace UnityEngine {
 		public int maxParticles { get; set; } = 1000;
 		public bool isPlaying { get; private set; }
 		public int particleCount { get { return 0; } }
-		public void Play() { isPlaying = true; }
-		public void Play(bool withChildren) { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Stop(bool withChildren) { isPlaying = false; }
-		public void Emit(int count) { }
-		public void Clear() { }
-		public int GetCollisionEvents(GameObject go, CollisionEvent[] collisionEvents) { return 0; }
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public byte[] bytes { get; private set; } = new byte[0];
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public string text { get { return new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF'); } }
 
 		public WWW(string url) {
