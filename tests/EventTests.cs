@@ -66,4 +66,36 @@ public class EventTests : ProjectTest {
 		Assert.Empty(WbEventManager.eventTrigger);
 		Assert.Empty(WbEventManager.timedEventTrigger);
 	}
+
+	[Fact]
+	public void eachSubscriptionFiresOnceWhateverHappensMeanwhile() {
+		host("create events", "add events WbEventManager");
+		WbEventManager.WbOnEventTrigger timed = record("timed");
+		WbEventManager.subscribeTimedEvent("dump", timed, 0.05f);
+		WbEventManager.subscribeTimedEvent("dump", timed, 0.05f);
+		WbEventManager.fireEvent("dump", parameter("a"));
+		WbEventManager.fireEvent("dump", parameter("b"));
+		Assert.DoesNotContain("Exception", host("play 5"));
+		Assert.Equal(new[] { "timed:a" }, heard);
+
+		WbEventManager.subscribeTimedEvent("dump", timed, 0.05f);
+		WbEventManager.fireEvent("dump", parameter("c"));
+		WbEventManager.clearData();
+		host("play 5");
+		Assert.Single(heard);
+
+		// A one-shot handler may subscribe the next one-shot, which waits for the next fire.
+		WbEventManager.subscribeOneShotEvent("dump", p => { heard.Add("first"); WbEventManager.subscribeOneShotEvent("dump", record("next")); });
+		WbEventManager.fireEvent("dump", parameter("d"));
+		WbEventManager.fireEvent("dump", parameter("e"));
+		WbEventManager.fireEvent("dump", parameter("f"));
+		Assert.Equal(new[] { "timed:a", "first", "next:e" }, heard);
+
+		// A timed handler that throws is logged, and play goes on.
+		WbEventManager.subscribeTimedEvent("dump", timed, 0.05f);
+		WbEventManager.fireEvent("dump");
+		string output = host("play 5");
+		Assert.Contains("KeyNotFoundException", output);
+		Assert.Contains("played 5 frames", output);
+	}
 }

@@ -9,11 +9,11 @@ public class PlayModeTests : ProjectTest {
 	static T get<T>(string path) where T : Component { return Host.find(path).GetComponent<T>(); }
 	static void near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + ", got " + actual); }
 	static Vector3[] points(LineRenderer line) { return (Vector3[])typeof(LineRenderer).GetField("positions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(line); }
-	// A mesh with two blend shapes, as an imported model brings them, animated at 10 per second (5 frames end to end).
-	static SkinnedMeshRenderer blendShapes(WbBlendshapeComponent shape) {
+	// A model with two blend shapes, animated at 10 per second (5 frames end to end).
+	SkinnedMeshRenderer blendShapes(WbBlendshapeComponent shape) {
+		System.IO.File.WriteAllText("Assets/lid.obj", "v 0 0 0\nv 1 0 0\nv 0 1 0\nf 1 2 3\nblendshape open\nblendshape wide\n");
+		host("inspect shape SkinnedMeshRenderer", "set 'Shared Mesh' Assets/lid.obj");
 		var skinned = shape.GetComponent<SkinnedMeshRenderer>();
-		skinned.sharedMesh = new Mesh();
-		((List<string>)typeof(Mesh).GetField("blendShapes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(skinned.sharedMesh)).AddRange(new[] { "open", "wide" });
 		shape.skinnedMeshRenderer = skinned;
 		shape.animationCurve = AnimationCurve.Linear(0f, 0f, 1f, 100f);
 		shape.animationSpeed = 10f;
@@ -46,11 +46,13 @@ public class PlayModeTests : ProjectTest {
 		fill.scaleYCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f);
 		fill.scaleZCurve = AnimationCurve.Linear(0f, 0f, 1f, 2f);
 		fill.yPosBorders = new Vector2(0f, 2f);
-		fill.zPosBorders = new Vector2(1f, 1f);
+		fill.zPosBorders = new Vector2(-1f, 1f);
+		fill.fillState = 0.5f;
 
 		var parts = get<WbVehicleComponentRoot>("truck/parts");
-		parts.vehicle = get<WbVehicle>("truck");
-		parts.vehicle.drivingParent = Host.find("truck/driving").transform;
+		var truck = get<WbVehicle>("truck");
+		truck.drivingParent = Host.find("truck/driving").transform;
+		truck.fillPlaneComponents = new[] { fill };
 
 		Assert.Contains("played 3 frames", host("play 3"));
 
@@ -69,11 +71,13 @@ public class PlayModeTests : ProjectTest {
 		host("play 1");
 		near(new Vector3(0f, 2f, 0f), points(line)[1]);
 
-		near(new Vector3(0.5f, 1f, 0f), fill.transform.localScale);   // the curves' start
-		fill.updateFillplane(0.5f);
 		near(new Vector3(0.75f, 1f, 1f), fill.transform.localScale);
-		near(new Vector3(0f, 1f, 1f), fill.transform.localPosition);
+		near(new Vector3(0f, 1f, 0f), fill.transform.localPosition);
+		truck.FillState = 1f;
+		near(new Vector3(1f, 1f, 2f), fill.transform.localScale);
+		near(new Vector3(0f, 2f, 1f), fill.transform.localPosition);
 
+		Assert.Same(truck, parts.vehicle);
 		parts.parentComponents();
 		Assert.Equal("driving", Host.find("truck/driving/arm").transform.parent.name);
 		Assert.NotNull(Host.find("truck/parts/nested"));
@@ -134,27 +138,23 @@ public class PlayModeTests : ProjectTest {
 		near(new Vector3(2.5f, 1.1f, 0f), tied[2]);
 		near(new Vector3(4f, 0f, 0f), tied[3]);
 
+		// The camera's render puts back the quality saved in Awake, over a change made since.
 		float shadows = QualitySettings.shadowDistance;
-		int lights = QualitySettings.pixelLightCount;
-		GameObject camera = Host.find("camera");
-		camera.SendMessage("OnPreRender");
-		Assert.Equal(0f, QualitySettings.shadowDistance);
-		Assert.Equal(1, QualitySettings.pixelLightCount);
-		camera.SendMessage("OnPostRender");
+		QualitySettings.shadowDistance = 80f;
+		host("play 1");
 		Assert.Equal(shadows, QualitySettings.shadowDistance);
-		Assert.Equal(lights, QualitySettings.pixelLightCount);
 
 		Assert.Null(get<WbIsObjectVisible>("unseen"));
 		var seen = get<WbIsObjectVisible>("seen");
-		Host.find("seen").SendMessage("OnBecameVisible");
 		Assert.True(seen.IsVisibleByCamera);
-		Host.find("seen").SendMessage("OnBecameInvisible");
+		get<Camera>("camera").enabled = false;
+		host("play 1");
 		Assert.False(seen.IsVisibleByCamera);
 	}
 
 	[Fact]
 	public void collidersAndGroundFollowTheStateBothWays() {
-		host("create boom", "add boom WbRotationComponent", "add boom WbSwitchColliderComponent", "add boom WbRampColliderComponent", "add boom WbHookBlockingComponent", "add boom WbHookMovementComponent",
+		host("create boom", "add boom WbVehicle", "add boom WbRotationComponent", "add boom WbSwitchColliderComponent", "add boom WbRampColliderComponent", "add boom WbHookBlockingComponent", "add boom WbHookMovementComponent",
 			"create boom/low", "add boom/low BoxCollider", "create boom/high", "add boom/high BoxCollider", "create boom/ramp", "add boom/ramp BoxCollider");
 		var boom = get<WbRotationComponent>("boom");
 		var switcher = get<WbSwitchColliderComponent>("boom");
@@ -236,10 +236,9 @@ public class PlayModeTests : ProjectTest {
 		Assert.Equal(new[] { "J", "K", "A" }, new[] { left.keyCodeP, left.keyCodeS, left.defaultKeyCodeP });
 		Assert.Equal(WbVehicleFunctionGroup.Function, left.functionGroup);
 
-		// The game hands every component its vehicle's table of blocked inputs.
+		// Set up in play, every component shares its vehicle's table of blocked inputs.
+		host("play 1");
 		var vehicle = get<WbVehicle>("truck");
-		FieldInfo table = typeof(WbVehicleComponent).GetField("refBlockedInputs", BindingFlags.NonPublic | BindingFlags.Instance);
-		foreach (WbVehicleComponent c in new WbVehicleComponent[] { arm, hook }) table.SetValue(c, vehicle.blockedInputs);
 		Assert.False(hook.isInputBlocked("armRight"));
 		arm.blockInput("armRight");
 		arm.blockInput("armRight");
@@ -259,7 +258,7 @@ public class PlayModeTests : ProjectTest {
 	public void rotateWithKeepsTheLinkageClosed() {
 		// Four-bar linkage: C (the component, its forward along C-D) and B are pivots on the frame, A moves
 		// about B; C must turn D so that D-A keeps its length.
-		host("create frame", "create frame/C", "add frame/C WbRotateWithComponent", "create frame/C/D", "create frame/B", "create frame/A");
+		host("create frame", "add frame WbVehicle", "create frame/C", "add frame/C WbRotateWithComponent", "create frame/C/D", "create frame/B", "create frame/A");
 		var rotate = get<WbRotateWithComponent>("frame/C");
 		Transform a = Host.find("frame/A").transform, b = Host.find("frame/B").transform, d = Host.find("frame/C/D").transform;
 		b.localPosition = new Vector3(0f, 0f, 2f);
@@ -275,7 +274,7 @@ public class PlayModeTests : ProjectTest {
 			near(a.position - b.position, d.position - rotate.transform.position);
 		}
 
-		host("create loose", "add loose WbRotateWithComponent");
+		host("create loose", "add loose WbVehicle", "add loose WbRotateWithComponent");
 		Assert.Contains("no parent transform", host("play 1"));
 		Assert.False(get<WbRotateWithComponent>("loose").properSetup);
 	}

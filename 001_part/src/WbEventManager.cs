@@ -113,8 +113,7 @@ public class WbEventManager : MonoBehaviour
     /// <param name="trigger">The event method to subscribe.</param>
     public static void subscribeTimedEvent(string eventName, WbOnEventTrigger trigger, float time)
     {
-        // A fresh object is made on each call, and Contains compares by reference, so the
-        // duplicate check never matches and repeated subscriptions all queue.
+        // A trigger is queued at most once per event name, as with the other subscriptions.
         WbTimedEvent e = new WbTimedEvent();
         e.trigger = trigger;
         e.time = time;
@@ -124,7 +123,7 @@ public class WbEventManager : MonoBehaviour
         {
             timedEventTrigger.Add(eventName, new List<WbTimedEvent>());
         }
-        if (!timedEventTrigger[eventName].Contains(e))
+        if (!timedEventTrigger[eventName].Exists(t => t.trigger == trigger))
         {
             timedEventTrigger[eventName].Add(e);
         }
@@ -163,24 +162,23 @@ public class WbEventManager : MonoBehaviour
         }
         if (oneShotEventTrigger.ContainsKey(eventName))
         {
-            // Enumerates the live list, so a one-shot handler that subscribes another one-shot to
-            // the same event breaks this loop.
-            foreach (WbOnEventTrigger trigger in oneShotEventTrigger[eventName])
+            // Taken out before the handlers run, so each one-shot fires once per subscription and
+            // one subscribed by a handler waits for the next fire.
+            List<WbOnEventTrigger> oneShots = oneShotEventTrigger[eventName];
+            oneShotEventTrigger[eventName] = new List<WbOnEventTrigger>();
+            foreach (WbOnEventTrigger trigger in oneShots)
             {
                 if (trigger != null)
                 {
                     trigger(parameter);
                 }
             }
-            // Cleared after all handlers ran, so each one-shot fires once per subscription.
-            oneShotEventTrigger[eventName].Clear();
         }
         if (timedEventTrigger.ContainsKey(eventName))
         {
             foreach (WbTimedEvent e in timedEventTrigger[eventName])
             {
-                // Each fire starts one coroutine per timed entry; firing twice before the delay
-                // ends triggers the same entry twice.
+                // Each fire starts one coroutine per timed entry; only the first to end triggers it.
                 instance.StartCoroutine(instance.timedEvent(e, parameter));
             }
         }
@@ -196,13 +194,16 @@ public class WbEventManager : MonoBehaviour
     {
         // Scaled game time, so a paused time scale delays the trigger.
         yield return new WaitForSeconds(te.time);
-        te.trigger(parameter);
-        // The list is looked up again after the wait; a clearData in between replaces the map, and
-        // the key lookup then throws.
-        timedEventTrigger[te.eventName].Remove(te);
-        if(timedEventTrigger[te.eventName].Count == 0)
+        // The entry is looked up again after the wait: one already triggered or cleared by
+        // clearData is gone, and does not fire.
+        List<WbTimedEvent> timed;
+        if(timedEventTrigger.TryGetValue(te.eventName, out timed) && timed.Remove(te))
         {
-            timedEventTrigger.Remove(te.eventName);
+            if(timed.Count == 0)
+            {
+                timedEventTrigger.Remove(te.eventName);
+            }
+            te.trigger(parameter);
         }
     }
 }

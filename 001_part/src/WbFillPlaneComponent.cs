@@ -20,7 +20,7 @@ public class WbFillPlaneComponent : WbVehicleComponent
 
 	public override void initComponent ()
 	{
-		updateFillplane();
+		updateFillplane(fillState);
 	}
 
 	/// <summary>

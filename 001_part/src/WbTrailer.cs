@@ -172,7 +172,7 @@ public class WbTrailer : WbRestorableObject {
 			// in the editor changes just the stored value.
 			if(Application.isPlaying) {
 				foreach(WbFillPlaneComponent comp in fillPlaneComponents) {
-					comp.updateFillplane(-1);
+					comp.updateFillplane(fillState);
 				}
 				// The towing vehicle only mirrors this trailer's fill when a display type is set;
 				// hasVehicle is kept in step by the ConnectedVehicle setter.

@@ -279,7 +279,7 @@ public class WbVehicle : WbRestorableObject {
 				// fillPlaneComponents must be assigned before play mode sets a fill state, or this
 				// loop throws.
 				foreach(WbFillPlaneComponent comp in fillPlaneComponents) {
-					comp.updateFillplane(-1);
+					comp.updateFillplane(fillState);
 				}
 			}
 		}

@@ -130,8 +130,8 @@ public abstract class WbVehicleComponent : WbRestorableObject {
 	#region functions
 	
 	public void blockInput(string inputId) {
-		// refBlockedInputs must be assigned before this is called; it is shared with the owner, so
-		// a block is visible to every component.
+		// refBlockedInputs is the owner's dictionary, assigned in setup, so a block is visible to
+		// every component.
 		if(!refBlockedInputs.ContainsKey(inputId)) {
 			refBlockedInputs.Add(inputId, new List<WbVehicleComponent>());
 		}
@@ -172,6 +172,7 @@ public abstract class WbVehicleComponent : WbRestorableObject {
 	}
 	
 	private void preInitComponet() {
+		refBlockedInputs = isVehicle ? vehicle.blockedInputs : trailer.blockedInputs;
 	}
 	
 	private void postInitComponent() {

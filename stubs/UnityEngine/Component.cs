@@ -86,14 +86,15 @@ namespace UnityEngine {
 		internal bool done;
 		float resumeAt = -1f;
 		internal Coroutine(IEnumerator routine) { this.routine = routine; }
-		// Runs the routine to its next yield unless what it waits for is still pending.
+		// Runs the routine to its next yield unless what it waits for is still pending; an exception
+		// is logged and ends the routine, as in Unity.
 		internal void step() {
 			if (done) return;
 			object wait = routine.Current;
 			if (resumeAt >= 0f && Time.time < resumeAt) return;
 			if (wait is Coroutine && !((Coroutine)wait).done) return;
 			resumeAt = -1f;
-			if (!routine.MoveNext()) { done = true; return; }
+			try { if (!routine.MoveNext()) { done = true; return; } } catch (Exception e) { done = true; Debug.LogException(e); return; }
 			if (routine.Current is WaitForSeconds) resumeAt = Time.time + ((WaitForSeconds)routine.Current).seconds;
 		}
 	}

@@ -1,5 +1,6 @@
 // Stand-in for Unity's player loop, driven by the host: Start once, then FixedUpdate, Update,
-// coroutines and LateUpdate for every active behaviour each frame, with time advancing.
+// coroutines and LateUpdate for every active behaviour each frame, then the render messages, with
+// time advancing.
 using System;
 using System.Linq;
 
@@ -21,6 +22,16 @@ namespace UnityEngine {
 			}
 			foreach (Behaviour b in active()) Behaviour.call(b, "LateUpdate");
 			if (lateUpdate != null) lateUpdate();
+			// Rendering: the behaviours on each enabled camera's object hear OnPreRender/OnPostRender; a
+			// renderer is seen while enabled on an active object with an enabled camera in the scene,
+			// and hears OnBecameVisible/OnBecameInvisible when that changes.
+			Camera[] cameras = Object.FindObjectsOfType<Camera>().Where(c => c.isActiveAndEnabled).ToArray();
+			foreach (Camera c in cameras) c.gameObject.SendMessage("OnPreRender");
+			foreach (Renderer r in GameObject.allObjects.SelectMany(g => g.GetComponents<Renderer>()).ToArray()) {
+				bool seen = cameras.Length > 0 && r.enabled && r.gameObject.activeInHierarchy;
+				if (seen != r.seen) { r.seen = seen; r.gameObject.SendMessage(seen ? "OnBecameVisible" : "OnBecameInvisible"); }
+			}
+			foreach (Camera c in cameras) c.gameObject.SendMessage("OnPostRender");
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
 		}

@@ -243,14 +243,17 @@ namespace UnityEngine {
 			}
 			return mat.shader == null ? null : mat;
 		}
-		// A Wavefront OBJ file: its vertices and faces (fanned into triangles).
+		// A Wavefront OBJ file: its vertices and faces (fanned into triangles), and a line
+		// "blendshape NAME" for each blend shape the model brings.
 		static Mesh mesh(string[] lines) {
-			var v = new List<Vector3>(); var t = new List<int>();
-			foreach (string[] w in lines.Select(l => l.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 3)) {
+			var v = new List<Vector3>(); var t = new List<int>(); var shapes = new List<string>();
+			foreach (string[] w in lines.Select(l => l.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 1)) {
 				if (w[0] == "v") { float[] f = numbers(w, 1); v.Add(new Vector3(f[0], f[1], f[2])); }
 				else if (w[0] == "f") for (int i = 3; i < w.Length; i++) t.AddRange(new[] { 1, i - 1, i }.Select(k => (int)numbers(w, k).First() - 1));
+				else if (w[0] == "blendshape") shapes.Add(w[1]);
 			}
 			var m = new Mesh { vertices = v.ToArray(), triangles = t.ToArray() };
+			m.blendShapes.AddRange(shapes);
 			m.RecalculateNormals();
 			return m;
 		}
@@ -277,7 +280,7 @@ namespace UnityEngine {
 		public bool castShadows { get; set; } = true;
 		public bool receiveShadows { get; set; } = true;
 		public bool useLightProbes { get; set; }
-		public bool isVisible { get { return isEnabled; } }
+		internal bool seen;
 		public Bounds bounds {
 			get {
 				MeshFilter f = GetComponent<MeshFilter>();

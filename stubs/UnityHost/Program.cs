@@ -101,13 +101,17 @@ public static partial class Host {
 	}
 
 	// Play mode: Unity's messages each frame, and the game's part for each WbVehicleComponent:
-	// setupComponent() once, then its fixed, frame and late hooks by componentPriority.
+	// its owner (vehicle or trailer, by isVehicle) from its parents and setupComponent() once, then
+	// its fixed, frame and late hooks by componentPriority.
 	// Play mode then stays on, as in Unity until play is stopped: later commands see it.
 	static void play(int frames) {
 		PlayLoop.enter();
 		for (int i = 0; i < frames; i++) {
 			WbVehicleComponent[] components = Object.FindObjectsOfType<WbVehicleComponent>().Where(c => c.enabled).OrderBy(c => c.componentPriority).ToArray();
-			each(components.Where(c => setUp.Add(c)).ToArray(), c => c.setupComponent());
+			each(components.Where(c => setUp.Add(c)).ToArray(), c => {
+				if (c.isVehicle) c.vehicle = c.GetComponentInParent<WbVehicle>(); else c.trailer = c.GetComponentInParent<WbTrailer>();
+				c.setupComponent();
+			});
 			PlayLoop.frame(() => each(components, c => c.fixedUpdateComponent()), () => each(components, c => c.updateComponent()), () => each(components, c => c.lateUpdateComponent()));
 		}
 		Console.WriteLine("played " + frames + " frames, time " + Time.time);
