@@ -13,7 +13,6 @@ public abstract class InspectorTest : ProjectTest {
 		foreach (string f in foldouts) if (drawing.Contains("Foldout(closed) '" + f + "'")) drawing = host("click '" + f + "'");
 		return drawing;
 	}
-	protected static string after(string text, string marker) { return text.Substring(text.LastIndexOf(marker)); }
 }
 
 public class InspectorTests : InspectorTest {
@@ -23,7 +22,6 @@ public class InspectorTests : InspectorTest {
 			"create newModVehicle/Components/Fill", "add newModVehicle/Components/Fill WbFillPlaneComponent");
 		var vehicle = get<WbVehicle>("newModVehicle");
 		vehicle.vehicleID = "tipper";
-		Directory.CreateDirectory("Assets/StreamingAssets/Vehicles/Data");
 		WbSerializeManager.Serialize(new WbVehicleData { vehicleName = "Tipper" }, "Assets/StreamingAssets/Vehicles/Data/tipper.vmd", false, true);
 		string drawn = open(host("inspect newModVehicle WbVehicle"), "VehicleData Settings", "Functions Settings", "Camera & Seat Settings");
 		Assert.Contains("'Total Rigidbodys: 13200.001 kg'", drawn);
@@ -49,7 +47,7 @@ public class InspectorTests : InspectorTest {
 		Assert.Contains("'Keycode Name' = H", drawn);
 		host("click 'Save Trailer Data'", "set 'Vehicle Data.Vehicle Name' Changed");
 		Assert.Contains("<vehicleID>T1</vehicleID>", File.ReadAllText("Assets/StreamingAssets/Vehicles/Data/T1.vmd"));
-		Assert.Contains("'Vehicle Data.Vehicle Name' = vehicleName", after(host("click 'Load Vehicle Data'"), "(clicked)"));
+		Assert.Contains("'Vehicle Data.Vehicle Name' = vehicleName", host("click 'Load Vehicle Data'"));
 	}
 
 	[Fact]
@@ -95,9 +93,13 @@ public class InspectorTests : InspectorTest {
 		string drawn = System.Text.RegularExpressions.Regex.Replace(open(host("inspect newModVehicle WbVehicle"), "Input Settings"), @"(?m)^#\d+ |\r", "");
 		// One group per id, its first definition (CoupleA's) the master that the fields edit.
 		Assert.Contains("Label 'Couple' = None\nTextField 'Unique Descriptor' = Couple\nTextField 'Primary Key' = C\n", drawn);
-		Assert.Contains("'Component' = CoupleA (WbVehicleCoupling)\nButton 'Apply by DescId'\nLabel 'Bore' = None\n", drawn);
-		Assert.Contains("'Component' = Drill (WbDrillingComponent)\nButton 'Apply by DescId'\nLabel 'Pipe' = None\n", drawn);
+		const string green = " (tint RGBA(0.000, 1.000, 0.000, 1.000))";
+		Assert.Contains("'Component' = CoupleA (WbVehicleCoupling)\nButton 'Apply by DescId'" + green + "\nLabel 'Bore' = None\n", drawn);
+		Assert.Contains("'Component' = Drill (WbDrillingComponent)\nButton 'Apply by DescId'" + green + "\nLabel 'Pipe' = None\n", drawn);
 		Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(drawn, "'Unique Descriptor'").Count);
+		// A primary key that is no key name shows red.
+		Assert.Contains("'Primary Key' = space (tint RGBA(1.000, 0.000, 0.000, 1.000))", host("set 'Primary Key' space"));
+		Assert.Contains("'Primary Key' = F1\n", host("set 'Primary Key' F1"));
 		host("set 'Primary Key' K", "click 'Apply by DescId'");
 		var drill = get<WbDrillingComponent>("newModVehicle/Components/Drill");
 		Assert.Equal(("K", "R"), (drill.buttonLeftDefaultKey, drill.buttonRightDefaultKey));
@@ -115,15 +117,18 @@ public class InspectorTests : InspectorTest {
 		get<WbMovementComponent>("newModVehicle/Components/Shovel/Same").componentPriority = 10;
 		get<WbMovementComponent>("newModVehicle/Components/Shovel/High").componentPriority = 20;
 		string drawn = open(host("inspect newModVehicle/Components/Shovel WbShovel2"), "Base Settings", "Shovel Settings");
-		// The list is drawn above the button, so it shows the refreshed state on the next drawing.
-		drawn = host("set 'Component Priority' 10", "click Refresh", "click Refresh");
+		drawn = host("set 'Component Priority' 10", "click Refresh");
 		Assert.Contains("'Low (WbMovementComponent) with Priority 5 found!'", drawn);
 		Assert.Contains("'Same (WbMovementComponent) with Priority 10 found!'", drawn);
 		Assert.DoesNotContain("High (", drawn);
 		Assert.Contains("Component Priority of Low (WbMovementComponent) set to 11", host("click 'Fix Priorities'"));
 		Assert.Equal(11, get<WbMovementComponent>("newModVehicle/Components/Shovel/Same").componentPriority);
 		Assert.Equal(20, get<WbMovementComponent>("newModVehicle/Components/Shovel/High").componentPriority);
-		Assert.DoesNotContain("found!", host("click Refresh", "click Refresh"));
+		Assert.DoesNotContain("found!", host("click Refresh"));
+		// Text a number field can't take leaves the value, and the drawing goes on.
+		drawn = host("set 'Component Priority' ten");
+		Assert.Contains("'Component Priority' = 10\n", drawn);
+		Assert.Contains("Button 'Refresh'", drawn);
 	}
 
 	[Fact]
@@ -150,18 +155,25 @@ public class InspectorTests : InspectorTest {
 		Assert.True((shovel.insidePoints[0] - new Vector3(-0.15f, -0.05f, -0.05f)).magnitude < 0.0001f);
 		Assert.True(get<BoxCollider>("newModVehicle/Components/Shovel/In").enabled && get<BoxCollider>("newModVehicle/Components/Shovel/Out").enabled);
 
-		// Scene view: the angle handles, and (with the point tree the game builds) the inside point nearest the Tester.
-		shovel.createKdTree();
+		// Scene view: the angle handles, and the inside point nearest the Tester.
 		Host.find("Tester").transform.position = new Vector3(-0.2f, -0.1f, 0f);
 		open(host("inspect newModVehicle/Components/Shovel WbShovel2"), "Shovel Settings");
 		string scene = host("set 'New Angle System' on", "set 'Start Opend Angle Vector' (0,0,1)", "set 'End Opend Angle Vector' (0,-1,0)", "scene");
-		Assert.Contains("Handles.FreeMoveHandle (0.0, 0.0, 1.0)", scene);
+		Assert.Contains("Handles.FreeMoveHandle #1 (0.0, 0.0, 1.0)", scene);
 		Assert.Contains("Handles.Label (0.0, -0.9, 0.0) 'End Opend Angle'", scene);
 		Assert.Contains("Handles.DrawSolidArc (0.0, 0.0, 0.0) normal (-1.0, 0.0, 0.0) from (0.0, 0.0, 1.0) angle -90", scene);
 		// The shovel's down axis lies between the two angles: green.
 		Assert.Contains("DrawLine (0.0, 0.0, 0.0) -> (0.0, -1.0, 0.0) RGBA(0.000, 1.000, 0.000, 1.000)", scene);
 		// The nearest inside point, the first one, as a red sphere (three red diameters).
 		Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(scene, @"(?m)^DrawLine .* RGBA\(1\.000, 0\.000, 0\.000, 1\.000\)").Count);
+		// Dragging the start handle up keeps the vector in the local YZ plane, at unit length.
+		host("drag 1 (0.5,1,1)", "scene");
+		Assert.True((shovel.startOpendAngleVector - new Vector3(0f, 0.7071f, 0.7071f)).magnitude < 0.001f);
+		// The outside box turned 45 degrees about y holds fewer of the points on its grid.
+		host("inspect newModVehicle/Components/Shovel/Out Transform", "set 'Local Euler Angles' (0,45,0)");
+		open(host("inspect newModVehicle/Components/Shovel WbShovel2"), "Shovel Settings");
+		host("click 'Do Precalculation'");
+		Assert.Equal(75, shovel.outsidePoints.Count);   // 108 of its world box
 
 		var roller = get<WbPlattMakerComponent>("newModVehicle/Components/Roller");
 		open(host("inspect newModVehicle/Components/Roller WbPlattMakerComponent"), "Plattmaker Settings");

@@ -130,6 +130,7 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
                 if (GUILayout.Button("Do Precalculation"))
                 {
                     editorTarget.findAllPoints();
+                    editorTarget.createKdTree();
                 }
 
                 GUI.color = Color.white;

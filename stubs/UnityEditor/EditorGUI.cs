@@ -14,11 +14,18 @@ namespace UnityEditor {
 
 	public static class EditorGUILayout {
 		// Prints the control; a typed value comes back parsed to the type, unless GUI.enabled is off.
+		// Text the type can't take leaves the value, as in Unity.
 		internal static object field(string kind, string label, object value, Type type) {
 			bool before = TextGUI.changed;
-			string text = TextGUI.control(GUI.enabled ? kind : kind + "(disabled)", label, show(value), t => show(parse(t, type, value)));
+			string text = TextGUI.control(GUI.enabled ? kind : kind + "(disabled)", label, show(value));
 			if (!GUI.enabled) { TextGUI.changed = before; return value; }
-			return text == null ? value : parse(text, type, value);
+			if (text == null) return value;
+			try {
+				return parse(text, type, value);
+			} catch (Exception e) {
+				Console.WriteLine("'" + label + "' keeps its value: " + e.Message);
+				return value;
+			}
 		}
 		static T field<T>(string kind, string label, T value) { return (T)field(kind, label, value, typeof(T)); }
 		static object show(object value) {

@@ -1,7 +1,7 @@
 // Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUIStyle, GUIContent, Event) as text:
 // TextGUI prints each control drawn as one numbered line (kind, label, value). A value the host
 // typed for a control (matched by its label or by #number) is returned by that control on the next
-// draw; a clicked button or foldout returns true once.
+// draw; a clicked button or foldout returns true once. The host prints the drawing after that one.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,9 +23,8 @@ namespace UnityEngine {
 		public static void clear() { typed.Clear(); clicked.Clear(); }
 		public static void print(string text) { output.WriteLine(text); }
 
-		// Prints the control, with the typed value read as parse reads it; returns the text typed
-		// for it, or null.
-		public static string control(string kind, string label, object shown, Func<string, object> parse = null) {
+		// Prints the control; returns the text typed for it, or null.
+		public static string control(string kind, string label, object shown) {
 			int n = ++counter;
 			label = (label ?? "").Trim();
 			string value = null;
@@ -33,7 +32,7 @@ namespace UnityEngine {
 				if (key.Length > 0 && typed.TryGetValue(key, out value)) { typed.Remove(key); break; }
 			}
 			if (value != null) changed = true;
-			output.WriteLine("#" + n + " " + kind + " " + (label.Length > 0 ? "'" + label + "' " : "") + "= " + (value == null ? show(shown) : parse == null ? value : show(parse(value))));
+			output.WriteLine("#" + n + " " + kind + " " + (label.Length > 0 ? "'" + label + "' " : "") + "= " + show(shown) + tint());
 			return value;
 		}
 		// Prints a button-like control; true once when the host clicked it.
@@ -42,9 +41,11 @@ namespace UnityEngine {
 			label = (label ?? "").Trim();
 			bool hit = clicked.Remove("#" + n) || (label.Length > 0 && clicked.Remove(label));
 			if (hit) changed = true;
-			output.WriteLine("#" + n + " " + kind + " '" + label + "'" + (hit ? " (clicked)" : ""));
+			output.WriteLine("#" + n + " " + kind + " '" + label + "'" + (hit ? " (clicked)" : "") + tint());
 			return hit;
 		}
+		// A control drawn while GUI.color is not white shows its tint.
+		static string tint() { return GUI.color == Color.white ? "" : " (tint " + GUI.color + ")"; }
 		public static string show(object v) {
 			if (v is Object) return (Object)v == null ? "None" : ((Object)v).name + " (" + v.GetType().Name + ")";
 			if (v == null) return "None";

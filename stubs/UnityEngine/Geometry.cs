@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public void SetMinMax(Vector3 min, Vector3 max) { extents = (max - min) * 0.5f; center = min + extents; }
 		public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
 		public Vector3 ClosestPoint(Vector3 point) => Vector3.Min(Vector3.Max(point, min), max);
-		public float SqrDistance(Vector3 point) => (ClosestPoint(point) - point).sqrMagnitude;
 		public bool IntersectRay(Ray ray, out float distance) {
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			Vector3 lo = min, hi = max;

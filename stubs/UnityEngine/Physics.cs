@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics: rigidbodies, colliders and joints hold their settings (there is no
 // simulation); Physics answers raycasts and sphere checks with plain geometry against the box,
-// sphere, capsule and mesh-bounds colliders of the scene.
+// sphere, capsule and mesh-bounds colliders of the scene, each in its own orientation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,6 +76,11 @@ namespace UnityEngine {
 			if (!localBounds.IntersectRay(local, out d) || d < 0f) return -1f;
 			return Vector3.Distance(ray.origin, transform.TransformPoint(local.GetPoint(d)));
 		}
+		// Distance from a world point to the collider's shape, 0 inside; here a box in its own orientation.
+		internal virtual float distance(Vector3 point) {
+			Vector3 local = transform.InverseTransformPoint(point);
+			return Vector3.Distance(point, transform.TransformPoint(localBounds.ClosestPoint(local)));
+		}
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
 			hitInfo = new RaycastHit();
 			float d = hitDistance(ray);
@@ -102,6 +107,10 @@ namespace UnityEngine {
 			float t = -b - Mathf.Sqrt(disc);
 			return t >= 0f ? t : -1f;
 		}
+		internal override float distance(Vector3 point) {
+			float r = radius * Mathf.Max(transform.lossyScale.x, transform.lossyScale.y, transform.lossyScale.z);
+			return Mathf.Max(0f, Vector3.Distance(point, transform.TransformPoint(center)) - r);
+		}
 	}
 	public class CapsuleCollider : Collider {
 		public Vector3 center { get; set; }
@@ -110,6 +119,15 @@ namespace UnityEngine {
 		public int direction { get; set; } = 1;
 		internal override Bounds localBounds {
 			get { Vector3 s = Vector3.one * radius * 2f; s[direction] = Mathf.Max(height, radius * 2f); return new Bounds(center, s); }
+		}
+		// The distance to the segment between the end spheres' centres, less the radius.
+		internal override float distance(Vector3 point) {
+			Vector3 half = Vector3.zero;
+			half[direction] = Mathf.Max(0f, height / 2f - radius);
+			Vector3 a = transform.TransformPoint(center - half), ab = transform.TransformPoint(center + half) - a;
+			float t = ab.sqrMagnitude < Mathf.Epsilon ? 0f : Mathf.Clamp01(Vector3.Dot(point - a, ab) / ab.sqrMagnitude);
+			float r = radius * Mathf.Max(transform.lossyScale.x, transform.lossyScale.y, transform.lossyScale.z);
+			return Mathf.Max(0f, Vector3.Distance(point, a + ab * t) - r);
 		}
 	}
 	public class MeshCollider : Collider {
@@ -230,7 +248,7 @@ namespace UnityEngine {
 		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers) {
-			return colliders(layerMask).Where(c => c.bounds.SqrDistance(position) <= radius * radius).ToArray();
+			return colliders(layerMask).Where(c => c.distance(position) <= radius).ToArray();
 		}
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers) { return OverlapSphere(position, radius, layerMask).Length > 0; }
 	}

@@ -1,6 +1,7 @@
 // The host's editor commands: what the Unity Editor does for menus, selection, the inspector, editor
 // windows, typed values and clicks, dialog answers, preferences and the scene view.
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEditor;
@@ -31,6 +32,7 @@ public static partial class Host {
 			case "answer": EditorUtility.answers.Enqueue(arg); break;
 			case "pref": EditorPrefs.SetString(words[1], words.Length > 2 ? words[2] : ""); break;
 			case "scene": scene(); break;
+			case "drag": Handles.dragged[int.Parse(words[1])] = (Vector3)TextGUI.parse(words[2], typeof(Vector3)); break;
 			default: handled = false; return;
 		}
 		// Unity's editor loop keeps running between commands: coroutines on EditorApplication.update.
@@ -44,10 +46,16 @@ public static partial class Host {
 		item.Invoke(null, BindingFlags.DoNotWrapExceptions, null, null, null);
 	}
 
+	// The drawing that takes the typed value or click is not printed; the one after it is.
 	static void again() {
 		if (redraw == null) throw new InvalidOperationException("nothing drawn yet: inspect or window first");
+		TextWriter output = TextGUI.output;
+		TextGUI.output = TextWriter.Null;
+		try { redraw(); } finally { TextGUI.output = output; }
+		bool unused = TextGUI.pending;
+		TextGUI.clear();
 		redraw();
-		if (TextGUI.pending) { TextGUI.clear(); Console.WriteLine("no control takes that"); }
+		if (unused) Console.WriteLine("no control takes that");
 	}
 
 	static void drawInspector() {
@@ -71,6 +79,7 @@ public static partial class Host {
 	// OnDrawGizmosSelected of the selection.
 	static void scene() {
 		SceneView.currentDrawingSceneView = SceneView.lastActiveSceneView;
+		Handles.begin();
 		try {
 			Console.WriteLine("== Scene");
 			if (inspector != null && inspector.target) call(inspector, "OnSceneGUI");
@@ -80,6 +89,7 @@ public static partial class Host {
 			}
 		} finally {
 			SceneView.currentDrawingSceneView = null;
+			Handles.dragged.Clear();
 		}
 	}
 	static void call(object target, string message) {
