@@ -256,7 +256,7 @@ public enum WbInputHelpIcon
     DrillLeft = 21,
     DrillRight = 22,
     /// <summary>
-    /// Undefined sits at 99 while later members use 70 to 84, so numeric order differs from
+    /// Undefined sits at 99 while later members use 70 to 86, so numeric order differs from
     /// declaration order. Values 23 to 69 and 79 have no name.
     /// </summary>
     Undefined = 99,
@@ -293,7 +293,6 @@ public enum WbJointComponentType
 {
     Fixed = 0,
     Hinge = 1,
-    FreeMoving = 2,
 }
 
 public enum WbKeyType

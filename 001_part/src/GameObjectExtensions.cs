@@ -4,8 +4,8 @@ using UnityEngine;
 public static class GameObjectExtensions
 {
     /// <summary>
-    /// The object's own renderers are added first and then GetComponentsInChildren, which also
-    /// includes the object itself, so its own renderers appear twice.
+    /// The renderers of the object and its children, each once: GetComponentsInChildren includes
+    /// the object itself.
     /// </summary>
     public static List<Renderer> GetRenderers(this GameObject target)
     {

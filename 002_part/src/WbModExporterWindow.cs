@@ -38,11 +38,6 @@ public class WbModExporterWindow : EditorWindow
 
         if (GUILayout.Button("Upload to Steam Workshop"))
         {
-            if (string.IsNullOrEmpty(itemTitle) || itemTitle.Trim().Length == 0)
-            {
-                EditorUtility.DisplayDialog("Upload", "Please enter a title.", "Ok");
-                return;
-            }
             try
             {
                 publishedID = SteamWorkshop.upload(packagePath, itemTitle, itemDescription);
