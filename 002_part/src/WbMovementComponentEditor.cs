@@ -66,6 +66,26 @@ public class WbMovementComponentEditor : WbVehicleComponentBaseEditor
         }
     }
 	
+    /// <summary>
+    /// The base settings, the input help while showHelp is on, the blocked inputs in play mode, the
+    /// Physics and Debug foldouts, then the component's fields.
+    /// </summary>
+    public override void OnInspectorGUI()
+    {
+        BaseEditorSettings(editorTarget);
+        if (showHelp)
+        {
+            displayInputHelp();
+        }
+        if (Application.isPlaying)
+        {
+            drawInputBlocked();
+        }
+        physicsFoldout = WbEditorGUI.Foldout(physicsFoldout, "Physics");
+        debugFoldout = WbEditorGUI.Foldout(debugFoldout, "Debug");
+        DrawDefaultInspector();
+    }
+
 	public void setupGUIStyle()
 	{
 		blockedBox = new GUIStyle (GUI.skin.box);

@@ -9,7 +9,7 @@ namespace UnityEditor {
 	public static class Handles {
 		public delegate void DrawCapFunction(int controlID, Vector3 position, Quaternion rotation, float size);
 		public static Color color = Color.white;
-		static void draw(string what) { Console.WriteLine("Handles." + what + " " + color); }
+		static void draw(string what) { TextGUI.print("Handles." + what + " " + color); }
 		// The host's drags for the next scene drawing: handle number to world position.
 		public static readonly Dictionary<int, Vector3> dragged = new Dictionary<int, Vector3>();
 		static int handles;
