@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEditor;
 using UnityEngine;
 using Xunit;
@@ -11,12 +12,18 @@ public class EditorTests : ProjectTest {
 		Assert.Contains("InteractionTrigger [CharacterTrigger]: Transform, BoxCollider, WbContextTriggerVehicle", tree);
 		Assert.Contains("FL_WheelCol [Default]: Transform, WheelCollider, WbVehicleWheel", tree);
 		Assert.Same(Host.find("newModVehicle/Driving").GetComponent<WbVehicleControl>().wheelFL, Host.find("newModVehicle/Driving/Wheels/F_Axis/FL_WheelCol").GetComponent<WbVehicleWheel>());
+		Assert.Equal("Skidmarks", Host.find("newModVehicle/Driving").GetComponent<WbVehicleSkidmarks>().skidmarkMaterial.name);
 	}
 
 	[Fact]
-	public void samplesAndSkyStopAtTheMissingPrefab() {
-		foreach (string item in new[] { "Samples/Add Mod Sample (Concrete Mixer)", "Samples/Add Mod Sample (Excavator)", "Samples/Add Mod Sample (Old little flatbed)", "Samples/Add Mod Sample (Tower Crane)", "Add Sky" })
-			Assert.Equal("The Object you want to instantiate is null.", Assert.Throws<System.ArgumentException>(() => host("menu VehicleEditor/" + item)).Message);
+	public void samplesInstantiateAndSkyIsAddedOnce() {
+		host("menu VehicleEditor/Samples/Add Mod Sample (Concrete Mixer)", "menu VehicleEditor/Samples/Add Mod Sample (Excavator)",
+			"menu VehicleEditor/Samples/Add Mod Sample (Old little flatbed)", "menu VehicleEditor/Samples/Add Mod Sample (Tower Crane)");
+		Assert.Equal(new[] { "ConcreteMixer(Clone)", "Excavator(Clone)", "wbOldLittleFlatbed(Clone)", "Crane(Clone)" }, GameObject.roots.Select(g => g.name));
+		Assert.All(GameObject.roots, g => Assert.Equal(Vector3.zero, g.transform.position));
+		host("menu VehicleEditor/Add Sky", "menu VehicleEditor/Add Sky");
+		Assert.Single(Object.FindObjectsOfType<SetupLux>());
+		Assert.DoesNotContain("Sky", host("tree"));
 	}
 
 	[Fact]

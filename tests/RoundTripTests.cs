@@ -151,9 +151,12 @@ public class RoundTripTests : ProjectTest {
 		vehicle.trafficBlockers = new[] { vehicle.GetComponentInChildren<WbTrafficBlocker>() };
 		vehicle.vehicleComponents.Add(vehicle.GetComponentInChildren<WbVehicleComponentRoot>());
 		vehicle.GetComponentInChildren<WbVehicleControl>().forwardWheelFriction.grip = 700f;
+		host("create newModVehicle/Driving/Exhaust", "add newModVehicle/Driving/Exhaust ParticleSystem");
+		Directory.CreateDirectory("Assets/Resources/Vehicle");
+		File.WriteAllText("Assets/Resources/Vehicle/Exhaust.prefab", "component ParticleSystem\n");
 		string name = export("newModVehicle", "out");
 		WbExportGameObjectsDefinition defs = read(name);
-		Assert.Single(defs.resources.materials);
+		Assert.Equal(2, defs.resources.materials.Count);
 		Assert.Equal(2, defs.resources.meshes.Count);
 		Object.DestroyImmediate(Host.find("newModVehicle"));
 		GameObject imported = WbModVehicleImporter.import(name);
@@ -166,6 +169,11 @@ public class RoundTripTests : ProjectTest {
 		Renderer[] wheels = imported.GetComponentsInChildren<MeshRenderer>().Where(r => r.name.Contains("Wheel")).ToArray();
 		Assert.Same(wheels[0].sharedMaterial, wheels[3].sharedMaterial);
 		Assert.Same(imported.transform.Find("Driving/Wheels/F_Axis").GetComponent<WbVehicleAntiRollBar>().wheelColL, imported.transform.Find("Driving/Wheels/F_Axis/FL_WheelCol").GetComponent<WheelCollider>());
+		Assert.NotNull(imported.transform.Find("Driving/Exhaust").GetComponent<ParticleSystem>());
+		Object.DestroyImmediate(imported);
+		File.Delete("Assets/Resources/Vehicle/Exhaust.prefab");
+		Assert.Null(WbModVehicleImporter.import(name).transform.Find("Driving/Exhaust"));
+		Assert.Contains("Skipped GameObject Exhaust", log.ToString());
 	}
 
 	[Fact]

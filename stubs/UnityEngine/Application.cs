@@ -1,8 +1,9 @@
 // Stand-in for Unity's Application, Time, Debug, Screen, Input, QualitySettings and Resources: the
-// project folder is the working directory, time advances only while the host plays frames, the
-// game's own Resources are not here.
+// project folder is the working directory, time advances only while the host plays frames,
+// Resources loads from the project's folders named Resources under Assets/.
 using System;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine {
 	public static class Application {
@@ -74,8 +75,15 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		public static Object Load(string path) { return null; }
-		public static Object Load(string path, Type systemTypeInstance) { return null; }
+		public static Object Load(string path) { return Load(path, null); }
+		// The first asset of the type asked for at PATH.* under a Resources folder; null when none is.
+		public static Object Load(string path, Type systemTypeInstance) {
+			if (!Directory.Exists(Application.dataPath)) return null;
+			return Directory.GetFiles(Application.dataPath, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal)
+				.Select(f => Path.GetRelativePath(Directory.GetCurrentDirectory(), f).Replace('\\', '/'))
+				.Where(f => Path.ChangeExtension(f, null).EndsWith("/Resources/" + path, StringComparison.Ordinal))
+				.Select(f => AssetFiles.load(f, systemTypeInstance)).FirstOrDefault(asset => asset != null);
+		}
 		public static Object LoadAssetAtPath(string assetPath, Type type) { return AssetFiles.load(assetPath, type); }
 		public static void UnloadUnusedAssets() { }
 	}

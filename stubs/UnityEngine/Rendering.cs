@@ -218,7 +218,7 @@ namespace UnityEngine {
 			else if (ext == ".mat") asset = material(File.ReadAllLines(file));
 			else if (ext == ".obj") asset = mesh(File.ReadAllLines(file));
 			else if (ext == ".wav") asset = wave(File.ReadAllBytes(file));
-			else if (ext == ".prefab") { var prefab = new GameObject(); GameObject.allObjects.Remove(prefab); asset = prefab; } // an asset, not in the scene
+			else if (ext == ".prefab") asset = prefab(File.ReadAllLines(file));
 			if (asset == null) return null;
 			asset.name = Path.GetFileNameWithoutExtension(file);
 			paths[asset] = assetPath;
@@ -242,6 +242,14 @@ namespace UnityEngine {
 				else mat.SetFloat(w[0], f[0]);
 			}
 			return mat.shader == null ? null : mat;
+		}
+		// A prefab asset (a GameObject outside the scene) and a line "component TYPE" for each
+		// component it holds.
+		static GameObject prefab(string[] lines) {
+			var prefab = new GameObject();
+			GameObject.allObjects.Remove(prefab);
+			foreach (string[] w in lines.Select(l => l.Trim().Split(new[] { ' ' }, 2)).Where(w => w.Length == 2 && w[0] == "component")) prefab.AddComponent(w[1]);
+			return prefab;
 		}
 		// A Wavefront OBJ file: its vertices and faces (fanned into triangles), and a line
 		// "blendshape NAME" for each blend shape the model brings.

@@ -50,7 +50,7 @@ public static partial class Host {
 	static bool runEditor(string[] words, string arg) { bool handled = false; editorCommand(words, arg, ref handled); return handled; }
 
 	public static GameObject find(string path) {
-		string[] parts = path.Split(new[] { '/' }, 2);
+		string[] parts = path.Trim('\'', '"').Split(new[] { '/' }, 2);
 		GameObject root = GameObject.roots.FirstOrDefault(g => g.name == parts[0]);
 		Transform t = root == null ? null : parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
 		if (t == null) throw new ArgumentException("no GameObject at " + path);
@@ -70,8 +70,10 @@ public static partial class Host {
 		Console.WriteLine("created " + path);
 	}
 
+	// The Hierarchy window: objects hidden from it are left out.
 	public static void tree(Transform t, string indent) {
 		GameObject go = t.gameObject;
+		if ((go.hideFlags & HideFlags.HideInHierarchy) != 0) return;
 		Console.WriteLine(indent + go.name + " [" + LayerMask.LayerToName(go.layer) + "]" + (go.activeSelf ? "" : " inactive") + ": " + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name)));
 		foreach (Transform child in t) tree(child, indent + "  ");
 	}
