@@ -151,7 +151,7 @@ public class RoundTripTests : ProjectTest {
 		vehicle.trafficBlockers = new[] { vehicle.GetComponentInChildren<WbTrafficBlocker>() };
 		vehicle.vehicleComponents.Add(vehicle.GetComponentInChildren<WbVehicleComponentRoot>());
 		vehicle.GetComponentInChildren<WbVehicleControl>().forwardWheelFriction.grip = 700f;
-		host("create newModVehicle/Driving/Exhaust", "add newModVehicle/Driving/Exhaust ParticleSystem");
+		host("create newModVehicle/Driving/Exhaust", "add newModVehicle/Driving/Exhaust ParticleSystem", "create newModVehicle/Driving/Exhaust/Spark", "add newModVehicle/Driving/Exhaust/Spark ParticleSystem", "create newModVehicle/Tail");
 		Directory.CreateDirectory("Assets/Resources/Vehicle");
 		File.WriteAllText("Assets/Resources/Vehicle/Exhaust.prefab", "component ParticleSystem\n");
 		string name = export("newModVehicle", "out");
@@ -172,8 +172,11 @@ public class RoundTripTests : ProjectTest {
 		Assert.NotNull(imported.transform.Find("Driving/Exhaust").GetComponent<ParticleSystem>());
 		Object.DestroyImmediate(imported);
 		File.Delete("Assets/Resources/Vehicle/Exhaust.prefab");
-		Assert.Null(WbModVehicleImporter.import(name).transform.Find("Driving/Exhaust"));
-		Assert.Contains("Skipped GameObject Exhaust", log.ToString());
+		imported = WbModVehicleImporter.import(name);
+		Assert.NotNull(imported.GetComponent<WbVehicle>());
+		Assert.Null(imported.transform.Find("Driving/Exhaust"));
+		Assert.Contains("Skipped GameObject Spark", log.ToString());
+		Assert.NotNull(imported.transform.Find("Tail"));
 	}
 
 	[Fact]

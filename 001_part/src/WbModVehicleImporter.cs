@@ -149,16 +149,13 @@ public class WbModVehicleImporter : MonoBehaviour {
           }
 
 					// Correct Object - relations
-					int k = 0;
-					// Entries are paired with definitions by running position. This assumes
-					// guidConnection holds exactly one entry per definition, in definition order.
+					// Each entry takes the definition whose id is its key; skipped objects have none.
 					foreach (KeyValuePair<string, GameObject> go in guidConnection) {
-						foreach (WbExportComponentDefinition compDef in goDefinitions.gameObjects[k].components) {
+						foreach (WbExportComponentDefinition compDef in goDefinitions.gameObjects.Find(d => d.id == go.Key).components) {
 							string[] splittedTypename = compDef.type.Split('.');
 							Component c = go.Value.GetComponent(splittedTypename[splittedTypename.Length - 1]);
 							correctObjectRelations(c, compDef.fields, compDef.properties, guidConnection, false);
 						}
-						k++;
 					}
 
 					// WheelColliders are added in a second pass on the same objects, after all
@@ -169,24 +166,20 @@ public class WbModVehicleImporter : MonoBehaviour {
           }
 
 					// Correct WheelCollider - relations
-					int l = 0;
 					// This pass links only fields and properties that point at wheel types, now
 					// that the WheelColliders exist.
 					foreach (KeyValuePair<string, GameObject> go in guidConnection) {
-						foreach (WbExportComponentDefinition compDef in goDefinitions.gameObjects[l].components) {
+						foreach (WbExportComponentDefinition compDef in goDefinitions.gameObjects.Find(d => d.id == go.Key).components) {
 							string[] splittedTypename = compDef.type.Split('.');
 							Component c = go.Value.GetComponent(splittedTypename[splittedTypename.Length - 1]);
 							correctObjectRelations(c, compDef.fields, compDef.properties, guidConnection, true);
 						}
-						l++;
 					}
 
 					#region Correct Locations
-					int m = 0;
 					// Positions are applied last, after every object and link exists.
 					foreach (KeyValuePair<string, GameObject> go in guidConnection) {
-						correctPosition(goDefinitions.gameObjects[m], go.Value, guidConnection);
-						m++;
+						correctPosition(goDefinitions.gameObjects.Find(d => d.id == go.Key), go.Value, guidConnection);
 					}
 
 					#endregion
@@ -346,11 +339,9 @@ public class WbModVehicleImporter : MonoBehaviour {
 				  GameObject partPrefab = Resources.Load("Vehicle/" + goDef.name) as GameObject;
 				  if (partPrefab != null) {
             go = Instantiate(partPrefab) as GameObject;
+            // Only a found prefab is recorded, so the children of a missing one are skipped too.
+            particleConnections.Add(goDef.id, go);
           }
-
-          // The id is recorded even when the prefab was not found, so its children can't be
-          // linked.
-          particleConnections.Add(goDef.id, go);
         } else {
           // A child of a particle system is not created. It is the child with the same name inside
           // the already instantiated parent prefab, so parents must come before children.
