@@ -13,6 +13,10 @@ public class EditorTests : ProjectTest {
 		Assert.Contains("FL_WheelCol [Default]: Transform, WheelCollider, WbVehicleWheel", tree);
 		Assert.Same(Host.find("newModVehicle/Driving").GetComponent<WbVehicleControl>().wheelFL, Host.find("newModVehicle/Driving/Wheels/F_Axis/FL_WheelCol").GetComponent<WbVehicleWheel>());
 		Assert.Equal("Skidmarks", Host.find("newModVehicle/Driving").GetComponent<WbVehicleSkidmarks>().skidmarkMaterial.name);
+		// Each wheel mesh stands on the side of its wheel collider.
+		foreach (string w in new[] { "FL", "FR", "RL", "RR" })
+			Assert.Equal(System.Math.Sign(Host.find("newModVehicle/Driving/Wheels/" + w[0] + "_Axis/" + w + "_WheelCol").transform.position.x),
+				System.Math.Sign(Host.find("newModVehicle/Driving/Mesh/Wheels/" + w + "_Wheel_Pivot").transform.position.x));
 	}
 
 	[Fact]
@@ -42,11 +46,17 @@ public class EditorTests : ProjectTest {
 		GameObject vehicle = Host.find("newModVehicle");
 		BoxCollider trigger = Host.find("newModVehicle/Driving/VehicleTrigger").GetComponent<BoxCollider>();
 		trigger.isTrigger = false;
+		// A hook and its movement component among the vehicle's parts, at the same priority.
+		host("create newModVehicle/Components/Hook", "add newModVehicle/Components/Hook WbHookComponent", "create newModVehicle/Components/Arm", "add newModVehicle/Components/Arm WbHookMovementComponent");
+		WbHookComponent hook = Host.find("newModVehicle/Components/Hook").GetComponent<WbHookComponent>();
+		hook.functionGroup = Host.find("newModVehicle/Components/Arm").GetComponent<WbHookMovementComponent>().functionGroup = WbVehicleFunctionGroup.Function;
 		Assert.True(WbModExporterEditor.CheckMod(vehicle, false));
 		Assert.Contains("WbVehicleTrigger: Box collider 'is Trigger' is disabled but should be enabled.", WbModExporterEditor.errors);
+		Assert.Contains("WbHookComponent: Component priority (0) has to be higher the component priority of WbHookMovementComponent (0).", WbModExporterEditor.errors);
 		Assert.False(trigger.isTrigger);
 		Assert.False(WbModExporterEditor.CheckMod(vehicle, true));
 		Assert.True(trigger.isTrigger);
+		Assert.Equal(1, hook.componentPriority);
 	}
 
 	[Fact]
@@ -57,6 +67,10 @@ public class EditorTests : ProjectTest {
 		host("set #8 50");
 		Assert.Equal(50, Host.find("newModVehicle/Components").GetComponent<WbVehicleComponentRoot>().componentPriority);
 		Assert.Contains("#29 Button 'WbVehicleComponentRoot (Components)'", host("click Sort by Priority"));
+		// Two selected roots with the same name are both listed.
+		host("menu VehicleEditor/Add new Mod Template");
+		Selection.objects = GameObject.roots.ToArray();
+		Assert.Equal(2, host("window", "click Get VehicleData from Selection", "click Vehicles").Split("Foldout(closed) 'vehicleName'").Length - 1);
 	}
 
 	[Fact]

@@ -196,13 +196,22 @@ public class InspectorTests : InspectorTest {
 		Assert.True((cylinder.forward - new Vector3(0f, 0.6f, 0.8f)).magnitude < 0.001f);
 		Assert.True((piston.forward + new Vector3(0f, 0.6f, 0.8f)).magnitude < 0.001f);
 		// Steady: the pair follows each editor update.
+		// Other editor update callbacks stay.
+		EditorApplication.CallbackFunction other = () => { };
+		EditorApplication.update += other;
 		piston.localPosition = new Vector3(0f, -3f, 4f);
 		host("set 'Steady Debug Update' on");
 		Assert.True((cylinder.forward - new Vector3(0f, -0.6f, 0.8f)).magnitude < 0.001f);
 		Assert.True((piston.forward + new Vector3(0f, -0.6f, 0.8f)).magnitude < 0.001f);
 		host("set 'Steady Debug Update' off");
-		Assert.Null(EditorApplication.update);
+		Assert.Equal(other, EditorApplication.update);
+		EditorApplication.update = null;
 		Assert.Contains("Handles.DrawLine (0.0, 0.0, 0.0) -> (0.0, -3.0, 4.0)", host("click 'Switch to Target'", "scene"));
 		Assert.Same(piston.gameObject, Selection.activeGameObject);
+		// Steady update towards a target with no look component, then the target cleared.
+		open(host("create newModVehicle/Components/Plain", "inspect newModVehicle/Components/Cylinder WbLookAtComponent"), "Look At", "Debug");
+		host("set Target newModVehicle/Components/Plain", "set 'Steady Debug Update' on", "set Target None");
+		EditorApplication.update = null;
+		Assert.Null(get<WbLookAtComponent>("newModVehicle/Components/Cylinder").target);
 	}
 }

@@ -83,6 +83,12 @@ public class RoundTripTests : ProjectTest {
 		Assert.Contains(read(name).gameObjects[0].components, c => c.type == "WbSyncVehicle");
 		Assert.Null(Host.find("newModVehicle").GetComponent<PhotonView>());
 		Assert.Null(Host.find("newModVehicle").GetComponent<WbSyncVehicle>());
+		// The archive can't be written: the error is told, and no success.
+		File.Delete("out/" + name + ".wbvm");
+		Directory.CreateDirectory("out/" + name + ".wbvm");
+		string failed = host("answer 1", "answer out", "menu VehicleEditor/Export Vehicle");
+		Assert.Contains("Dialog 'Error'", failed);
+		Assert.DoesNotContain("Export finished successfully!", failed);
 		Host.find("newModVehicle").GetComponent<WbVehicle>().vehicleData.vehicleName = "";
 		Host.find("newModVehicle").GetComponent<WbVehicle>().VehicleID = "";
 		Assert.Contains("Dialog 'No vehicle name'", host("answer 1", "answer out2", "menu VehicleEditor/Export Vehicle"));
@@ -101,6 +107,10 @@ public class RoundTripTests : ProjectTest {
 	[Fact]
 	public void gameListsAndImportsTheVehicle() {
 		buildVehicle(true);
+		// A texture made at runtime, and an empty slot in a list of parts.
+		Host.find("newModVehicle/Driving/Mesh/Base/Cube").GetComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Bumped Specular")) { mainTexture = new Texture2D(2, 2) { name = "bump" } };
+		WbVehicle vehicle = Host.find("newModVehicle").GetComponent<WbVehicle>();
+		vehicle.trafficBlockers = new[] { null, vehicle.GetComponentInChildren<WbTrafficBlocker>() };
 		string name = export("newModVehicle", "out");
 		Assert.Contains("mods: [" + name + "]", host("mods"));
 		Assert.Equal("Big Truck", WbModVehicleImporter.getAvailableModVehicleData()[name].vehicleName);
@@ -127,6 +137,8 @@ public class RoundTripTests : ProjectTest {
 		Texture2D tex = (Texture2D)paint.mainTexture;
 		Assert.Equal(TextureFormat.DXT5, tex.format);
 		Assert.Equal(16, tex.GetRawTextureData().Length);
+		Assert.Equal("bump", imported.transform.Find("Driving/Mesh/Base/Cube").GetComponent<MeshRenderer>().sharedMaterial.mainTexture.name);
+		Assert.Equal(new[] { null, imported.GetComponentInChildren<WbTrafficBlocker>() }, imported.GetComponent<WbVehicle>().trafficBlockers);
 		float[] samples = new float[4];
 		imported.GetComponentInChildren<AudioSource>().clip.GetData(samples, 0);
 		Assert.Equal(new[] { 0f, 0.5f, -0.5f, 0.25f }, samples);

@@ -35,9 +35,13 @@ public class WbContextTriggerVehicleEditor : Editor
 			editorTarget.lookAtPosition = (Transform)EditorGUILayout.ObjectField("Look At", editorTarget.lookAtPosition, typeof(Transform), allowSceneObjects: true);
 
 			// The vehicle is looked up from the parents on every repaint; a manually assigned one
-			// is replaced whenever a parent WbVehicle exists.
-			editorTarget.vehicle = editorTarget.GetComponentInParent<WbVehicle>();
-			if (editorTarget.vehicle == null)
+			// is replaced whenever a parent WbVehicle exists, and kept while none does.
+			WbVehicle parentVehicle = editorTarget.GetComponentInParent<WbVehicle>();
+			if (parentVehicle != null)
+			{
+				editorTarget.vehicle = parentVehicle;
+			}
+			else
 			{
 				EditorGUILayout.HelpBox("No Vehicle found!", MessageType.Error);
 

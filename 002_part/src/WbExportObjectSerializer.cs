@@ -121,9 +121,8 @@ public class WbExportObjectSerializer : Editor
 		{
 			return null;
 		}
-		// ChangeType needs the value to implement IConvertible; for other types it throws unless
-		// the value already has the target type.
-		if(isDefault(objectType,System.Convert.ChangeType(propValue,objectType)))
+		// The value is checked as read; it may be of a subclass of the declared type.
+		if(isDefault(objectType,propValue))
 		{
 			return null;
 		}
@@ -296,14 +295,15 @@ public class WbExportObjectSerializer : Editor
 						// The importer is switched to uncompressed, readable ARGB32 so GetPixel
 						// works during conversion; the change is saved to the asset and triggers a
 						// reimport.
+						// A texture made at runtime or built in has no importer and is read as it is.
 						TextureImporter t = AssetImporter.GetAtPath(assetPath) as TextureImporter;
 						bool needReimport = false;
-						if(t.textureFormat != TextureImporterFormat.ARGB32)
+						if(t != null && t.textureFormat != TextureImporterFormat.ARGB32)
 						{
 							t.textureFormat = TextureImporterFormat.ARGB32;
 							needReimport = true;
 						}
-						if(!t.isReadable)
+						if(t != null && !t.isReadable)
 						{
 							t.isReadable = true;
 							needReimport = true;
@@ -315,11 +315,17 @@ public class WbExportObjectSerializer : Editor
 						//must be texture2d
 						if(tex2d!=null)
 						{
-							// The DDS file is named after the texture name only, so two textures
-							// with the same name share one file and the first one written wins.
-							if(!File.Exists(path + Path.DirectorySeparatorChar + tex2d.name + ".dds"))
+							// The DDS file is named after the texture; a new texture whose name is
+							// taken gets its resource ID added, so each texture has its own file.
+							string ddsName = tex2d.name + ".dds";
+							if(!textureResources.ContainsKey(tex2d) && File.Exists(path + Path.DirectorySeparatorChar + ddsName))
 							{
-								convertToDDS(tex2d,path + Path.DirectorySeparatorChar + tex2d.name + ".dds");
+								ddsName = tex2d.name + "_" + addedResources + ".dds";
+							}
+							if(!File.Exists(path + Path.DirectorySeparatorChar + ddsName))
+							{
+								// A texture that can't be converted is left out, as a missing one is.
+								if(!convertToDDS(tex2d,path + Path.DirectorySeparatorChar + ddsName)) continue;
 							}
 							// The texture ID is assigned inside the material loop, so textures get
 							// lower IDs than the material that first uses them.
@@ -336,7 +342,7 @@ public class WbExportObjectSerializer : Editor
 								resTex.wrapMode=tex2d.wrapMode;
 								resTex.format=tex2d.format;
 								resTex.name=tex2d.name;
-								resTex.path=tex2d.name + ".dds";
+								resTex.path=ddsName;
 							
 								resources.textures.Add(resTex);
 
@@ -412,6 +418,11 @@ public class WbExportObjectSerializer : Editor
 												   WbExportFieldDefinition fieldDef, WbExportPropertyDefinition propertyDef)
 	{
 		GameObject go=null;
+		// An empty slot of a list or array links nothing.
+		if(o==null || o.Equals(null))
+		{
+			return string.Empty;
+		}
 		// Every supported component kind is reduced to its GameObject, so the stored link names
 		// the object, not the component.
 		if(objectType.IsSubclassOf(typeof(UnityEngine.MonoBehaviour)))
@@ -533,12 +544,13 @@ public class WbExportObjectSerializer : Editor
 				}
 			}else
 			{
-				// Only the first element decides the mode: if it maps to a guid, every element is
-				// written as a guid, and unmapped ones become empty strings; otherwise every
-				// element becomes a nested object.
+				// Only the first element that is set decides the mode: if it maps to a guid, every
+				// element is written as a guid, and unmapped ones and empty slots become empty
+				// strings; otherwise every element becomes a nested object.
 				string elementGuid = string.Empty;
 				foreach(object elem in elements)
 				{
+					if(elem==null || elem.Equals(null)) continue;
 					elementGuid = serializeObjectConnection(elem,listElemType,guidConnection,null,null);
 					break;
 				}
@@ -596,11 +608,12 @@ public class WbExportObjectSerializer : Editor
 				}
 			}else
 			{
-				// Same first-element rule as for collections: a mapped first element makes the
+				// Same first-element rule as for collections: a mapped first set element makes the
 				// whole array a list of guids.
 				string elementGuid = string.Empty;
 				foreach(object elem in elements)
 				{
+					if(elem==null || elem.Equals(null)) continue;
 					elementGuid = serializeObjectConnection(elem,listElemType,guidConnection,null,null);
 					break;
 				}
@@ -653,9 +666,9 @@ public class WbExportObjectSerializer : Editor
 		flippedTex.Apply();
 		// DevIL loads the image from PNG bytes in memory.
 		byte[] bytes = flippedTex.EncodeToPNG();
+		DestroyImmediate(flippedTex);
 	
-		// A failed load is only logged; saving is still tried, and only the save result is
-		// returned.
+		// A failed load is logged, and then nothing is saved and false is returned.
 		bool result = DevILLoader.ilLoadL(0u, bytes, (uint)bytes.Length);
 		if (!result)
 		{
@@ -665,7 +678,7 @@ public class WbExportObjectSerializer : Editor
 		DevILLoader.ilSaveL(1802u, bytes, (uint)bytes.Length);
 		// ilSaveImage writes the DDS file at the given path; the result is what the caller gets
 		// back.
-		result = DevILLoader.ilSaveImage(path);
+		result = result && DevILLoader.ilSaveImage(path);
 		DevILLoader.ilDeleteImages(1, image);
 		return result;
 	}

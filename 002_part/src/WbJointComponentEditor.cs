@@ -65,8 +65,8 @@ public class WbJointComponentEditor : WbVehicleComponentBaseEditor
         }
 
         // Walks up from the parent to the first ancestor with a WbVehicle, or to the root if none
-        // has one; then the vehicle stays null. An object with no parent throws here.
-        if (editorTarget.vehicle == null)
+        // has one; then the vehicle stays null, as it does for an object with no parent.
+        if (editorTarget.vehicle == null && editorTarget.transform.parent != null)
         {
             Transform theVehicleObject = editorTarget.transform.parent;
             while (theVehicleObject.GetComponent<WbVehicle>() == null && theVehicleObject.parent != null)
@@ -93,7 +93,7 @@ public class WbJointComponentEditor : WbVehicleComponentBaseEditor
 
             editorTarget.useVehicleCoM = EditorGUILayout.Toggle("Use Vehicle Center Of Mass", editorTarget.useVehicleCoM);
 			
-			if(editorTarget.useVehicleCoM){
+			if(editorTarget.useVehicleCoM && editorTarget.vehicle != null){
 			    // Gives the vehicle centre of mass as an offset from this object. Example: vehicle
 			    // at (0,0,0), this at (1,0,0), VehicleCoM (0,0.5,0) gives (-1,0.5,0).
 			    editorTarget.centerOfMass = editorTarget.vehicle.transform.position - editorTarget.transform.position + editorTarget.vehicle.VehicleCoM;

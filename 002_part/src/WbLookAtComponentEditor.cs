@@ -147,14 +147,15 @@ public class WbLookAtComponentEditor : WbVehicleComponentBaseEditor
                   
                         editorTarget.DebugUpdate();
                         //also update the target component
-                        if (targetLookAt != null)
+                        if (targetLookAt != null && targetLookAt.transform == editorTarget.target)
                         {
                             targetLookAt.DebugUpdate();
                         }
                         else
                         {
-                            // If the target component was not added through this editor, it is
-                            // looked up on the target once and kept for later updates.
+                            // If the target component was not added through this editor, or the
+                            // target changed, it is looked up on the target and kept for later
+                            // updates.
                             targetLookAt = editorTarget.target.GetComponent<WbLookAtComponent>();
                             if (targetLookAt != null)
                             {
@@ -166,9 +167,10 @@ public class WbLookAtComponentEditor : WbVehicleComponentBaseEditor
                     editorTarget.debugComponent = WbEditorGUI.OnOffSwitch("Steady Debug Update", editorTarget.debugComponent);
                     if (editorTarget.debugComponent)
                     {
-                        // Assigning the update delegate replaces every other editor update
-                        // callback, while turning the switch off only removes this one.
-                        EditorApplication.update = DebugLookAt;
+                        // Only this callback is added, once, beside the other editor update
+                        // callbacks; turning the switch off removes it again.
+                        EditorApplication.update -= DebugLookAt;
+                        EditorApplication.update += DebugLookAt;
                     }
                     else
                     {
@@ -196,11 +198,11 @@ public class WbLookAtComponentEditor : WbVehicleComponentBaseEditor
             editorTarget.DebugUpdate();
             if (!editorTarget.useCurve)
             {
-                if (targetLookAt != null)
+                if (targetLookAt != null && targetLookAt.transform == editorTarget.target)
                 {
                     targetLookAt.DebugUpdate();
                 }
-                else
+                else if (editorTarget.target != null)
                 {
                     // When nothing is found yet, the lookup is repeated on each update until a
                     // component appears on the target.
@@ -211,5 +213,12 @@ public class WbLookAtComponentEditor : WbVehicleComponentBaseEditor
 
     }
 
-
+    /// <summary>
+    /// The steady debug callback is removed when this inspector is destroyed, for example when
+    /// the object is deselected.
+    /// </summary>
+    public void OnDestroy()
+    {
+        EditorApplication.update -= DebugLookAt;
+    }
 }

@@ -180,9 +180,14 @@ public class WbModExporterEditor : Editor
         catch (Exception ex)
         {
             // Returns an empty string on failure, the same result as a missing vehicle name, so
-            // callers can treat an empty result as "nothing exported".
+            // callers can treat an empty result as "nothing exported". The progress bar, the temp
+            // folder and the added sync components are cleared first, as after an export.
             EditorUtility.DisplayDialog("Error", "Error while exporting. Please look in the Unity Console for errors!", "OK");
             Debug.Log("Error while exporting: " + ex.Message + "\n" + ex.InnerException);
+            if (showProgressBar) { EditorUtility.ClearProgressBar(); }
+            Directory.Delete(tempPath, true);
+            if (gameObject.GetComponent<PhotonView>() != null) { DestroyImmediate(gameObject.GetComponent<PhotonView>()); }
+            if (gameObject.GetComponent<WbSyncVehicle>() != null) { DestroyImmediate(gameObject.GetComponent<WbSyncVehicle>()); }
             return string.Empty;
         }
         WbSerializeManager.Serialize(exportGameObjects, tempPath + Path.DirectorySeparatorChar + "data.wbb", false, WbSerializeMethod.Binary);
@@ -219,11 +224,15 @@ public class WbModExporterEditor : Editor
 			zipStream.Close();
             fsOut.Close();
         }
-        catch (Exception)
+        catch (Exception ex)
         {
             if (zipStream != null) { zipStream.Close(); }
             if (fsOut != null) { fsOut.Close(); }
             gameObject.name = rootGameObjectName;
+            // The archive is missing or broken: reported, and the empty result tells the caller.
+            EditorUtility.DisplayDialog("Error", "Error while exporting. Please look in the Unity Console for errors!", "OK");
+            Debug.Log("Error while exporting: " + ex.Message + "\n" + ex.InnerException);
+            name = string.Empty;
         }
 
         // The temp folder is only needed to build the archive and is removed once it is written.
@@ -466,9 +475,9 @@ public class WbModExporterEditor : Editor
             }
         }
 
-        // GetComponentInParent searches this object and its ancestors, not its children.
-        WbHookMovementComponent handlingRotation = gameObject.GetComponentInParent<WbHookMovementComponent>();
-        WbHookComponent hookComponent = gameObject.GetComponentInParent<WbHookComponent>();
+        // GetComponentInChildren searches this object and its children, the vehicle's parts.
+        WbHookMovementComponent handlingRotation = gameObject.GetComponentInChildren<WbHookMovementComponent>();
+        WbHookComponent hookComponent = gameObject.GetComponentInChildren<WbHookComponent>();
 
         if (hookComponent != null && handlingRotation != null)
         {

@@ -89,8 +89,9 @@ public class WbMovementComponentEditor : WbVehicleComponentBaseEditor
 	public void setupGUIStyle()
 	{
 		blockedBox = new GUIStyle (GUI.skin.box);
-		// Without Apply the red pixel may not be uploaded to the texture.
+		// Apply uploads the red pixel to the texture.
 		blockedBoxTexture.SetPixel(0, 0, Color.red);
+		blockedBoxTexture.Apply();
 		blockedBox.normal.background = blockedBoxTexture;
 		blockedBox.normal.textColor = Color.white;
 		blockedBox.overflow = new RectOffset (0, 0, 0, 0);
@@ -108,12 +109,12 @@ public class WbMovementComponentEditor : WbVehicleComponentBaseEditor
 		greenLabelText.normal.textColor = Color.green;
 	}
     /// <summary>
-    /// While the physics foldout is open the anchor gets a position handle; the anchor is kept as a
-    /// world offset from the object, without rotation or scale.
+    /// While the physics foldout is open the anchor of the joint, if there is one, gets a position
+    /// handle; the anchor is kept as a world offset from the object, without rotation or scale.
     /// </summary>
     public void OnSceneGUI()
     {
-        if (physicsFoldout)
+        if (physicsFoldout && editorTarget.joint != null)
         {
             WbDebugDraw.Sphere(editorTarget.transform.position + editorTarget.joint.anchor, 0.1f, WbEditorGUIColors.orange);
             editorTarget.joint.anchor = (Handles.PositionHandle(editorTarget.transform.position + editorTarget.joint.anchor, Quaternion.identity)) - editorTarget.transform.position;
@@ -122,6 +123,14 @@ public class WbMovementComponentEditor : WbVehicleComponentBaseEditor
 
 
     }
+
+	/// <summary>
+	/// The blocked-box texture belongs to this inspector and goes with it.
+	/// </summary>
+	public void OnDestroy()
+	{
+		DestroyImmediate(blockedBoxTexture);
+	}
 
 	/// <summary>
 	/// A side counts as blocked when its flag is set or when the component reports its button name

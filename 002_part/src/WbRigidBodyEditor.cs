@@ -229,8 +229,7 @@ public class WbRigidBodyEditor : Editor
 
             EditorGUILayout.EndHorizontal();
 
-            // Everything up to the matching re-enable is read-only except the Wake up button,
-            // which still responds because buttons run their handler on click.
+            // Everything up to the Wake up button is read-only; the button is drawn enabled.
             GUI.enabled = false;
 
             EditorGUILayout.BeginHorizontal();
@@ -247,6 +246,7 @@ public class WbRigidBodyEditor : Editor
 
             EditorGUILayout.LabelField("Sleeping: " + rb.IsSleeping());
 
+            GUI.enabled = true;
             if (WbEditorGUI.ButtonUnexpanded("Wake up"))
             {
                 rb.WakeUp();

@@ -111,11 +111,11 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
 
                 EditorGUILayout.Space();
 
-                // Movement components and audio lists go through serializedObject, but
-                // ApplyModifiedProperties is only called inside the audio foldout, so edits here
-                // only stick while that foldout is open.
+                // Movement components and audio lists go through serializedObject, so each is
+                // applied right after it is drawn.
                 SerializedProperty movementComponentsProp = serializedObject.FindProperty("movementComponents");
                 EditorGUILayout.PropertyField(movementComponentsProp, new GUIContent("Movement Components"), true);
+                serializedObject.ApplyModifiedProperties();
 
                 EditorGUILayout.Space(); 
 
@@ -215,9 +215,8 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
             Color handleColor = Color.green;
             handleColor.a = 0.1f;
             Handles.color = handleColor;
-            // The arc is drawn from the unrotated stored vector while its normal comes from the
-            // rotated pair, so the two agree only when the yaw is zero.
-            Handles.DrawSolidArc(vectorWorldCenter, -normalVector, editorTarget.startOpendAngleVector, -angle, 1.0f);
+            // The arc starts at the rotated start vector, in the plane of the rotated pair.
+            Handles.DrawSolidArc(vectorWorldCenter, -normalVector, startOpendAngleVector, -angle, 1.0f);
             Handles.color = Color.white;
 
             Vector3 shovelRight = -editorTarget.transform.up;

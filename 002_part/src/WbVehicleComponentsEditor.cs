@@ -175,15 +175,15 @@ public class WbVehicleComponentsEditor : EditorWindow {
 			if(currentTransform.GetComponent<WbVehicle>() != null) {
 				tmpVehicle = currentTransform.GetComponent<WbVehicle>();
 				vehicle.Add(tmpVehicle); 
-				// Parts are keyed by VehicleName, so two selected roots with the same name make
-				// Dictionary.Add throw, and the rest of the selection is not read.
-				components.Add (tmpVehicle.VehicleName, tmpVehicle.GetComponentsInChildren<WbVehicleComponent>().ToList());
+				// Parts are keyed by VehicleName, so of two selected roots with the same name both
+				// list the parts of the later one.
+				components[tmpVehicle.VehicleName] = tmpVehicle.GetComponentsInChildren<WbVehicleComponent>().ToList();
 				// A fresh selection is always listed by priority first.
 				components[tmpVehicle.VehicleName] = SortComponentsByPriority(components[tmpVehicle.VehicleName]); 
 			} else if(currentTransform.GetComponent<WbTrailer>() != null) {
 				tmpTrailer = currentTransform.GetComponent<WbTrailer>();
 				trailer.Add(tmpTrailer);
-				components.Add (tmpTrailer.VehicleName, tmpTrailer.GetComponentsInChildren<WbVehicleComponent>().ToList());
+				components[tmpTrailer.VehicleName] = tmpTrailer.GetComponentsInChildren<WbVehicleComponent>().ToList();
 				components[tmpTrailer.VehicleName] = SortComponentsByPriority(components[tmpTrailer.VehicleName]); 
 			}
 		}

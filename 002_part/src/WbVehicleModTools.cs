@@ -225,7 +225,7 @@ public class WbVehicleModTools : MonoBehaviour {
         DestroyImmediate (meshWheelFR.collider);
         GameObject gWheelPivotRL = new GameObject ("RL_Wheel_Pivot");
         gWheelPivotRL.transform.parent = gWheelsMesh.transform;
-        gWheelPivotRL.transform.localPosition = new Vector3 (1, 0.5f, -2.5f);
+        gWheelPivotRL.transform.localPosition = new Vector3 (-1, 0.5f, -2.5f);
 
         GameObject gMeshStubRL = new GameObject ("RL_Wheel_Mesh");
         gMeshStubRL.transform.parent = gWheelPivotRL.transform;
@@ -240,7 +240,7 @@ public class WbVehicleModTools : MonoBehaviour {
         DestroyImmediate (meshWheelRL.collider);
         GameObject gWheelPivotRR = new GameObject ("RR_Wheel_Pivot");
         gWheelPivotRR.transform.parent = gWheelsMesh.transform;
-        gWheelPivotRR.transform.localPosition = new Vector3 (-1, 0.5f, -2.5f);
+        gWheelPivotRR.transform.localPosition = new Vector3 (1, 0.5f, -2.5f);
 
         GameObject gMeshStubRR = new GameObject ("RR_Wheel_Mesh");
         gMeshStubRR.transform.parent = gWheelPivotRR.transform;
@@ -282,7 +282,7 @@ public class WbVehicleModTools : MonoBehaviour {
         gVehicleTrigger.layer = LayerMask.NameToLayer ("VehicleTrigger");
         BoxCollider vehicleTriggerCollider = gVehicleTrigger.AddComponent<BoxCollider> ();
         vehicleTriggerCollider.size = new Vector3 (2.5f, 2.5f, 6.5f);
-        vehicleTriggerCollider.center = new Vector3 (0, 1, 0);
+        vehicleTriggerCollider.center = new Vector3 (0, 2, 0);
         vehicleTriggerCollider.isTrigger = true;
         WbVehicleTrigger vehicleTrigger = gVehicleTrigger.AddComponent<WbVehicleTrigger> ();
         vehicleTrigger.vehicle = vehicle;
@@ -466,12 +466,12 @@ public class WbVehicleModTools : MonoBehaviour {
         }
 
 
-        // currentDrawingSceneView is null unless a scene view is being drawn, so the lighting
-        // prompt can be skipped entirely.
-        if (SceneView.currentDrawingSceneView != null) {
-            if (!SceneView.currentDrawingSceneView.m_SceneLighting) {
+        // lastActiveSceneView is null while no scene view is open, so the lighting prompt can be
+        // skipped entirely.
+        if (SceneView.lastActiveSceneView != null) {
+            if (!SceneView.lastActiveSceneView.m_SceneLighting) {
                 if (EditorUtility.DisplayDialog ("Lighting", "Lighting is disabled in Editor. This results in dark textures. Do you want to enable light?", "Yes", "No")) {
-                    SceneView.currentDrawingSceneView.m_SceneLighting = true;
+                    SceneView.lastActiveSceneView.m_SceneLighting = true;
                 }
             }
         }
@@ -514,8 +514,10 @@ public class WbVehicleModTools : MonoBehaviour {
 
                 EditorPrefs.SetString ("WbVehicleEditorLastExportPath", filepath);
 
-                WbModExporterEditor.export (Selection.activeGameObject, filepath, true);
-                EditorUtility.DisplayDialog ("Export finished!", "Export finished successfully!", "Ok");
+                // An empty result means the export failed or was refused, and has told so.
+                if (WbModExporterEditor.export (Selection.activeGameObject, filepath, true) != string.Empty) {
+                    EditorUtility.DisplayDialog ("Export finished!", "Export finished successfully!", "Ok");
+                }
             }
         } else {
             EditorUtility.DisplayDialog ("No Vehicle selected!", "Please select root Gameobject of vehicle where WbVehicle script is present!", "Ok");

@@ -85,13 +85,14 @@ public class WbVehicleSoundEditor : WbVehicleComponentBaseEditor
           {
             EditorGUILayout.BeginHorizontal();
             EditorGUILayout.LabelField(string.Empty);
-            // Removing an element applies the change and returns at once. This skips the matching
-            // EndHorizontal and the rest of the inspector for this frame, and it keeps the loop
-            // from reading indices that have shifted.
+            // Removing an element applies the change, closes the row and returns at once. This
+            // skips the rest of the inspector for this frame, and it keeps the loop from reading
+            // indices that have shifted.
             if (WbEditorGUI.ButtonUnexpanded("-", EditorStyles.miniButton))
             {
               soundsProperty.DeleteArrayElementAtIndex(index);
               this.serializedObject.ApplyModifiedProperties();
+              EditorGUILayout.EndHorizontal();
               return;
             }
             EditorGUILayout.EndHorizontal();
@@ -142,6 +143,7 @@ public class WbVehicleSoundEditor : WbVehicleComponentBaseEditor
             {
               soundsProperty.DeleteArrayElementAtIndex(index);
               this.serializedObject.ApplyModifiedProperties();
+              EditorGUILayout.EndHorizontal();
               return;
             }
             EditorGUILayout.EndHorizontal();
@@ -187,6 +189,7 @@ public class WbVehicleSoundEditor : WbVehicleComponentBaseEditor
             {
               soundsProperty.DeleteArrayElementAtIndex(index);
               this.serializedObject.ApplyModifiedProperties();
+              EditorGUILayout.EndHorizontal();
               // Returning here ends the frame, as in the other lists.
               return;
             }
