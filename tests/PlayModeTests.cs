@@ -196,9 +196,10 @@ public class PlayModeTests : ProjectTest {
 		shape.xPositive = get<MeshRenderer>("shape/pos");
 		shape.ColliderPos = Host.find("shape/pos");
 		shape.hidePos = true;
-		shape.setBlendshape(true);
+		shape.toggleBlendshape();   // the first toggle heads to the end
 		host("play 2");
 		Assert.Equal(40f, skinned.GetBlendShapeWeight(1), 2);
+		shape.setBlendshape(true);
 		host("play 4");
 		Assert.Equal(100f, skinned.GetBlendShapeWeight(0));
 		Assert.True(shape.xPositive.enabled);
@@ -257,16 +258,19 @@ public class PlayModeTests : ProjectTest {
 	[Fact]
 	public void rotateWithKeepsTheLinkageClosed() {
 		// Four-bar linkage: C (the component, its forward along C-D) and B are pivots on the frame, A moves
-		// about B; C must turn D so that D-A keeps its length.
-		host("create frame", "add frame WbVehicle", "create frame/C", "add frame/C WbRotateWithComponent", "create frame/C/D", "create frame/B", "create frame/A");
-		var rotate = get<WbRotateWithComponent>("frame/C");
-		Transform a = Host.find("frame/A").transform, b = Host.find("frame/B").transform, d = Host.find("frame/C/D").transform;
+		// about B; C must turn D so that D-A keeps its length. C is made at the scene root and inspected
+		// there, then moved under the frame.
+		host("create frame", "add frame WbVehicle", "create C", "add C WbRotateWithComponent", "create C/D", "create frame/B", "create frame/A", "inspect C WbRotateWithComponent");
+		var rotate = get<WbRotateWithComponent>("C");
+		Transform a = Host.find("frame/A").transform, b = Host.find("frame/B").transform, d = Host.find("C/D").transform;
 		b.localPosition = new Vector3(0f, 0f, 2f);
 		a.localPosition = new Vector3(0f, 2f, 2f);
 		rotate.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 		d.localPosition = new Vector3(0f, 0f, 2f);
 		rotate.A = a; rotate.B = b; rotate.D = d;
-		rotate.CheckSetup();
+		rotate.SetInitialDirection();
+		Assert.DoesNotContain("Ref CB", host("tree"));
+		rotate.transform.parent = Host.find("frame").transform;
 		rotate.SetInitialDirection();
 		foreach (float angle in new[] { 45f, -20f }) {
 			a.position = b.position + Quaternion.Euler(angle, 0f, 0f) * new Vector3(0f, 2f, 0f);

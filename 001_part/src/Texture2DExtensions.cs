@@ -4,8 +4,8 @@ public static class Texture2DExtensions
 {
 	public static Texture2D Copy(this Texture2D sourceTexture)
 	{
-		// Copies pixels only; the copy has mipmaps whenever the source reports any.
-		var textureCopy = new Texture2D(sourceTexture.width, sourceTexture.height, sourceTexture.format, (sourceTexture.mipmapCount > 0));
+		// Copies pixels only; the copy has mipmaps whenever the source has more than its base level.
+		var textureCopy = new Texture2D(sourceTexture.width, sourceTexture.height, sourceTexture.format, (sourceTexture.mipmapCount > 1));
 		textureCopy.SetPixels32(sourceTexture.GetPixels32());
 		textureCopy.Apply();
 		return textureCopy;

@@ -12,7 +12,7 @@ public class WbBlendshapeComponent : MonoBehaviour
     public bool hidePos = false;
     public bool hideNeg = false;
     int blendshapeCount;
-    bool changeToStart;
+    bool changeToStart = true;
     bool changeBlendshape;
     float currentAnimationStep = 0;
     float currentAnimationValue = 0;

@@ -505,10 +505,9 @@ public class WbExportObjectDeserializer : MonoBehaviour
                     {
                         foreach (string val in values)
                         {
-                            // Add is looked up on the declared type; for an IList target this
-                            // finds IList's Add, which still works on the List instance created
-                            // above.
-                            type.GetMethod("Add").Invoke(listToFill, new[] { WbExportUtility.getValue(val, innerType) });
+                            // Add is looked up on the List created above; an IList declares none
+                            // of its own.
+                            listType.GetMethod("Add").Invoke(listToFill, new[] { WbExportUtility.getValue(val, innerType) });
                         }
                     }
                 }
@@ -532,7 +531,7 @@ public class WbExportObjectDeserializer : MonoBehaviour
                                 }
                                 // Null entries are skipped rather than added, so the rebuilt list
                                 // can be shorter than the saved one.
-                                type.GetMethod("Add").Invoke(listToFill, new[] { value });
+                                listType.GetMethod("Add").Invoke(listToFill, new[] { value });
                             }
                             else
                             {

@@ -16,6 +16,7 @@ public class WbModVehicleImporter : MonoBehaviour {
 	public static string modVehicleExtension = ".wbvm";
 
 	public static Dictionary<string, Stream> zipData = new Dictionary<string, Stream>();
+	static ZipFile zipArchive;
 	public static Dictionary<string, GameObject> particleConnections = new Dictionary<string, GameObject>();
 
 	/// <summary>
@@ -245,8 +246,8 @@ public class WbModVehicleImporter : MonoBehaviour {
   }
 
   /// <summary>
-  /// The entry streams stay open and the archive is not closed here. Use closeZipStreams when done.
-  /// A repeated entry name makes Add throw.
+  /// The entry streams and the archive stay open here. Use closeZipStreams when done, which closes
+  /// both. A repeated entry name makes Add throw, and the archive is closed.
   /// </summary>
   public static void loadZipData(string file) {
     zipData.Clear();
@@ -255,6 +256,7 @@ public class WbModVehicleImporter : MonoBehaviour {
     try {
       FileStream fs = File.OpenRead(file);
       zf = new ZipFile(fs);
+      zipArchive = zf;
       foreach (ZipEntry zipEntry in zf) {
         if (!zipEntry.IsFile) {
           // Ignore directories
@@ -265,6 +267,9 @@ public class WbModVehicleImporter : MonoBehaviour {
         zipData.Add(zipEntry.Name, inputStream);
       }
     } catch (Exception) {
+      if (zf != null) {
+        zf.Close();
+      }
       throw;
     }
   }
@@ -272,6 +277,9 @@ public class WbModVehicleImporter : MonoBehaviour {
   public static void closeZipStreams() {
     foreach (Stream stream in zipData.Values) {
       stream.Close();
+    }
+    if (zipArchive != null) {
+      zipArchive.Close();
     }
   }
 
@@ -438,9 +446,7 @@ public class WbModVehicleImporter : MonoBehaviour {
 		foreach (WbExportPropertyDefinition propDef in properties) {
 			PropertyInfo propInfo = type.GetProperty(propDef.name);
 			if (propInfo == null || propInfo.Equals(null)) {
-				// This returns rather than continues, so the remaining properties and all fields
-				// of this object are left unlinked.
-				return;
+				continue;
 			}
 
 			Type propType = propInfo.PropertyType;
@@ -489,7 +495,7 @@ public class WbModVehicleImporter : MonoBehaviour {
 
 								System.Object connectedObj = getConnectedObject(subType, val, guidConnection, propDef.parentID);
 								if (connectedObj != null) {
-									propType.GetMethod("Add").Invoke(list, new System.Object[] { connectedObj });
+									list.GetType().GetMethod("Add").Invoke(list, new System.Object[] { connectedObj });
 								}
 							}
 						}
@@ -561,7 +567,7 @@ public class WbModVehicleImporter : MonoBehaviour {
 								}
 
 								System.Object connectedObj = getConnectedObject(subType, val, guidConnection, fieldDef.parentID);
-								fieldType.GetMethod("Add").Invoke(list, new System.Object[] { connectedObj });
+								list.GetType().GetMethod("Add").Invoke(list, new System.Object[] { connectedObj });
 							}
 						}
 						fieldInfo.SetValue(obj, list);

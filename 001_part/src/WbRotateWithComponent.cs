@@ -104,6 +104,7 @@ public class WbRotateWithComponent : WbVehicleComponent {
 
   public void CheckSetup() {
     parentTransform = transform.parent;
+    properSetup = true;
     if (parentTransform == null) {
       properSetup = false;
       Debug.Log("RotateWith: This object has no parent transform. Calculation can't be done.", this.gameObject);
@@ -114,7 +115,7 @@ public class WbRotateWithComponent : WbVehicleComponent {
     if (Application.isPlaying) 
       return;
 
-    if (A == null || B == null || D == null)
+    if (A == null || B == null || D == null || transform.parent == null)
       return;
 
     GameObject dummy = new GameObject("Ref CB");
@@ -127,7 +128,7 @@ public class WbRotateWithComponent : WbVehicleComponent {
     Quaternion initRotation = Quaternion.LookRotation(CBdir, flipCBRotation ? -zeroInit : zeroInit );
 
     dummyTransform.rotation = initRotation;    
-    initDirectionCB = parentTransform.InverseTransformDirection(dummyTransform.up);
+    initDirectionCB = transform.parent.InverseTransformDirection(dummyTransform.up);
     GameObject.DestroyImmediate(dummy);
 
     dummy = new GameObject("Ref BA");
@@ -138,7 +139,7 @@ public class WbRotateWithComponent : WbVehicleComponent {
     Quaternion initBARotation = Quaternion.LookRotation(zeroInit, BAdir);
 
     dummyTransform.rotation = initBARotation;    
-    initDirectionBA = parentTransform.InverseTransformDirection(dummyTransform.up);
+    initDirectionBA = transform.parent.InverseTransformDirection(dummyTransform.up);
     GameObject.DestroyImmediate(dummy);
 
 

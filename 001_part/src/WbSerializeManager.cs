@@ -403,7 +403,7 @@ public static class WbSerializeManager
 			}
 
 			// Finds the sibling .wbb file that the text overload writes.
-			FileInfo binaryInfo = new FileInfo(path.Replace(nonBinaryInfo.Extension, ".wbb"));
+			FileInfo binaryInfo = new FileInfo(Path.ChangeExtension(path, ".wbb"));
 
 			if(useBinary) // Bin does not need the .wbb
 			{
@@ -418,7 +418,7 @@ public static class WbSerializeManager
 				// Exception: outside of play mode the XML is read
 				if(binaryInfo.Exists && Application.isPlaying)
 				{
-					using(FileStream fs = File.OpenRead(path.Replace(nonBinaryInfo.Extension, ".wbb")))
+					using(FileStream fs = File.OpenRead(binaryInfo.FullName))
 					{
 						return Deserialize<T>(fs, true/*useBinary*/, useEncryption);
 					}
@@ -452,15 +452,17 @@ public static class WbSerializeManager
 		Initialize();
 		// The file is opened three times in all: here, for the header, and inside getOffset.
 		uint offset = getOffset(path);
-		FileStream fs = File.Open(path, FileMode.Open);
+		byte[] tmp;
+		using(FileStream fs = File.Open(path, FileMode.Open))
+		{
+			// The header starts right after the 4-byte length field.
+			fs.Position = 4;//skip the offset
+			tmp = new byte[offset];
 
-		// The header starts right after the 4-byte length field.
-		fs.Position = 4;//skip the offset
-		byte[] tmp = new byte[offset];
-
-		// A single Read may return fewer bytes than asked for.
-		fs.Read(tmp, 0, (int)offset);
-		fs.Close();
+			// A single Read may return fewer bytes than asked for.
+			fs.Read(tmp, 0, (int)offset);
+			fs.Close();
+		}
 
 		return Deserialize<T>(new MemoryStream(tmp), true, useEncryption);
 	}
@@ -476,15 +478,18 @@ public static class WbSerializeManager
 	{
 		Initialize();
 		uint offset = getOffset(path);
-		FileStream fs = File.Open(path, FileMode.Open);
-		// The body length is the file length minus the header minus 4. For a 100-byte file with a
-		// 10-byte header, that is 86 bytes.
-		int readCount = (int)fs.Length - (int)offset - 4;//body end
-		fs.Position = 4 + offset;
-		byte[] tmp = new byte[readCount];
+		byte[] tmp;
+		using(FileStream fs = File.Open(path, FileMode.Open))
+		{
+			// The body length is the file length minus the header minus 4. For a 100-byte file with a
+			// 10-byte header, that is 86 bytes.
+			int readCount = (int)fs.Length - (int)offset - 4;//body end
+			fs.Position = 4 + offset;
+			tmp = new byte[readCount];
 
-		fs.Read(tmp, 0, readCount);
-		fs.Close();
+			fs.Read(tmp, 0, readCount);
+			fs.Close();
+		}
 
 		return Deserialize<T>(new MemoryStream(tmp), true, useEncryption);
 	}

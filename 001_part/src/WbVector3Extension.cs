@@ -51,9 +51,7 @@ public static class WbVector3Extension {
     }
 
     public static bool IsNaN(this Vector3 vec) { 
-		// A NaN in any component makes the product NaN; an infinity times zero also gives NaN and
-		// is reported as well.
-		return float.IsNaN (vec.x * vec.y * vec.z);
+		return float.IsNaN (vec.x) || float.IsNaN (vec.y) || float.IsNaN (vec.z);
     
 	}
 }
