@@ -21,7 +21,7 @@ public static class Texture2DExtensions
 		}
 		
 		Color32[] pix = tex.GetPixels32();
-		Color32 col = (Color32)color;
+		Color32 col = color;
 		
 		for(int i = 0; i < tex.height; i++) {
 			pix[i*tex.width] = col;
