@@ -24,7 +24,7 @@ public class WbConcreteDrumComponent : WbVehicleComponent
 
 	private float internalRotationSpeed;
 
-	private int interalRotationState;
+	private int internalRotationState;
 
 	private bool manualOverride;
 
