@@ -407,7 +407,7 @@ public class WbExportObjectDeserializer : MonoBehaviour
                                                 tex2D.filterMode = texture.filterMode;
                                                 tex2D.wrapMode = texture.wrapMode;
                                                 tex2D.name = texture.name;
-                                                tex2D.mipMapBias = (float)texture.mipMapBias;
+                                                tex2D.mipMapBias = texture.mipMapBias;
                                                 tex2D.Apply();
                                                 newMaterial.SetTexture(propertyName, tex2D);
                                                 // Only textures that were actually created are

@@ -10,7 +10,7 @@ public static class WbLayerMaskExtension
     
     public static LayerMask NamesToMask (params string[] layerNames)
     {
-        LayerMask ret = ((LayerMask)0);
+        LayerMask ret = 0;
         foreach (var name in layerNames) {
             // Masking with 0x1F keeps the shift in 0..31; an unknown name gives -1 and so sets bit
             // 31.

@@ -34,7 +34,7 @@ public class WbMath
     {
         // Scales by 10^digits so the rounding falls on the wanted decimal place: digits 2 turns
         // 1.234 into 123.4, rounds to 123, then back to 1.23.
-        float mult = Mathf.Pow(10.0f, (float)digits);
+        float mult = Mathf.Pow(10.0f, digits);
         return Mathf.Round(value * mult) / mult;
     }
 

@@ -30,7 +30,7 @@ public class WbRaycast
 	{
 			// Throws InvalidCastException if component holds another type; a null component gives
 			// null.
-			return (T)(System.Object)component;
+			return (T)component;
 	}
 
 	public bool Fire(Vector3 origin, Vector3 direction, float distance = 1f, int layerMask = -1)
