@@ -375,9 +375,8 @@ public class WbExportObjectDeserializer : MonoBehaviour
                                                 // fixed DDS header; everything after them is passed
                                                 // as raw block data, so a file with an extended
                                                 // header would be read at the wrong offset.
-                                                int ddsBytes = DDS_HEADER_SIZE;
-                                                var ddsRaw = new byte[fileBytes.Length - ddsBytes];
-                                                Buffer.BlockCopy(fileBytes, ddsBytes, ddsRaw, 0, fileBytes.Length - ddsBytes);
+                                                var ddsRaw = new byte[fileBytes.Length - DDS_HEADER_SIZE];
+                                                Buffer.BlockCopy(fileBytes, DDS_HEADER_SIZE, ddsRaw, 0, fileBytes.Length - DDS_HEADER_SIZE);
 
                                                 // The raw data is always loaded as DXT5 without
                                                 // mipmaps, so its length must match exactly width *
