@@ -148,7 +148,7 @@ public class WbVehicleWheelFriction
 		
 		for(int i = 0; i <= n; i++)
 		{
-			float t = (float)i;
+			float t = i;
 			t /= n;
 			
 			float t2 = t * t;
