@@ -28,16 +28,16 @@ public class wbCargoTiedown : MonoBehaviour
 			// Cleared first, so a pair whose first ray misses keeps all four points at zero
 			// instead of old positions.
 			resetLinerender(fixPoints[i].StartFix.GetComponent<LineRenderer>());
-			Vector3 vector = fixPoints[i].StartFix.position + new Vector3(0f, raycastYCorrection, 0f);
+			Vector3 rayOrigin = fixPoints[i].StartFix.position + new Vector3(0f, raycastYCorrection, 0f);
 			RaycastHit hitInfo;
 			// Each StartFix needs a LineRenderer with at least four positions.
-			if (Physics.Raycast(vector, fixPoints[i].StartFix.right, out hitInfo, distance, 19))
+			if (Physics.Raycast(rayOrigin, fixPoints[i].StartFix.right, out hitInfo, distance, 19))
 			{
 				fixPoints[i].StartFix.GetComponent<LineRenderer>().SetPosition(1, new Vector3(hitInfo.distance, raycastYCorrection + visualCorrection, 0f));
-				vector = fixPoints[i].EndFix.position + new Vector3(0f, raycastYCorrection, 0f);
+				rayOrigin = fixPoints[i].EndFix.position + new Vector3(0f, raycastYCorrection, 0f);
 				// The return ray starts at EndFix and points back along StartFix. If it misses,
 				// point 2 stays at zero.
-				if (Physics.Raycast(vector, -fixPoints[i].StartFix.right, out hitInfo, distance, 19))
+				if (Physics.Raycast(rayOrigin, -fixPoints[i].StartFix.right, out hitInfo, distance, 19))
 				{
 					// Measured back from the far end. For example, distance 4 with a hit at 1.5
 					// puts point 2 at x 2.5.
