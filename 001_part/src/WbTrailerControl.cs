@@ -23,7 +23,7 @@ public class WbTrailerControl : WbVehicleComponent
 	public float activeSteeringSpeed = 1f;
 	public float activeSteeringMaxAngle = 45f;
 	/// <summary>
-	/// Degrees; measured from the shown code this is private and fixed.
+	/// Degrees; private and fixed.
 	/// </summary>
 	private float activeSteeringThreshold = 15f;
 
