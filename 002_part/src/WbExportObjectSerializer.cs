@@ -53,13 +53,13 @@ public class WbExportObjectSerializer : Editor
 			{
 				if(objectType==typeof(Mesh))
 				{
-					fieldDef.resourceID = (int?)serializeMesh(fieldValue,ref meshRessources,ref resources,ref addedResources);
+					fieldDef.resourceID = serializeMesh(fieldValue,ref meshRessources,ref resources,ref addedResources);
 				}else if(objectType == typeof(Material))
 				{
-					fieldDef.resourceID = (int?)serializeMaterial(fieldValue,true,path,ref materialResources,ref textureResources,ref resources,ref addedResources);
+					fieldDef.resourceID = serializeMaterial(fieldValue,true,path,ref materialResources,ref textureResources,ref resources,ref addedResources);
 				}else if(objectType == typeof(AudioClip))
 				{
-					fieldDef.resourceID = (int?)serializeAudioClip(fieldValue,ref audioResources,ref resources,ref addedResources);
+					fieldDef.resourceID = serializeAudioClip(fieldValue,ref audioResources,ref resources,ref addedResources);
 				}else if(objectType.IsArray)
 				{
 					fieldDef.list = serializeArray(fieldValue,objectType,path,guidConnection,ref meshRessources,ref resources,ref materialResources,ref textureResources,ref audioResources,ref addedResources);
@@ -149,13 +149,13 @@ public class WbExportObjectSerializer : Editor
 			{
 				if(objectType==typeof(Mesh))
 				{
-					propDef.resourceID = (int?)serializeMesh(propValue,ref meshRessources,ref resources,ref addedResources);
+					propDef.resourceID = serializeMesh(propValue,ref meshRessources,ref resources,ref addedResources);
 				}else if(objectType == typeof(Material))
 				{
-					propDef.resourceID = (int?)serializeMaterial(propValue,true,path,ref materialResources,ref textureResources,ref resources,ref addedResources);
+					propDef.resourceID = serializeMaterial(propValue,true,path,ref materialResources,ref textureResources,ref resources,ref addedResources);
 				}else if(objectType == typeof(AudioClip))
 				{
-					propDef.resourceID = (int?)serializeAudioClip(propValue,ref audioResources,ref resources,ref addedResources);
+					propDef.resourceID = serializeAudioClip(propValue,ref audioResources,ref resources,ref addedResources);
 				}else if(objectType == typeof(RenderTexture))
 				{
 					Debug.Log("RenderTexture not supported yet!");
