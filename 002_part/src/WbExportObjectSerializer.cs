@@ -65,8 +65,7 @@ public class WbExportObjectSerializer : Editor
 					fieldDef.list = serializeArray(fieldValue,objectType,path,guidConnection,ref meshRessources,ref resources,ref materialResources,ref textureResources,ref audioResources,ref addedResources);
 				}else
 				{
-					WbExportSeparateObjectDefinition tempDef = serializeSeparatObject(fieldValue,objectType,path,guidConnection,ref meshRessources,ref resources,ref materialResources,ref textureResources,ref audioResources,ref addedResources);
-					fieldDef.separateObject = tempDef;
+					fieldDef.separateObject = serializeSeparatObject(fieldValue,objectType,path,guidConnection,ref meshRessources,ref resources,ref materialResources,ref textureResources,ref audioResources,ref addedResources);
 				}
 			}else
 			{
@@ -165,8 +164,7 @@ public class WbExportObjectSerializer : Editor
 					propDef.list = serializeArray(propValue,objectType,path,guidConnection,ref meshRessources,ref resources,ref materialResources,ref textureResources,ref audioResources,ref addedResources);
 				}else
 				{
-					WbExportSeparateObjectDefinition tempDef = serializeSeparatObject(propValue,objectType,path,guidConnection,ref meshRessources,ref resources,ref materialResources,ref textureResources,ref audioResources,ref addedResources);
-					propDef.separateObject = tempDef;
+					propDef.separateObject = serializeSeparatObject(propValue,objectType,path,guidConnection,ref meshRessources,ref resources,ref materialResources,ref textureResources,ref audioResources,ref addedResources);
 				}
 			}else
 			{
@@ -286,8 +284,7 @@ public class WbExportObjectSerializer : Editor
 				{
 					if(withTextures)
 					{
-						Texture texture = mat.GetTexture(matPropDef.name);
-						Texture2D tex2d = texture as Texture2D;
+						Texture2D tex2d = mat.GetTexture(matPropDef.name) as Texture2D;
 						//we need to cancle if tex2d is null;
 						if(tex2d==null) continue;
 					

@@ -114,12 +114,11 @@ public class WbModExporterEditor : Editor
             vehicle.syncVehicle = syncVehicle;
         }
 
-        Transform rootGameObject = gameObject.transform;
         string rootGameObjectName = gameObject.name;
 
         // Includes inactive objects and the root itself, so the root also gets a GUID and a
         // definition.
-        Transform[] allChildTransforms = rootGameObject.GetComponentsInChildren<Transform>(true);
+        Transform[] allChildTransforms = gameObject.transform.GetComponentsInChildren<Transform>(true);
 
         // Check for creating directory
         if (!Directory.Exists (tempPath)) {

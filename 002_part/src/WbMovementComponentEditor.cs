@@ -61,8 +61,7 @@ public class WbMovementComponentEditor : WbVehicleComponentBaseEditor
     {
         if (editorTarget.joint == null)
         {
-            ConfigurableJoint _joint = editorTarget.GetComponent<ConfigurableJoint>();
-            editorTarget.joint = _joint;
+            editorTarget.joint = editorTarget.GetComponent<ConfigurableJoint>();
         }
     }
 	
