@@ -36,10 +36,7 @@ public class WbConcreteDrumComponentEditor : WbVehicleComponentBaseEditor
 			{
 				// Extra display names are passed alongside the WbAxis values, so the popup can
 				// offer "None" as an option.
-				editorTarget.rotationAxis = (WbAxis)WbEditorGUI.EnumPopup("Rotation Axis", editorTarget.rotationAxis, default(GUIContent), string.Empty, default(string[]), new string[]
-				{
-				"None",
-				});
+				editorTarget.rotationAxis = (WbAxis)WbEditorGUI.EnumPopup("Rotation Axis", editorTarget.rotationAxis, null, string.Empty, null, "None");
 
 				editorTarget.rotationSpeed = WbEditorGUI.FloatField("Rotation Speed", editorTarget.rotationSpeed);
 
