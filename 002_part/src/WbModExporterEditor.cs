@@ -344,16 +344,16 @@ public class WbModExporterEditor : Editor
 
             // Without the true argument, inactive movement components are not checked, unlike the
             // sub wheels and colliders below.
-            WbMovementComponent[] translations = gameObject.GetComponentsInChildren<WbMovementComponent>();
-            for (int i = 0; i < translations.Length; i++)
+            WbMovementComponent[] movementComponents = gameObject.GetComponentsInChildren<WbMovementComponent>();
+            for (int i = 0; i < movementComponents.Length; i++)
             {
-                if (string.IsNullOrEmpty(translations[i].buttonLeftDefaultKey))
+                if (string.IsNullOrEmpty(movementComponents[i].buttonLeftDefaultKey))
                 {
-                    AddError("MovementComponent: Button left default key is not defined.", translations[i].gameObject);
+                    AddError("MovementComponent: Button left default key is not defined.", movementComponents[i].gameObject);
                 }
-                if (string.IsNullOrEmpty(translations[i].buttonRightDefaultKey))
+                if (string.IsNullOrEmpty(movementComponents[i].buttonRightDefaultKey))
                 {
-                    AddError("MovementComponent: Button right default key is not defined.", translations[i].gameObject);
+                    AddError("MovementComponent: Button right default key is not defined.", movementComponents[i].gameObject);
                 }
             }
 
@@ -475,22 +475,22 @@ public class WbModExporterEditor : Editor
         }
 
         // GetComponentInChildren searches this object and its children, the vehicle's parts.
-        WbHookMovementComponent handlingRotation = gameObject.GetComponentInChildren<WbHookMovementComponent>();
+        WbHookMovementComponent hookMovementComponent = gameObject.GetComponentInChildren<WbHookMovementComponent>();
         WbHookComponent hookComponent = gameObject.GetComponentInChildren<WbHookComponent>();
 
-        if (hookComponent != null && handlingRotation != null)
+        if (hookComponent != null && hookMovementComponent != null)
         {
-            if (hookComponent.componentPriority <= handlingRotation.componentPriority)
+            if (hookComponent.componentPriority <= hookMovementComponent.componentPriority)
             {
                 if (fixCommonProblems)
                 {
                     // Puts the hook one above the movement component, e.g. movement priority 3
                     // makes the hook 4.
-                    hookComponent.componentPriority = handlingRotation.componentPriority + 1;
+                    hookComponent.componentPriority = hookMovementComponent.componentPriority + 1;
                 }
                 else
                 {
-                    AddError("WbHookComponent: Component priority (" + hookComponent.componentPriority + ") has to be higher the component priority of WbHookMovementComponent (" + handlingRotation.componentPriority + ").", hookComponent.gameObject);
+                    AddError("WbHookComponent: Component priority (" + hookComponent.componentPriority + ") has to be higher the component priority of WbHookMovementComponent (" + hookMovementComponent.componentPriority + ").", hookComponent.gameObject);
                 }
             }
         }
