@@ -23,12 +23,12 @@ public class WbVehicleInputEditor : WbVehicleComponentBaseEditor
   {
     // The target is cached on first draw; Unity's overloaded null check also re-fetches it after
     // the cached object has been destroyed.
-    if ((Object) this.editorTarget == (Object) null)
+    if (this.editorTarget == null)
       this.editorTarget = (WbVehicleInput) this.target;
-    if ((Object) this.goTarget == (Object) null)
+    if (this.goTarget == null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
+    this.BaseEditorSettings(this.editorTarget, false);
     // Each section sits in its own box; the using block closes the vertical group even on an early
     // return.
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))

@@ -15,12 +15,12 @@ public class WbVehicleInteriorEditor : WbVehicleComponentBaseEditor
 
   public override void OnInspectorGUI()
   {
-    if ((Object) this.editorTarget == (Object) null)
+    if (this.editorTarget == null)
       this.editorTarget = (WbVehicleInterior) this.target;
-    if ((Object) this.goTarget == (Object) null)
+    if (this.goTarget == null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
+    this.BaseEditorSettings(this.editorTarget, false);
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
     {
       WbVehicleInteriorEditor.foldoutGeneral = WbEditorGUI.Foldout(WbVehicleInteriorEditor.foldoutGeneral, "General");
@@ -29,8 +29,8 @@ public class WbVehicleInteriorEditor : WbVehicleComponentBaseEditor
       if (!WbVehicleInteriorEditor.foldoutGeneral)
         return;
       // The true flag lets scene objects be assigned as well as assets.
-      this.editorTarget.dynamicElementsGroup = EditorGUILayout.ObjectField("Dynamic Elements Root", (Object) this.editorTarget.dynamicElementsGroup, typeof (GameObject), true) as GameObject;
-      this.editorTarget.rearMirrorGroup = EditorGUILayout.ObjectField("Rear Mirror Root", (Object) this.editorTarget.rearMirrorGroup, typeof (WbRearMirrors), true) as WbRearMirrors;
+      this.editorTarget.dynamicElementsGroup = EditorGUILayout.ObjectField("Dynamic Elements Root", this.editorTarget.dynamicElementsGroup, typeof (GameObject), true) as GameObject;
+      this.editorTarget.rearMirrorGroup = EditorGUILayout.ObjectField("Rear Mirror Root", this.editorTarget.rearMirrorGroup, typeof (WbRearMirrors), true) as WbRearMirrors;
     }
   }
 

@@ -15,19 +15,19 @@ public class WbVehicleSkidmarksEditor : WbVehicleComponentBaseEditor
 
   public override void OnInspectorGUI()
   {
-    if ((Object) this.editorTarget == (Object) null)
+    if (this.editorTarget == null)
       this.editorTarget = (WbVehicleSkidmarks) this.target;
-    if ((Object) this.goTarget == (Object) null)
+    if (this.goTarget == null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
+    this.BaseEditorSettings(this.editorTarget, false);
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
     {
       WbVehicleSkidmarksEditor.foldoutGeneral = WbEditorGUI.Foldout(WbVehicleSkidmarksEditor.foldoutGeneral, "General");
       if (!WbVehicleSkidmarksEditor.foldoutGeneral)
         return;
       this.editorTarget.skidmarksEnabled = WbEditorGUI.OnOffSwitch("Active", this.editorTarget.skidmarksEnabled, true);
-      this.editorTarget.skidmarkMaterial = EditorGUILayout.ObjectField("Material", (Object) this.editorTarget.skidmarkMaterial, typeof (Material), true) as Material;
+      this.editorTarget.skidmarkMaterial = EditorGUILayout.ObjectField("Material", this.editorTarget.skidmarkMaterial, typeof (Material), true) as Material;
       // The slider clamps the mark count to a range of 128 to 2048 each time it is drawn, so a
       // stored value outside it is pulled in once shown.
       this.editorTarget.maxMarks = EditorGUILayout.IntSlider("Max Skidmarkcount", this.editorTarget.maxMarks, 128, 2048);

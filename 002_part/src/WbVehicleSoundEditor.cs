@@ -21,12 +21,12 @@ public class WbVehicleSoundEditor : WbVehicleComponentBaseEditor
 
   public override void OnInspectorGUI()
   {
-    if ((Object) this.editorTarget == (Object) null)
+    if (this.editorTarget == null)
       this.editorTarget = (WbVehicleSound) this.target;
-    if ((Object) this.goTarget == (Object) null)
+    if (this.goTarget == null)
       this.goTarget = this.editorTarget.gameObject;
     this.Space();
-    this.BaseEditorSettings((WbVehicleComponent) this.editorTarget, false);
+    this.BaseEditorSettings(this.editorTarget, false);
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
     {
       WbVehicleSoundEditor.foldoutGeneral = WbEditorGUI.Foldout(WbVehicleSoundEditor.foldoutGeneral, "General");
@@ -35,7 +35,7 @@ public class WbVehicleSoundEditor : WbVehicleComponentBaseEditor
         this.editorTarget.engineStartOffset = EditorGUILayout.FloatField("Engine Start Offset", this.editorTarget.engineStartOffset);
         // Idle RPM is stored as a float but edited as an int, so any fraction is dropped when the
         // field is drawn. For example, 850.7 becomes 850.
-        this.editorTarget.engineIdleRPM = (float) EditorGUILayout.IntSlider("Idle RPM", (int) this.editorTarget.engineIdleRPM, 0, 8000);
+        this.editorTarget.engineIdleRPM = EditorGUILayout.IntSlider("Idle RPM", (int) this.editorTarget.engineIdleRPM, 0, 8000);
         this.editorTarget.gearCount = EditorGUILayout.IntSlider("Gear Count", this.editorTarget.gearCount, 2, 15);
         this.editorTarget.transmissionRatio = EditorGUILayout.FloatField("Transmission Ratio", this.editorTarget.transmissionRatio);
         WbEditorSplitter.Splitter(WbEditorGUIColors.darkGrey, 1f);
@@ -56,18 +56,18 @@ public class WbVehicleSoundEditor : WbVehicleComponentBaseEditor
       WbVehicleSoundEditor.foldoutAudioclips = WbEditorGUI.Foldout(WbVehicleSoundEditor.foldoutAudioclips, "AudioClips");
       if (WbVehicleSoundEditor.foldoutAudioclips)
       {
-        this.editorTarget.audioVehicleEnter = EditorGUILayout.ObjectField("Enter", (Object) this.editorTarget.audioVehicleEnter, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
-        this.editorTarget.audioVehicleExit = EditorGUILayout.ObjectField("Exit", (Object) this.editorTarget.audioVehicleExit, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
-        this.editorTarget.audioVehicleStart = EditorGUILayout.ObjectField("Start", (Object) this.editorTarget.audioVehicleStart, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
-        this.editorTarget.audioVehicleStop = EditorGUILayout.ObjectField("Stop", (Object) this.editorTarget.audioVehicleStop, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
-        this.editorTarget.audioReleaseAir = EditorGUILayout.ObjectField("Realease Air", (Object) this.editorTarget.audioReleaseAir, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
-        this.editorTarget.audioGearShift = EditorGUILayout.ObjectField("Gearshift", (Object) this.editorTarget.audioGearShift, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
-        this.editorTarget.audioHorn = EditorGUILayout.ObjectField("Horn", (Object) this.editorTarget.audioHorn, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
-        this.editorTarget.audioBrake = EditorGUILayout.ObjectField("Brake", (Object) this.editorTarget.audioBrake, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
-        this.editorTarget.audioReverseGearBeep = EditorGUILayout.ObjectField("Reverse Beep", (Object) this.editorTarget.audioReverseGearBeep, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
-        this.editorTarget.audioVehicleSkid = EditorGUILayout.ObjectField("Skid", (Object) this.editorTarget.audioVehicleSkid, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
-        this.editorTarget.audioSurfaceOffroad = EditorGUILayout.ObjectField("Offroad", (Object) this.editorTarget.audioSurfaceOffroad, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
-        this.editorTarget.audioBodyImpact = EditorGUILayout.ObjectField("Body Impact", (Object) this.editorTarget.audioBodyImpact, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioVehicleEnter = EditorGUILayout.ObjectField("Enter", this.editorTarget.audioVehicleEnter, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioVehicleExit = EditorGUILayout.ObjectField("Exit", this.editorTarget.audioVehicleExit, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioVehicleStart = EditorGUILayout.ObjectField("Start", this.editorTarget.audioVehicleStart, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioVehicleStop = EditorGUILayout.ObjectField("Stop", this.editorTarget.audioVehicleStop, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioReleaseAir = EditorGUILayout.ObjectField("Realease Air", this.editorTarget.audioReleaseAir, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioGearShift = EditorGUILayout.ObjectField("Gearshift", this.editorTarget.audioGearShift, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioHorn = EditorGUILayout.ObjectField("Horn", this.editorTarget.audioHorn, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
+        this.editorTarget.audioBrake = EditorGUILayout.ObjectField("Brake", this.editorTarget.audioBrake, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
+        this.editorTarget.audioReverseGearBeep = EditorGUILayout.ObjectField("Reverse Beep", this.editorTarget.audioReverseGearBeep, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
+        this.editorTarget.audioVehicleSkid = EditorGUILayout.ObjectField("Skid", this.editorTarget.audioVehicleSkid, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
+        this.editorTarget.audioSurfaceOffroad = EditorGUILayout.ObjectField("Offroad", this.editorTarget.audioSurfaceOffroad, typeof (WbVehicleAudioSource), true) as WbVehicleAudioSource;
+        this.editorTarget.audioBodyImpact = EditorGUILayout.ObjectField("Body Impact", this.editorTarget.audioBodyImpact, typeof (WbVehicleAudioClip), true) as WbVehicleAudioClip;
       }
     }
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))

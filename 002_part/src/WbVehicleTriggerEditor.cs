@@ -13,9 +13,9 @@ public class WbVehicleTriggerEditor : Editor
 
   public override void OnInspectorGUI()
   {
-    if ((Object) this.editorTarget == (Object) null)
+    if (this.editorTarget == null)
       this.editorTarget = (WbVehicleTrigger) this.target;
-    if ((Object) this.goTarget == (Object) null)
+    if (this.goTarget == null)
       this.goTarget = this.editorTarget.gameObject;
     using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
     {
@@ -28,8 +28,8 @@ public class WbVehicleTriggerEditor : Editor
       }
       // Manual assignment after the search allows linking a vehicle or trailer outside the parent
       // chain.
-      this.editorTarget.vehicle = EditorGUILayout.ObjectField("Vehicle", (Object) this.editorTarget.vehicle, typeof (WbVehicle), true) as WbVehicle;
-      this.editorTarget.trailer = EditorGUILayout.ObjectField("Trailer", (Object) this.editorTarget.trailer, typeof (WbTrailer), true) as WbTrailer;
+      this.editorTarget.vehicle = EditorGUILayout.ObjectField("Vehicle", this.editorTarget.vehicle, typeof (WbVehicle), true) as WbVehicle;
+      this.editorTarget.trailer = EditorGUILayout.ObjectField("Trailer", this.editorTarget.trailer, typeof (WbTrailer), true) as WbTrailer;
     }
   }
 }
