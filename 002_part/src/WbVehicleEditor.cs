@@ -96,8 +96,8 @@ public class WbVehicleEditor : Editor
 
 		// Masses are multiplied by 10000 for display. For example, a summed mass of 1.5 is shown
 		// as 15000 kg.
-		EditorGUILayout.LabelField("Total Rigidbodys: " + totalRigidbodyWeight * 10000f + " kg", new GUILayoutOption[0]);
-		EditorGUILayout.LabelField("Active Rigidbodys: " + activeRigibodyWeight * 10000f + " kg", new GUILayoutOption[0]);
+		EditorGUILayout.LabelField("Total Rigidbodys: " + totalRigidbodyWeight * 10000f + " kg");
+		EditorGUILayout.LabelField("Active Rigidbodys: " + activeRigibodyWeight * 10000f + " kg");
 
 		WbEditorSplitter.Splitter(WbEditorGUIColors.yellow, 1);
 
@@ -107,12 +107,12 @@ public class WbVehicleEditor : Editor
 			if (foldoutGeneral)
 			{
 				editorTarget.functionSwitchMinSpeed = WbEditorGUI.FloatField("Switch Function max speed", editorTarget.functionSwitchMinSpeed);
-				editorTarget.vehicleType = (WbVehicleType)EditorGUILayout.EnumPopup("Vehicle Type", editorTarget.vehicleType, new GUILayoutOption[0]);
-				editorTarget.canBeParented = EditorGUILayout.Toggle("Can be parented", editorTarget.canBeParented, new GUILayoutOption[0]);
+				editorTarget.vehicleType = (WbVehicleType)EditorGUILayout.EnumPopup("Vehicle Type", editorTarget.vehicleType);
+				editorTarget.canBeParented = EditorGUILayout.Toggle("Can be parented", editorTarget.canBeParented);
 				editorTarget.fillAmount = WbEditorGUI.FloatField("Fill Amount (in m^3)", editorTarget.FillAmount);
 				if (Application.isPlaying)
 				{
-					EditorGUILayout.LabelField("Current Fill Amount: " + editorTarget.CurrentFillAmount, new GUILayoutOption[0]);
+					EditorGUILayout.LabelField("Current Fill Amount: " + editorTarget.CurrentFillAmount);
 				}
 			}
 		}
@@ -133,7 +133,7 @@ public class WbVehicleEditor : Editor
 				// before.
 				editorTarget.vehicleData.vehicleSpawnType = WbVehicleSpawnType.Item;
 				EditorGUILayout.BeginHorizontal(GUILayout.Width(Screen.width - 60));
-				editorTarget.vehicleData.previewImage = (Texture2D)EditorGUILayout.ObjectField("Preview Image", editorTarget.vehicleData.previewImage, typeof(Texture2D), true, new GUILayoutOption[0]);
+				editorTarget.vehicleData.previewImage = (Texture2D)EditorGUILayout.ObjectField("Preview Image", editorTarget.vehicleData.previewImage, typeof(Texture2D), true);
 				EditorGUILayout.EndHorizontal();
 			}
 		}
@@ -159,7 +159,7 @@ public class WbVehicleEditor : Editor
 			if (foldoutFunctions)
 			{
 				GUI.color = Color.gray;
-				if (GUILayout.Button("Recalculate Functions", new GUILayoutOption[] { GUILayout.Height(20f) }))
+				if (GUILayout.Button("Recalculate Functions", GUILayout.Height(20f)))
 				{
 					calculateVehicleFunctions();
 				}
@@ -175,24 +175,24 @@ public class WbVehicleEditor : Editor
 						editorTarget.mainVehicleFunction.category = editorTarget.vehicleFunctions[0].category;
 					}
 
-					EditorGUILayout.BeginHorizontal(new GUILayoutOption[0]);
+					EditorGUILayout.BeginHorizontal();
 					editorTarget.mainVehicleFunction.category = WbEditorGUI.EnumPopup<WbVehicleFunctionCategory>("Main Vehicle Category", editorTarget.mainVehicleFunction.category);
 					EditorGUILayout.EndHorizontal();
 
 					WbEditorSplitter.Splitter(Color.white, 1);
 
 					EditorGUIUtility.labelWidth = 90f;
-					using (new WbEditorGUIHorizontalBlock(new GUILayoutOption[0]))
+					using (new WbEditorGUIHorizontalBlock())
 					{
 						GUILayout.Space(25);
-						EditorGUILayout.LabelField("Category", new GUILayoutOption[0]);
-						EditorGUILayout.LabelField("Subcategory", new GUILayoutOption[0]);
-						EditorGUILayout.LabelField("Working Height", new GUILayoutOption[0]);
+						EditorGUILayout.LabelField("Category");
+						EditorGUILayout.LabelField("Subcategory");
+						EditorGUILayout.LabelField("Working Height");
 					}
 
 					for (int i = 0; i < editorTarget.vehicleFunctions.Count; i++)
 					{
-						using (new WbEditorGUIHorizontalBlock(new GUILayoutOption[0]))
+						using (new WbEditorGUIHorizontalBlock())
 						{
 							if (WbEditorGUI.ButtonUnexpanded("x"))
 							{
@@ -220,14 +220,14 @@ public class WbVehicleEditor : Editor
 					EditorGUIUtility.labelWidth = default(float);
 
 					GUI.color = Color.gray;
-					if (GUILayout.Button("Add Vehicle Function", new GUILayoutOption[] { GUILayout.Height(20f) }))
+					if (GUILayout.Button("Add Vehicle Function", GUILayout.Height(20f)))
 					{
 						editorTarget.vehicleFunctions.Add(new WbVehicleFunction(WbVehicleFunctionCategory.Basic, WbVehicleFunctionSubCategory.None, 0f));
 					}
 					GUI.color = Color.white;
 
 					GUI.color = Color.gray;
-					if (GUILayout.Button("Set FillPlaneComponents", new GUILayoutOption[] { GUILayout.Height(20f) }))
+					if (GUILayout.Button("Set FillPlaneComponents", GUILayout.Height(20f)))
 					{
 						editorTarget.fillPlaneComponents = editorTarget.GetComponentsInChildren<WbFillPlaneComponent>();
 					}
@@ -237,7 +237,7 @@ public class WbVehicleEditor : Editor
 					// non-null, including zero.
 					if (editorTarget.fillPlaneComponents != null && editorTarget.fillPlaneComponents.Length >= 0)
 					{
-						EditorGUILayout.LabelField("FillPlaneComponents Count: " + editorTarget.fillPlaneComponents.Length, new GUILayoutOption[0]);
+						EditorGUILayout.LabelField("FillPlaneComponents Count: " + editorTarget.fillPlaneComponents.Length);
 					}
 
 				}
@@ -245,7 +245,7 @@ public class WbVehicleEditor : Editor
 				{
 					EditorGUILayout.HelpBox("No Vehicle Functions Found or Vehicle is not init", MessageType.Error);
 					GUI.color = Color.gray;
-					if (GUILayout.Button("Add Vehicle Function", new GUILayoutOption[] { GUILayout.Height(20f) }))
+					if (GUILayout.Button("Add Vehicle Function", GUILayout.Height(20f)))
 					{
 						// This path uses the parameterless constructor, unlike the Add button
 						// above, which sets Basic, None and a height of 0.
@@ -262,7 +262,7 @@ public class WbVehicleEditor : Editor
 			{
 				EditorGUILayout.HelpBox("List of all WbVehicleComponents that have any input definitions, grouped by DescriptionID. Set this value for each Component manualy!!", MessageType.Info, true);
 				GUI.color = Color.gray;
-				using (new WbEditorGUIHorizontalBlock(GUI.skin.box, new GUILayoutOption[0]))
+				using (new WbEditorGUIHorizontalBlock(GUI.skin.box))
 				{
 					if (WbEditorGUI.ButtonUnexpanded("Get Inputs"))
 					{
@@ -302,7 +302,7 @@ public class WbVehicleEditor : Editor
 					foreach (KeyValuePair<string, WbInputDefinition> item2 in inputMaster)
 					{
 						WbEditorGUI.BeginFrameBox(item2.Key, null);
-						item2.Value.descriptionID = EditorGUILayout.TextField("Unique Descriptor", item2.Value.descriptionID, new GUILayoutOption[0]);
+						item2.Value.descriptionID = EditorGUILayout.TextField("Unique Descriptor", item2.Value.descriptionID);
 						// A primary key is tinted red when its text is not the exact name of a
 						// KeyCode member. IsDefined is case-sensitive, so "space" fails while
 						// "Space" passes.
@@ -310,11 +310,11 @@ public class WbVehicleEditor : Editor
 						{
 							GUI.color = Color.red;
 						}
-						item2.Value.defaultKeyCodeP = EditorGUILayout.TextField("Primary Key", item2.Value.defaultKeyCodeP, new GUILayoutOption[0]);
+						item2.Value.defaultKeyCodeP = EditorGUILayout.TextField("Primary Key", item2.Value.defaultKeyCodeP);
 						GUI.color = Color.white;
-						item2.Value.defaultKeyCodeS = EditorGUILayout.TextField("Secondary Key", item2.Value.defaultKeyCodeS, new GUILayoutOption[0]);
+						item2.Value.defaultKeyCodeS = EditorGUILayout.TextField("Secondary Key", item2.Value.defaultKeyCodeS);
 						GUI.color = Color.white;
-						item2.Value.inputHelpIcon = (WbInputHelpIcon)EditorGUILayout.EnumPopup("Icon", item2.Value.inputHelpIcon, new GUILayoutOption[0]);
+						item2.Value.inputHelpIcon = (WbInputHelpIcon)EditorGUILayout.EnumPopup("Icon", item2.Value.inputHelpIcon);
 						GUI.enabled = false;
 						foreach (WbVehicleComponent allVehicleComponent in allVehicleComponents)
 						{
@@ -348,20 +348,20 @@ public class WbVehicleEditor : Editor
 			foldoutCameraAndSeats = WbEditorGUI.Foldout(foldoutCameraAndSeats, "Camera & Seat Settings");
 			if (foldoutCameraAndSeats)
 			{
-				editorTarget.driverSeat = EditorGUILayout.ObjectField("Driver Seat", editorTarget.driverSeat, typeof(Transform), true, new GUILayoutOption[0]) as Transform;
-				editorTarget.passengerSeat = EditorGUILayout.ObjectField("Passenger Seat", editorTarget.passengerSeat, typeof(Transform), true, new GUILayoutOption[0]) as Transform;
+				editorTarget.driverSeat = EditorGUILayout.ObjectField("Driver Seat", editorTarget.driverSeat, typeof(Transform), true) as Transform;
+				editorTarget.passengerSeat = EditorGUILayout.ObjectField("Passenger Seat", editorTarget.passengerSeat, typeof(Transform), true) as Transform;
 				// The function seat field is hidden while the seat is tied to the driver seat, but
 				// its stored value is kept.
 				if (!editorTarget.functionSeatEqualsDriverSeat)
 				{
-					editorTarget.functionSeat = EditorGUILayout.ObjectField("Function Seat", editorTarget.functionSeat, typeof(Transform), true, new GUILayoutOption[0]) as Transform; ;
+					editorTarget.functionSeat = EditorGUILayout.ObjectField("Function Seat", editorTarget.functionSeat, typeof(Transform), true) as Transform; ;
 				}
-				editorTarget.functionSeatEqualsDriverSeat = EditorGUILayout.Toggle("FunctionSeat = DriverSeat", editorTarget.functionSeatEqualsDriverSeat, new GUILayoutOption[0]);
-				editorTarget.isSingleSeat = EditorGUILayout.Toggle("Is Single Seat", editorTarget.isSingleSeat, new GUILayoutOption[0]);
+				editorTarget.functionSeatEqualsDriverSeat = EditorGUILayout.Toggle("FunctionSeat = DriverSeat", editorTarget.functionSeatEqualsDriverSeat);
+				editorTarget.isSingleSeat = EditorGUILayout.Toggle("Is Single Seat", editorTarget.isSingleSeat);
 
 				EditorGUILayout.Space();
-				editorTarget.vehicleExitOnBothSides = EditorGUILayout.Toggle("Exit on both sides", editorTarget.vehicleExitOnBothSides, new GUILayoutOption[0]);
-				editorTarget.vehicleExitOffset = EditorGUILayout.Vector3Field("Exit Offset", editorTarget.vehicleExitOffset, new GUILayoutOption[0]);
+				editorTarget.vehicleExitOnBothSides = EditorGUILayout.Toggle("Exit on both sides", editorTarget.vehicleExitOnBothSides);
+				editorTarget.vehicleExitOffset = EditorGUILayout.Vector3Field("Exit Offset", editorTarget.vehicleExitOffset);
 
 				EditorGUILayout.Space();
 				EditorGUILayout.Space();
@@ -378,14 +378,14 @@ public class WbVehicleEditor : Editor
 				foreach (WbCameraTarget camera in cameraTargets)
 				{
 					WbEditorGUI.BeginFrameBox(camera.cameraName + " (Mode: " + camera.functionGroup.ToString() + ")", null);
-					camera.cameraName = EditorGUILayout.TextField("Camera Name", camera.cameraName, new GUILayoutOption[0]);
-					camera.cameraType = (WbCameraType)EditorGUILayout.EnumPopup("Camera Type", camera.cameraType, new GUILayoutOption[0]);
+					camera.cameraName = EditorGUILayout.TextField("Camera Name", camera.cameraName);
+					camera.cameraType = (WbCameraType)EditorGUILayout.EnumPopup("Camera Type", camera.cameraType);
 
-					camera.functionGroup = (WbVehicleFunctionGroup)EditorGUILayout.EnumPopup("Function Group", camera.functionGroup, new GUILayoutOption[0]);
+					camera.functionGroup = (WbVehicleFunctionGroup)EditorGUILayout.EnumPopup("Function Group", camera.functionGroup);
 
 					// The field of view is limited to 20..100 by the slider. The label repeats the
 					// value from before this frame's edit.
-					camera.fieldOfView = EditorGUILayout.Slider("Field of View - " + camera.fieldOfView, camera.fieldOfView, 20f, 100f, new GUILayoutOption[0]);
+					camera.fieldOfView = EditorGUILayout.Slider("Field of View - " + camera.fieldOfView, camera.fieldOfView, 20f, 100f);
 					WbEditorGUI.EndFrameBox(true);
 				}
 			}
