@@ -170,7 +170,7 @@ public class WbVehicleEditor : Editor
 					// If no function in the list shares the main category, the main category is
 					// reset to the first function's category. This keeps the popup below pointing
 					// at a category the vehicle actually has.
-					if (editorTarget.vehicleFunctions.Where((WbVehicleFunction functions) => functions.category == editorTarget.mainVehicleFunction.category).Count() <= 0)
+					if (editorTarget.vehicleFunctions.Where((WbVehicleFunction function) => function.category == editorTarget.mainVehicleFunction.category).Count() <= 0)
 					{
 						editorTarget.mainVehicleFunction.category = editorTarget.vehicleFunctions[0].category;
 					}
@@ -299,32 +299,32 @@ public class WbVehicleEditor : Editor
 				}
 				else
 				{
-					foreach (KeyValuePair<string, WbInputDefinition> item2 in inputMaster)
+					foreach (KeyValuePair<string, WbInputDefinition> input in inputMaster)
 					{
-						WbEditorGUI.BeginFrameBox(item2.Key, null);
-						item2.Value.descriptionID = EditorGUILayout.TextField("Unique Descriptor", item2.Value.descriptionID);
+						WbEditorGUI.BeginFrameBox(input.Key, null);
+						input.Value.descriptionID = EditorGUILayout.TextField("Unique Descriptor", input.Value.descriptionID);
 						// A primary key is tinted red when its text is not the exact name of a
 						// KeyCode member. IsDefined is case-sensitive, so "space" fails while
 						// "Space" passes.
-						if (!IsKeyCode(item2.Value.defaultKeyCodeP))
+						if (!IsKeyCode(input.Value.defaultKeyCodeP))
 						{
 							GUI.color = Color.red;
 						}
-						item2.Value.defaultKeyCodeP = EditorGUILayout.TextField("Primary Key", item2.Value.defaultKeyCodeP);
+						input.Value.defaultKeyCodeP = EditorGUILayout.TextField("Primary Key", input.Value.defaultKeyCodeP);
 						GUI.color = Color.white;
-						item2.Value.defaultKeyCodeS = EditorGUILayout.TextField("Secondary Key", item2.Value.defaultKeyCodeS);
+						input.Value.defaultKeyCodeS = EditorGUILayout.TextField("Secondary Key", input.Value.defaultKeyCodeS);
 						GUI.color = Color.white;
-						item2.Value.inputHelpIcon = (WbInputHelpIcon)EditorGUILayout.EnumPopup("Icon", item2.Value.inputHelpIcon);
+						input.Value.inputHelpIcon = (WbInputHelpIcon)EditorGUILayout.EnumPopup("Icon", input.Value.inputHelpIcon);
 						GUI.enabled = false;
-						foreach (WbVehicleComponent allVehicleComponent in allVehicleComponents)
+						foreach (WbVehicleComponent component in allVehicleComponents)
 						{
-							foreach (WbInputDefinition inputDefinition in allVehicleComponent.inputDefinitions)
+							foreach (WbInputDefinition inputDefinition in component.inputDefinitions)
 							{
 								// This is a reference comparison, so it only matches the component
 								// whose own definition object was picked as master for this id.
-								if (inputDefinition == item2.Value)
+								if (inputDefinition == input.Value)
 								{
-									WbEditorGUI.ObjectField<WbVehicleComponent>("Component", allVehicleComponent, true);
+									WbEditorGUI.ObjectField<WbVehicleComponent>("Component", component, true);
 									break;
 								}
 							}
@@ -334,7 +334,7 @@ public class WbVehicleEditor : Editor
 						if (WbEditorGUI.ButtonUnexpanded("Apply by DescId"))
 						{
 							setInputs();
-							setInputById(item2.Value.descriptionID);
+							setInputById(input.Value.descriptionID);
 						}
 						GUI.color = Color.white;
 						WbEditorGUI.EndFrameBox(true);
@@ -402,9 +402,9 @@ public class WbVehicleEditor : Editor
 		else
 		{
 			bool foundOne = false;
-			foreach (WbVehicleComponent allVehicleComponent in allVehicleComponents)
+			foreach (WbVehicleComponent component in allVehicleComponents)
 			{
-				foreach (WbInputDefinition inputDefinition in allVehicleComponent.inputDefinitions)
+				foreach (WbInputDefinition inputDefinition in component.inputDefinitions)
 				{
 					// Every component holding a definition with this id gets the master binding,
 					// but only the first one found keeps registerTooltip set to true. Each match
@@ -412,14 +412,14 @@ public class WbVehicleEditor : Editor
 					// registered.
 					if (inputMaster.ContainsKey(id) && inputDefinition.descriptionID == id)
 					{
-						allVehicleComponent.tooltipAnchor = null;
-						allVehicleComponent.registerTooltip = false;
-						allVehicleComponent.setInputDefinitions(id, inputMaster[id]);
+						component.tooltipAnchor = null;
+						component.registerTooltip = false;
+						component.setInputDefinitions(id, inputMaster[id]);
 						// For the first match this test is false, so the flag is set to true and
 						// foundOne is raised; every later match skips the two lines below.
 						if (foundOne)
 							continue;
-						allVehicleComponent.registerTooltip = true;
+						component.registerTooltip = true;
 						foundOne = true;
 					}
 				}
@@ -435,9 +435,9 @@ public class WbVehicleEditor : Editor
 		}
 		else
 		{
-			foreach (WbVehicleComponent allVehicleComponent in allVehicleComponents)
+			foreach (WbVehicleComponent component in allVehicleComponents)
 			{
-				foreach (WbInputDefinition inputDefinition in allVehicleComponent.inputDefinitions)
+				foreach (WbInputDefinition inputDefinition in component.inputDefinitions)
 				{
 					string id = inputDefinition.descriptionID;
 					if (inputMaster.ContainsKey(id))
@@ -462,12 +462,12 @@ public class WbVehicleEditor : Editor
 		inputDictionary.Clear();
 		inputDictionary = new Dictionary<string, List<WbInputDefinition>>();
 
-		foreach (WbVehicleComponent allVehicleComponent in allVehicleComponents)
+		foreach (WbVehicleComponent component in allVehicleComponents)
 		{
 			// Definitions are initialized before they are read, so the grouping below sees the
 			// current lists.
-			allVehicleComponent.initInputDefinitions();
-			foreach (WbInputDefinition inputDefinition in allVehicleComponent.inputDefinitions)
+			component.initInputDefinitions();
+			foreach (WbInputDefinition inputDefinition in component.inputDefinitions)
 			{
 				// Definitions are grouped by descriptionID. Components that share an id end up in
 				// one list and later receive one shared binding.
