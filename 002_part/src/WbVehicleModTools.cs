@@ -30,11 +30,11 @@ public class WbVehicleModTools : MonoBehaviour {
         vehicle.vehicleSpawnType = WbVehicleSpawnType.UserMade;
         vehicle.vehicleID = string.Empty;
 
-        Rigidbody drawRigid = drivingParent.AddComponent<Rigidbody> ();
+        Rigidbody drivingRigidbody = drivingParent.AddComponent<Rigidbody> ();
         // 1320 / 1000 gives a rigidbody mass of 1.32.
-        drawRigid.mass = 1320f / 1000f;
-        drawRigid.interpolation = RigidbodyInterpolation.Interpolate;
-        drawRigid.collisionDetectionMode = CollisionDetectionMode.Discrete;
+        drivingRigidbody.mass = 1320f / 1000f;
+        drivingRigidbody.interpolation = RigidbodyInterpolation.Interpolate;
+        drivingRigidbody.collisionDetectionMode = CollisionDetectionMode.Discrete;
 
         WbVehicleComponentRoot componentRoot = gComponents.AddComponent<WbVehicleComponentRoot> ();
         componentRoot.functionGroup = WbVehicleFunctionGroup.DriveAndSound;
@@ -455,10 +455,10 @@ public class WbVehicleModTools : MonoBehaviour {
 
         // The sky is added only when no SetupLux exists yet, so running the command again does not
         // create a second sky.
-        var test = FindObjectOfType<SetupLux> ();
+        var setupLux = FindObjectOfType<SetupLux> ();
 
 
-        if (test == null) {
+        if (setupLux == null) {
             var go = AssetDatabase.LoadAssetAtPath (path, typeof (GameObject));
             var p = Object.Instantiate (go, Vector3.zero, Quaternion.identity) as GameObject;
             // The sky is hidden from the Hierarchy window, but it still stays in the scene.
