@@ -81,8 +81,8 @@ public class WbDrillingComponent : WbVehicleComponent
     {
         // NameToLayer returns a layer index, not a mask. It is shifted into a mask only at the
         // CheckSphere call.
-        int layerMask = LayerMask.NameToLayer("ShovelLayer");
-        if (pointsCollider.gameObject.layer != layerMask)
+        int shovelLayer = LayerMask.NameToLayer("ShovelLayer");
+        if (pointsCollider.gameObject.layer != shovelLayer)
         {
             Debug.LogError("Layer of Colliders must be 'ShovelLayer'!");
             return;
@@ -92,7 +92,7 @@ public class WbDrillingComponent : WbVehicleComponent
         // The collider is enabled first, because a disabled collider reports empty bounds and
         // would sample nothing.
         pointsCollider.enabled = true;
-        points = findPointsOfCollider(pointsCollider, pointSize, layerMask);
+        points = findPointsOfCollider(pointsCollider, pointSize, shovelLayer);
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class WbDrillingComponent : WbVehicleComponent
     /// cell inside the min corner. Example: bounds 0.9 x 0.5 x 0.3 with pointSize 0.2 give 5 x 3 x
     /// 2 = 30 candidates. Zero-size bounds give an empty list.
     /// </summary>
-    public List<Vector3> findPointsOfCollider(Collider collider, float pointSize, int layerMask)
+    public List<Vector3> findPointsOfCollider(Collider collider, float pointSize, int layer)
     {
         List<Vector3> points = new List<Vector3>();
         Vector3 colliderCenter = collider.bounds.center;
@@ -122,7 +122,7 @@ public class WbDrillingComponent : WbVehicleComponent
                     // The sphere radius is the full pointSize, so a candidate up to pointSize away
                     // from a surface still counts. The test sees every enabled collider on that
                     // layer, not only the one passed in.
-                    if (Physics.CheckSphere(pointPosition, pointSize, 1 << layerMask))
+                    if (Physics.CheckSphere(pointPosition, pointSize, 1 << layer))
                     {
                         // Stored in this component's local space, so the points move with the
                         // vehicle.

@@ -42,8 +42,8 @@ public class WbPlattMakerComponent : WbVehicleComponent
             return;
         }
 
-        int layerMask = LayerMask.NameToLayer("ShovelLayer");
-        if (outsideCollider.gameObject.layer != layerMask)
+        int shovelLayer = LayerMask.NameToLayer("ShovelLayer");
+        if (outsideCollider.gameObject.layer != shovelLayer)
         {
             Debug.LogError("Layer of Collider must be 'ShovelLayer'!");
             return;
@@ -53,7 +53,7 @@ public class WbPlattMakerComponent : WbVehicleComponent
         // Enabled so its bounds are not empty while sampling. It stays enabled afterwards.
         outsideCollider.enabled = true;
 
-        outsidePoints = findPointsOfCollider(outsideCollider, pointSize, layerMask);
+        outsidePoints = findPointsOfCollider(outsideCollider, pointSize, shovelLayer);
 
         outsideCollider.enabled = true;
     }
@@ -62,7 +62,7 @@ public class WbPlattMakerComponent : WbVehicleComponent
     /// Same grid sampling as the drilling component. Points are returned in this transform's local
     /// space, and every enabled collider on the layer counts.
     /// </summary>
-    public List<Vector3> findPointsOfCollider(Collider collider, float pointSize, int layerMask)
+    public List<Vector3> findPointsOfCollider(Collider collider, float pointSize, int layer)
     {
         List<Vector3> points = new List<Vector3>();
         Vector3 colliderCenter = collider.bounds.center;
@@ -81,7 +81,7 @@ public class WbPlattMakerComponent : WbVehicleComponent
                 for (int z = 0; z < numPointsZ; z++)
                 {
                     Vector3 pointPosition = startingPoint + new Vector3(x * pointSize, y * pointSize, z * pointSize);
-                    if (Physics.CheckSphere(pointPosition, pointSize, 1 << layerMask))
+                    if (Physics.CheckSphere(pointPosition, pointSize, 1 << layer))
                     {
                         points.Add(transform.InverseTransformPoint(pointPosition));
                     }

@@ -69,8 +69,8 @@ public class WbShovel2 : WbVehicleComponent
     /// </summary>
     public void findAllPoints()
     {
-        int layerMask = LayerMask.NameToLayer("ShovelLayer");
-        if (outsideCollider.gameObject.layer != layerMask || insideCollider.gameObject.layer != layerMask)
+        int shovelLayer = LayerMask.NameToLayer("ShovelLayer");
+        if (outsideCollider.gameObject.layer != shovelLayer || insideCollider.gameObject.layer != shovelLayer)
         {
             Debug.LogError("Layer of Shovel Colliders must be 'ShovelLayer'!");
             return;
@@ -82,7 +82,7 @@ public class WbShovel2 : WbVehicleComponent
         // while the other is disabled, so its samples do not include the other volume.
         insideCollider.enabled = false;
 
-        outsidePoints = findPointsOfCollider(outsideCollider, pointSize, layerMask);
+        outsidePoints = findPointsOfCollider(outsideCollider, pointSize, shovelLayer);
         // The counts are cached alongside the lists, which are hidden in the Inspector.
         nbOutsidePoints = outsidePoints.Count;
 
@@ -90,7 +90,7 @@ public class WbShovel2 : WbVehicleComponent
         insideCollider.enabled = true;
         outsideCollider.enabled = false;
 
-        insidePoints = findPointsOfCollider(insideCollider, pointSize, layerMask);
+        insidePoints = findPointsOfCollider(insideCollider, pointSize, shovelLayer);
         nbInsidePoints = insidePoints.Count;
 
         // Both are re-enabled so the shovel ends with its normal colliders active.
@@ -102,7 +102,7 @@ public class WbShovel2 : WbVehicleComponent
     /// Grid sampling over the world bounds, with a sphere test of radius pointSize. Example: bounds
     /// 0.9 x 0.5 x 0.3 at 0.2 give 30 candidates. Results are in this transform's local space.
     /// </summary>
-    public List<Vector3> findPointsOfCollider(Collider collider, float pointSize, int layerMask)
+    public List<Vector3> findPointsOfCollider(Collider collider, float pointSize, int layer)
     {
         List<Vector3> points = new List<Vector3>();
         Vector3 colliderCenter = collider.bounds.center;
@@ -121,7 +121,7 @@ public class WbShovel2 : WbVehicleComponent
                 for (int z = 0; z < numPointsZ; z++)
                 {
                     Vector3 pointPosition = startingPoint + new Vector3(x * pointSize, y * pointSize, z * pointSize);
-                    if (Physics.CheckSphere(pointPosition, pointSize, 1 << layerMask))
+                    if (Physics.CheckSphere(pointPosition, pointSize, 1 << layer))
                     {
                         points.Add(transform.InverseTransformPoint(pointPosition));
                     }
