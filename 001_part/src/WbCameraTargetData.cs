@@ -7,7 +7,7 @@ using UnityEngine;
 public class WbCameraTargetData 
 {
     /// <summary>
-    /// Never set to true by the code shown.
+    /// Never set to true.
     /// </summary>
     public bool initialized = false;
 
