@@ -131,14 +131,4 @@ public static class WbEditorGUI
     {
         GUILayout.Label(new GUIContent("(?) " + helpText, helpText));
     }
-
-    public class WbEditorGUIVerticalBlock : global::WbEditorGUIVerticalBlock
-    {
-        public WbEditorGUIVerticalBlock(GUIStyle style, params GUILayoutOption[] options) : base(style, options) { }
-    }
-
-    public class WbEditorGUIHorizontalBlock : global::WbEditorGUIHorizontalBlock
-    {
-        public WbEditorGUIHorizontalBlock(GUIStyle style, params GUILayoutOption[] options) : base(style, options) { }
-    }
 }

@@ -61,7 +61,7 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
     {
         BaseEditorSettings(editorTarget, true);
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             foldoutShovel = WbEditorGUI.Foldout(foldoutShovel, "Shovel Settings");
             if (foldoutShovel)
@@ -147,7 +147,7 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
                 }
                 GUI.color = Color.white;
 
-                using (new WbEditorGUI.WbEditorGUIHorizontalBlock(GUI.skin.box))
+                using (new WbEditorGUIHorizontalBlock(GUI.skin.box))
                 {
                     if (GUILayout.Button("Fix Priorities", GUILayout.Height(20)))
                     {
@@ -173,7 +173,7 @@ public class WbShovel2Editor : WbVehicleComponentBaseEditor
             }
         }
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             foldoutAudio = WbEditorGUI.Foldout(foldoutAudio, "Audio Settings");
             if (foldoutAudio)

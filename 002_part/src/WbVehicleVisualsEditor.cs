@@ -40,7 +40,7 @@ public class WbVehicleVisualsEditor : WbVehicleComponentBaseEditor
         // collapsed.
         BaseEditorSettings(editorTarget);
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             // Foldout flags are static, so opening or closing a section carries over to every
             // visuals inspector in the session.
@@ -56,7 +56,7 @@ public class WbVehicleVisualsEditor : WbVehicleComponentBaseEditor
             }
         }
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             foldoutPivotMesh = WbEditorGUI.Foldout(foldoutPivotMesh, "Wheels");
             if (foldoutPivotMesh)
@@ -91,7 +91,7 @@ public class WbVehicleVisualsEditor : WbVehicleComponentBaseEditor
             }
         }
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             foldoutRoller = WbEditorGUI.Foldout(foldoutRoller, "Roller Extras");
             if (foldoutRoller)
@@ -105,7 +105,7 @@ public class WbVehicleVisualsEditor : WbVehicleComponentBaseEditor
             }
         }
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             foldoutStrutSteering = WbEditorGUI.Foldout(foldoutStrutSteering, "Strutsteering");
             if (foldoutStrutSteering)
@@ -119,7 +119,7 @@ public class WbVehicleVisualsEditor : WbVehicleComponentBaseEditor
             }
         }
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             foldoutTrackDrive = WbEditorGUI.Foldout(foldoutTrackDrive, "Trackdrive");
             if (foldoutTrackDrive)
@@ -132,7 +132,7 @@ public class WbVehicleVisualsEditor : WbVehicleComponentBaseEditor
         }
 
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             foldoutParticles = WbEditorGUI.Foldout(foldoutParticles, "Particles");
             if (foldoutParticles)

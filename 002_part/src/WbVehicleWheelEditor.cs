@@ -28,7 +28,7 @@ public class WbVehicleWheelEditor : WbVehicleComponentBaseEditor
 
         BaseEditorSettings(editorTarget);
 
-        using (new WbEditorGUI.WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
+        using (new WbEditorGUIVerticalBlock(GUI.skin.box, GUILayout.ExpandWidth(true)))
         {
             // The static foldout flag is shared by all wheel inspectors, and is separate from the
             // one in the visuals editor.
