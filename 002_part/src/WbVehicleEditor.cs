@@ -217,7 +217,7 @@ public class WbVehicleEditor : Editor
 							editorTarget.mainVehicleFunction.subCategory = editorTarget.vehicleFunctions[i].subCategory;
 						}
 					}
-					EditorGUIUtility.labelWidth = default(float);
+					EditorGUIUtility.labelWidth = 0f;
 
 					GUI.color = Color.gray;
 					if (GUILayout.Button("Add Vehicle Function", GUILayout.Height(20f)))
